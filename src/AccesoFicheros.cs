@@ -27,8 +27,7 @@ namespace SICRET_PDA
         public void inicializarLectura(string nombre_fichero)
         {
             this.nombre_fichero_lectura = nombre_fichero;
-            this.path = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            this.path = IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             this.nombre_fichero_lectura = path + "\\" + this.nombre_fichero_lectura;
             this.stream_lectura = new IO.StreamReader(nombre_fichero_lectura);
         }
@@ -36,8 +35,7 @@ namespace SICRET_PDA
         public void inicializarEscritura(string nombre_fichero)
         {
             this.nombre_fichero_escritura = nombre_fichero;
-            this.path = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            this.path = IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             this.nombre_fichero_escritura = path + "\\" + this.nombre_fichero_escritura;
             this.stream_escritura = new IO.StreamWriter(nombre_fichero_escritura);
         }

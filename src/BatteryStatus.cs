@@ -21,6 +21,7 @@ namespace SICRET_PDA
             base.Dispose(disposing);
         }
 
+        [StructLayout(LayoutKind.Sequential)]
         public class SYSTEM_POWER_STATUS_EX2
         {
             // Fields

@@ -16,6 +16,18 @@ namespace SICRET_PDA
         GROUND_WITHOUT_LOCK = 8,
         GROUND_LOCKED = 9,
         REMOVED_GROUND_LOCKED = 10,
-        REMOVED_GROUND_UNLOCKED = 11
+        REMOVED_GROUND_UNLOCKED = 11,
+        // Names DBManager gives the same values in Card.status and CardsInBox.cardStatus.
+        NOT_CUTTED = DOWNLOADED_FOR_CUT,
+        AUTHORIZED = TEMPORAL_REPLENISHMENT,
+        CUT = CUT_IN_PROGRESS,
+        CUTTED = DOWNLOADED_END_CUT,
+        CLOSED = CUT_END,
+        PENDING_GROUNDS_C = GROUND_WITHOUT_LOCK,
+        PENDING_GROUNDS_F = REMOVED_GROUND_UNLOCKED,
+        Selected = DOWNLOADED_FOR_CUT,
+        InTurn = CUT_IN_PROGRESS,
+        Cut = DOWNLOADED_END_CUT,
+        Wrong = 12
     }
 }

@@ -842,23 +842,23 @@ namespace SICRET_PDA
             {
                 case 1:
                     return cod1 == cod2;
-                case Control.REPOSICION_TRANS_RUTADOR_CUTPOINT: //13
+                case (int)Operation.CUT_GROUND_CARD: //13
                     return cod1 == cod2;
-                case Control.REPOSICION_TRANS_RUTADOR_GREEN: // 14
+                case (int)Operation.LOCK_GROUND_CARD: // 14
                     return cod1 == cod2;
-                case Control.REMUESTREO: //16
+                case (int)Operation.REVERT_CUT: //16
                     return cod1 == cod2;
                 case 2:
                     return cod1 == cod2;
-                case Control.SUPERVL_GROUND_DD_SHARED: //20
+                case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT: //20
                     return cod1 == cod2 && cod1 == cod3;
-                case Control.SUPERVL_GROUND_C_RUTADOR: //19
+                case (int)Operation.REMOVE_LOCK_GROUND: //19
                     return cod1 == cod2 ;
-                case Control.CORTE_ANULADO: //15
+                case (int)Operation.TEMPORAL_REPLENIHSMENT_GROUND_CARD: //15
                     break;
-                case Control.REPOSICION_POR_LECTURA_SUPERVISOR_COD3: //17
+                case (int)Operation.ALTERNATIVE_CUTPOINT: //17
                     break;
-                case Control.REPOSICION_TRANS_SUPERVISOR_COD3: //18
+                case (int)Operation.REMOVE_GROUND: //18
                     break;
                 default:
                     break;

@@ -52,7 +52,7 @@ namespace SICRET_PDA
             try
             {
                 // Get directory
-                string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string dir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 // AppDir is set before the file is opened, so it is filled even when reading
                 // fails.
                 AppDir = dir;
@@ -171,7 +171,7 @@ namespace SICRET_PDA
             try
             {
                 // Get Directory
-                string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string dir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 // Same directory lookup as ReadFile; the result only refreshes AppDir.
                 AppDir = dir;
                 AccesoFicheros accesoFichero=new AccesoFicheros();

@@ -89,7 +89,7 @@ namespace SICRET_PDA
                 {
                     switch (Control.Operation)
                     {
-                        case CodesManager.FINISH_PARENT_WITH_SUBORDINATED_GENERATIONS:
+                        case (int)Operation.FINISH_SUBORDINATE_PARENT_GENERATION:
                             try
                             {
                                 // Every work-order case except the team-box and checks cases
@@ -128,7 +128,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.CUT_SUBORDINATE_BOX_CARD:
+                        case (int)Operation.CUT_SUBORDINATE_BOXCARD:
                             try
                             {
                                 // This case alone does not clear the box or reload the screen on a
@@ -152,7 +152,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.FINISH_SUBORDINATE_BOX_CARD:
+                        case (int)Operation.FINISH_SUBORDINATE_BOXCARD_A:
                             try
                             {
                                 if (!Barcode.StartsWith("WORK"))
@@ -173,7 +173,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.FINISH_SUBORDINATE:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                             try
                             {
                                 if (!Barcode.StartsWith("WORK"))
@@ -194,7 +194,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.CHECK_GENERATION:
+                        case (int)Operation.CHECK_GENERATION:
                             try
                             {
                                 // Starts as an empty object so the Description check below still
@@ -249,7 +249,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.CHECK_TEAMBOX_STATUS:
+                        case (int)Operation.CHECK_TEAMBOX_STATUS:
                             try
                             {
                                 // Connectivity is checked again because the team-box screen needs
@@ -265,7 +265,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case CodesManager.GENERATION_CHECKS:
+                        case (int)Operation.GENERATION_CHECKS:
                             try
                             {
                                 // No prefix check is made. If the service returned null, reading
@@ -356,19 +356,13 @@ namespace SICRET_PDA
         }
 
         /// <summary>
-        /// Returns true for operations whose flow goes back to the main coordinator menu. The list
-        /// includes the two subordinate box-card operations handled above.
+        /// Returns true for operations whose flow goes back to the main coordinator menu: the two
+        /// subordinate box-card operations handled above.
         /// </summary>
         private bool redirectToMainCoord()
         {
-            if (Control.Operation == CodesManager.SINGLE_CHARACTERISATION ||
-                Control.Operation == CodesManager.SINGLE_CHARACTERISATION_WITH_COUPLINGS ||
-                Control.Operation == CodesManager.LOT_CHARACTERISATION ||
-                Control.Operation == CodesManager.COUPLING_CHARACTERISATION ||
-                Control.Operation == CodesManager.ACCIDENT ||
-                Control.Operation == CodesManager.CUT_SUBORDINATE_BOX_CARD ||
-                Control.Operation == CodesManager.FINISH_SUBORDINATE_BOX_CARD ||
-                Control.Operation == CodesManager.REJECT_REASON_SUBORDINATES)
+            if (Control.Operation == (int)Operation.CUT_SUBORDINATE_BOXCARD ||
+                Control.Operation == (int)Operation.FINISH_SUBORDINATE_BOXCARD_A)
             {
                 return true;
             }

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using SICRET_PDA.DB;
-using SICRET_PDA.Helpers;
 using SICRET_PDA.Modules.Barcoding;
 using SICRET_PDA.SicretPDAWS;
 

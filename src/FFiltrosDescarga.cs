@@ -9,7 +9,6 @@ using System.Threading;
 using OpenNETCF.Net.NetworkInformation;
 using SICRET_PDA;
 using SICRET_PDA.Logic;
-using SICRET_PDA.Modules.Labels;
 using SICRET_PDA.SicretPDAWS;
 using SICRET_PDA.Constants;
 using SICRET_PDA.DB;

@@ -48,7 +48,7 @@ namespace SICRET_PDA {
 
             // readingYellowCards is always false here because it is only set by the load methods
             // below, so for ENTRADAS this branch is always taken.
-            if (Control.Operation == Operation.ENTRADAS && !readingYellowCards) {
+            if (Control.Operation == (int)Operation.OPEN_BOX && !readingYellowCards) {
                 LoadGroundCards();
 
                 if (lvGreenCards.Items.Count == 0) {
@@ -118,7 +118,7 @@ namespace SICRET_PDA {
         private void LoadGroundCards() {
             string[] groundCards;
 
-            if (Control.Operation == Operation.ENTRADAS)
+            if (Control.Operation == (int)Operation.OPEN_BOX)
                 groundCards = DBManager.GetInstance().GetAllCutPointCardsToReadToOpenBox(CodesManager.BoxCode);
             else
                 groundCards = DBManager.GetInstance().GetAllGroundCardsToReadToCloseBox(CodesManager.BoxCode);
@@ -161,7 +161,7 @@ namespace SICRET_PDA {
             if (readCode != "") {
                 // Same check as the constructor: an empty list on the first scan in ENTRADAS opens
                 // the box and goes to confirmation.
-                if (Control.Operation == Operation.ENTRADAS && !readingYellowCards) {
+                if (Control.Operation == (int)Operation.OPEN_BOX && !readingYellowCards) {
                     readingYellowCards = true;
 
                     if (lvGreenCards.Items.Count == 0) {
@@ -226,7 +226,7 @@ namespace SICRET_PDA {
                                 lvGreenCards.Items.RemoveAt(i);
                                 found = true;
 
-                                if (Control.Operation == Operation.ENTRADAS) {
+                                if (Control.Operation == (int)Operation.OPEN_BOX) {
                                     // Both branches store the same value, the code of the last
                                     // ground card matched.
                                     CodesManager.RequestCode_Ground_D = CodesManager.GetCardCodeFromReadCardCode(readCode);
@@ -250,7 +250,7 @@ namespace SICRET_PDA {
                                 // now empty list.
                                 readingYellowCards = false;
 
-                                if (Control.Operation == Operation.ENTRADAS)
+                                if (Control.Operation == (int)Operation.OPEN_BOX)
                                     DBManager.GetInstance().OpenBox(CodesManager.BoxCode);
                                 else
                                     DBManager.GetInstance().CloseBox(CodesManager.BoxCode);

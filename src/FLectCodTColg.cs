@@ -2,13 +2,14 @@ using SICRET_PDA.Logic;
 using SICRET_PDA.Modules.Barcoding;
 using SICRET_PDA.SicretPDAWS;
 using SICRET_PDA.DB;
+using SICRET_PDA.Constants;
+using SICRET_PDA.Model.Constants;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Media;
-using SICRET_PDA.Exchange;
 
 namespace SICRET_PDA
 {
@@ -334,7 +335,7 @@ namespace SICRET_PDA
                 {
                     switch (Control.Operation)
                     {
-                        case (int)Control.Operations.REPLENISHMENT: //------------------------------REPLENISHMENT-------------------
+                        case (int)Operation.REPLENISHMENT: //------------------------------REPLENISHMENT-------------------
                             CodesManager.CardCode_Replenishment = ECod.Text.Trim();
                             // The lookup code and the cut point code are both derived from the
                             // same read code. The raw trimmed text is also kept as
@@ -386,10 +387,10 @@ namespace SICRET_PDA
                                                 if (answer == DialogResult.OK)
                                                 {
                                                     CodesManager.AlternativeCP = true;
-                                                    Control.Operation = (int)Control.Operations.REPLENISHMENT_ALTERNATIVE;
+                                                    Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT;
                                                 }else
                                                 {
-                                                    Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                                    Control.Operation = (int)Operation.REPLENISHMENT;
                                                     this.ECod.Text = "";
                                                     WindowControl.IrALectCodTColg();
                                                     break;
@@ -400,8 +401,8 @@ namespace SICRET_PDA
                                             // the highlights window only when
                                             // RedirectTemporalReplenishCardToFinish is set. Every
                                             // other card goes to the cut point reading screen.
-                                            if ((card.Status == (int)CardStatus.CardStatusCodesEnum.MANUALLY_ASSIGNED_GENERAL ||
-                                                card.Status == (int)CardStatus.CardStatusCodesEnum.MANUALLY_ASSIGNED_DROPBOX) 
+                                            if ((card.Status == (int)PDACard.CardStatus.TEMPORALLY_REPLENISHED ||
+                                                card.Status == (int)PDACard.CardStatus.TEMPLOCKED) 
                                                 && CodesManager.RedirectTemporalReplenishCardToFinish)
                                             {
                                                 Control.ShowReplenishmentHighlightsWindow();
@@ -415,8 +416,8 @@ namespace SICRET_PDA
                                             // events. Scanned reads are not logged here.
                                             if (m_manualReadAcceptButtonPressed)
                                             {
-                                                DBManager.GetInstance().RegisterLogScanEvent((int)LogScanEventCodes.ConfirmReplenishment, CodesManager.CutPointCode_Replenishment,
-                                                    CodesManager.RequestCode_Replenishment, null, null, (int)BarcodeTypes.CutPoint);
+                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CARD_REPLENISHMENT, CodesManager.CutPointCode_Replenishment,
+                                                    CodesManager.RequestCode_Replenishment, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, false);
                                             }
                                         }
                                         else
@@ -424,14 +425,14 @@ namespace SICRET_PDA
                                             // When CanReplenish refuses, the operation is reset
                                             // and the screen reopens. Any message comes from
                                             // CanReplenish.
-                                            Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                            Control.Operation = (int)Operation.REPLENISHMENT;
                                             this.ECod.Text = "";
                                             WindowControl.IrALectCodTColg();
                                         }
                                     }else
                                     {
                                         Mensajes.mostrarError(9);
-                                        Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                        Control.Operation = (int)Operation.REPLENISHMENT;
                                         this.ECod.Text = "";
                                         WindowControl.IrALectCodTColg();
                                     }
@@ -439,7 +440,7 @@ namespace SICRET_PDA
                                 else
                                 {
                                     Mensajes.mostrarError(22);
-                                    Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                    Control.Operation = (int)Operation.REPLENISHMENT;
                                     this.ECod.Text = "";
                                     WindowControl.IrALectCodTColg();
                                 }
@@ -463,20 +464,20 @@ namespace SICRET_PDA
                                 if (cardCodesLikeCount == 1)
                                 {
                                     FMensaje.Mostrar(Validador.internationalization.TranslateString("ERROR"), Validador.internationalization.TranslateString("WrongVersionReprintCode"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
-                                    Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                    Control.Operation = (int)Operation.REPLENISHMENT;
                                     this.ECod.Text = "";
                                     WindowControl.IrALectCodTColg();
                                 }
                                 else
                                 {
                                     Mensajes.mostrarError(1);
-                                    Control.Operation = (int)Control.Operations.REPLENISHMENT;
+                                    Control.Operation = (int)Operation.REPLENISHMENT;
                                     this.ECod.Text = "";
                                     WindowControl.IrALectCodTColg();
                                 }
                             }
                         break;
-                    case (int)Control.Operations.COMPLETE_TEMPORAL_REPLENISHMENT: //
+                    case (int)Operation.TEMPORAL_REPLENISHMENT: //
                         string requestCode = CodesManager.GetCardCodeFromReadCardCode(readCode);
                         // Completing a temporary replenishment accepts only the card that started
                         // it. Any other card gives error 5.
@@ -506,13 +507,13 @@ namespace SICRET_PDA
                                         WindowControl.IrALectCodTPC();
                                         if (m_manualReadAcceptButtonPressed)
                                         {
-                                            DBManager.GetInstance().RegisterLogScanEvent((int)LogScanEventCodes.ConfirmTempReplenishment, CodesManager.TempRepCutPointCode,
-                                                requestCode, null, null, (int)BarcodeTypes.CutPoint);
+                                            DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CARD_TEMPORAL, CodesManager.TempRepCutPointCode,
+                                                requestCode, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, false);
                                         }
                                     }
                                     else
                                     {
-                                        Control.Operation = (int)Control.Operations.COMPLETE_TEMPORAL_REPLENISHMENT;
+                                        Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
                                         WindowControl.IrALectCodTColg();
                                         this.ECod.Text = "";
                                     }
@@ -537,7 +538,7 @@ namespace SICRET_PDA
                             WindowControl.IrALectCodTColg();
                         }
                         break;
-                    case (int)Control.Operations.REPLENISH_SUBORDINATEDGEN_BOXC_TEMP_TAKE_BOXC:
+                    case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                          string boxCode = CodesManager.GetCardCodeFromReadCardCode(readCode);
 
 
@@ -710,8 +711,8 @@ namespace SICRET_PDA
                     DBManager db = DBManager.GetInstance();
                     switch (Control.Operation)
                     {
-                        case (int)Control.Operations.REPLENISHMENT:
-                        case (int)Control.Operations.COMPLETE_TEMPORAL_REPLENISHMENT:
+                        case (int)Operation.REPLENISHMENT:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT:
                             // Manual entry is a sequence, not a full code. The full code comes
                             // from the local card found by that sequence.
                             PDACard card = db.GetCardBySequence(ECod.Text);
@@ -757,7 +758,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)Control.Operations.REPLENISH_SUBORDINATEDGEN_BOXC_TEMP_TAKE_BOXC:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                             string boxCode = CodesManager.GetCardCodeFromReadCardCode(ECod.Text);
                             if (boxCode.Equals(CodesManager.BoxCardCode))
                             {
@@ -830,7 +831,7 @@ namespace SICRET_PDA
                     // Forzamos tareas de segundo plano
                     SemaphoreThread.GetInstance().ForzeCardChangesSync();
 
-                    DeviceInfo deviceInfo = DeviceInfo.GetInstance();
+                    PDADeviceInfo deviceInfo = DeviceInfo.GetInstance();
                     PDACutPointCardDownload cutPointCardsInfo = new PDACutPointCardDownload();
                     cutPointCardsInfo = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null, requestedCardList,
                         null, null, deviceInfo, Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true,

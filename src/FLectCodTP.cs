@@ -1,5 +1,7 @@
+using SICRET_PDA.Constants;
 using SICRET_PDA.DB;
 using SICRET_PDA.Logic;
+using SICRET_PDA.Model.Constants;
 using SICRET_PDA.Modules.Barcoding;
 using SICRET_PDA.SicretPDAWS;
 using System;
@@ -81,57 +83,57 @@ namespace SICRET_PDA
                 // (A), green ones the replenishment body (B).
                 switch (Control.Operation)
                 {
-                    case (int)StaffOperations.CUT:
+                    case (int)Operation.CUT:
                         {
                             imgCardRed.Visible = true;
                             imgCardGreen.Visible = imgBoxCardRed.Visible = imgBoxCardGreen.Visible = false;
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyA");
                         }
                         break;
-                    case (int)StaffOperations.BOXCARD_LOCK:
-                    case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR:
-                    case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC:
-                    case (int)StaffOperations.SUBORDINATED_BOX_CUTING:
-                    case (int)StaffOperations.SUBORDINATED_BOX_FINISHED:
+                    case (int)Operation.LOCK_BOXCARD:
+                    case (int)Operation.UNLOCK_BOXCARD_A:
+                    case (int)Operation.ENDLOCK_BOXCARD_A:
+                    case (int)Operation.CUT_SUBORDINATE_BOXCARD:
+                    case (int)Operation.FINISH_SUBORDINATE_BOXCARD_A:
                         {
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyA");
                             imgBoxCardRed.Visible = true;
                             imgCardGreen.Visible = imgBoxCardGreen.Visible = imgCardRed.Visible = false;
                         }
                         break;
-                    case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2:
-                    case (int)StaffOperations.READY_TO_FINISH:
-                    case (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2:
+                    case (int)Operation.UNLOCK_BOXCARD_B:
+                    case (int)Operation.ENDLOCK_BOXCARD_B:
+                    case (int)Operation.FINISH_SUBORDINATE_BOXCARD_B:
                         {
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyB");
                             imgBoxCardGreen.Visible = true;
                             imgCardGreen.Visible = imgBoxCardRed.Visible = imgCardRed.Visible = false;
                         }
                         break;
-                    case (int)StaffOperations.CHECK_CODE:
+                    case (int)Operation.REPLENISHMENT:
                         {
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyB");
                             imgCardGreen.Visible = true;
                             imgCardRed.Visible = imgBoxCardGreen.Visible = imgBoxCardRed.Visible = false;
                         }
                         break;
-                    case (int)StaffOperations.TEMPORALLY_REPLENISHED:
-                    case (int)StaffOperations.SUBORDINATED_BOX_REPLENISH:
+                    case (int)Operation.TEMPORAL_REPLENISHMENT:
+                    case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                         {
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyB");
                             imgCardRed.Visible = imgBoxCardGreen.Visible = imgBoxCardRed.Visible = false;
                             imgCardGreen.Visible = true;
                         }
                         break;
-                    case (int)StaffOperations.REVERT_CUT_SUPERVISOR:
-                    case (int)StaffOperations.CUT_SUPERVISOR:
+                    case (int)Operation.REVERT_CUT:
+                    case (int)Operation.ALTERNATIVE_CUTPOINT:
                         {
                             imgCardRed.Visible = true;
                             imgCardGreen.Visible = imgBoxCardGreen.Visible = imgBoxCardRed.Visible = false;
                             lblCode.Text = Validador.internationalization.TranslateString("TextBoxBodyA");
                         }
                         break;
-                    case (int)StaffOperations.REPROGRAMED_CUT:
+                    case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
                         {
                             imgCardGreen.Visible = true;
                             imgCardRed.Visible = imgBoxCardGreen.Visible = imgBoxCardRed.Visible = false;
@@ -176,7 +178,7 @@ namespace SICRET_PDA
                     switch (Control.Operation)
                     {
                         // Aislamiento Personal
-                        case (int)StaffOperations.CUT:
+                        case (int)Operation.CUT:
                             {
                                 CodesManager.PetitionerCardCode = ECod.Text.Trim();
                                 CodesManager.RequestCode_Cut = CodesManager.GetCardCodeFromReadCardCode(readCode);
@@ -204,7 +206,7 @@ namespace SICRET_PDA
                                                 // has been started, and only when the value came
                                                 // from the keyboard, not the scanner.
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(18, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(18, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {
@@ -214,14 +216,14 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.PPETITIONER_CARD_ERROR);
+                                            Mensajes.mostrarError(Mensajes.CuerpoCorteNoValido);
                                             ECod.Text = "";
                                             WindowControl.IrAFLecCodTP();
                                         }
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
@@ -246,7 +248,7 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.NOT_EXIST);
+                                            Mensajes.mostrarError(Mensajes.CodInexistente);
                                             ECod.Text = "";
                                             WindowControl.IrAFLecCodTP();
                                         }
@@ -254,7 +256,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.BOXCARD_LOCK:
+                        case (int)Operation.LOCK_BOXCARD:
                             {
                                 // xx = Body A
                                 if (CodesManager.CheckCardBody(readCode, CardBody.CUT)) //Cut body
@@ -266,7 +268,7 @@ namespace SICRET_PDA
                                         if (m_manualReadAcceptButtonPressed)
                                         {
                                             if (m_manualReadAcceptButtonPressed)
-                                                DBManager.GetInstance().RegisterLogScanEvent((int)LogScanEventType.LOCK_BOX, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, (int)LogScanModule.CUT_SUPERVISOR, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.LOCK_BOXCARD, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                         }
 
                                         // The lock is written locally before the confirmation
@@ -291,7 +293,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_CUTING:
+                        case (int)Operation.CUT_SUBORDINATE_BOXCARD:
                             {
                                 if (CodesManager.CheckCardBody(readCode, CardBody.CUT))
                                 {
@@ -315,7 +317,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_FINISHED:
+                        case (int)Operation.FINISH_SUBORDINATE_BOXCARD_A:
                             {
                                 if (CodesManager.CheckCardBody(readCode, CardBody.CUT))
                                 {
@@ -323,7 +325,7 @@ namespace SICRET_PDA
                                     // card code so the second read (green body) can be compared
                                     // with it.
                                     CodesManager.BoxCardCode = CodesManager.GetCardCodeFromReadCardCode(readCode);
-                                    Control.Operation = (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2;
+                                    Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_B;
                                     // inicializar redraws this same form for the next step instead
                                     // of navigating away.
                                     this.inicializar();
@@ -337,7 +339,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2:
+                        case (int)Operation.FINISH_SUBORDINATE_BOXCARD_B:
                             {
                                 if (CodesManager.CheckCardBody(readCode, CardBody.REPLENISHMENT))
                                 {
@@ -362,7 +364,7 @@ namespace SICRET_PDA
                                         ECod.Text = "";
                                         // On a mismatch the operation goes back to the first step,
                                         // so both bodies have to be read again.
-                                        Control.Operation = (int)StaffOperations.SUBORDINATED_BOX_FINISHED;
+                                        Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_A;
                                         WindowControl.IrAFLecCodTP();
                                     }
                                 }
@@ -375,7 +377,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_REPLENISH:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                             {
                                 if (CodesManager.CheckCardBody(readCode, CardBody.REPLENISHMENT))
                                 {
@@ -391,8 +393,8 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR:
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC:
+                        case (int)Operation.UNLOCK_BOXCARD_A:
+                        case (int)Operation.ENDLOCK_BOXCARD_A:
                             {
                                 // xx = Body A
                                 if (CodesManager.CheckCardBody(readCode, CardBody.CUT)) //Cut body
@@ -404,7 +406,7 @@ namespace SICRET_PDA
                                         // whose temporal replenishment is redirected to finish is
                                         // finished right away with the red body, and the
                                         // green-body step is skipped.
-                                        if (Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC)
+                                        if (Control.Operation == (int)Operation.ENDLOCK_BOXCARD_A)
                                         {
                                             // The box is looked up by RequestCode_Cut, which this
                                             // case never sets, so it holds whatever a previous
@@ -412,17 +414,17 @@ namespace SICRET_PDA
                                             PDABoxCard boxCard = DBManager.GetInstance().GetBoxCardByName(CodesManager.RequestCode_Cut);
                                             if (boxCard != null)
                                             {
-                                                if (boxCard.Status == (int)BoxCardStatus.IN_USE && CodesManager.RedirectTemporalReplenishCardToFinish)
+                                                if (boxCard.Status == (int)BoxCardStatus.LOCKED && CodesManager.RedirectTemporalReplenishCardToFinish)
                                                 {
                                                     DBManager.GetInstance().FinishBoxCard(CodesManager.GetCardCodeFromReadCardCode(readCode));
-                                                    Control.Operation = (int)StaffOperations.READY_TO_FINISH;
+                                                    Control.Operation = (int)Operation.ENDLOCK_BOXCARD_B;
                                                     WindowControl.GoToConfirmLockUnlockBoxCard();
                                                     WindowControl.SetTimeOutLockUnlockBoxCard(1500);
 
                                                     if (m_manualReadAcceptButtonPressed)
                                                     {
                                                         if (m_manualReadAcceptButtonPressed)
-                                                            DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, (int)LogScanModule.CUT_SUPERVISOR, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                            DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                                     }
 
                                                     // This break leaves the switch case early so the
@@ -436,17 +438,17 @@ namespace SICRET_PDA
                                         // A successful red-body read moves to the green-body step:
                                         // the plain unlock goes to its second step, the generic
                                         // one goes to READY_TO_FINISH.
-                                        if (Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR)
-                                            Control.Operation = (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2;
+                                        if (Control.Operation == (int)Operation.UNLOCK_BOXCARD_A)
+                                            Control.Operation = (int)Operation.UNLOCK_BOXCARD_B;
                                         else
-                                            Control.Operation = (int)StaffOperations.READY_TO_FINISH;
+                                            Control.Operation = (int)Operation.ENDLOCK_BOXCARD_B;
 
                                         this.inicializar();
 
                                         if (m_manualReadAcceptButtonPressed)
                                         {
                                             if (m_manualReadAcceptButtonPressed)
-                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, (int)LogScanModule.CUT_SUPERVISOR, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                         }
                                     }
                                 }
@@ -460,8 +462,8 @@ namespace SICRET_PDA
                             break;
 
 
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2:
-                        case (int)StaffOperations.READY_TO_FINISH:
+                        case (int)Operation.UNLOCK_BOXCARD_B:
+                        case (int)Operation.ENDLOCK_BOXCARD_B:
                             {
                                 // xx = Body B
                                 if (CodesManager.CheckCardBody(readCode, CardBody.REPLENISHMENT))
@@ -470,7 +472,7 @@ namespace SICRET_PDA
                                     {
                                         // The same green-body read either unlocks or finishes the
                                         // box, depending on which step led here.
-                                        if (Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2)
+                                        if (Control.Operation == (int)Operation.UNLOCK_BOXCARD_B)
                                             DBManager.GetInstance().UnLockBoxCard(CodesManager.GetCardCodeFromReadCardCode(readCode));
                                         else
                                             DBManager.GetInstance().FinishBoxCard(CodesManager.GetCardCodeFromReadCardCode(readCode));
@@ -481,7 +483,7 @@ namespace SICRET_PDA
                                         if (m_manualReadAcceptButtonPressed)
                                         {
                                             if (m_manualReadAcceptButtonPressed)
-                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, (int)LogScanModule.CUT_SUPERVISOR, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                         }
                                     }
                                     else
@@ -499,7 +501,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.TEMPORALLY_REPLENISHED:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT:
                             {
                                 // The full read code (green body) is kept and turned into its red
                                 // counterpart below, so the next screen can match the cut body.
@@ -528,7 +530,7 @@ namespace SICRET_PDA
                                                     CodesManager.TempRepRedCardCode = CodesManager.SetCardBody(readCode, CardBody.CUT);
                                                     WindowControl.IrALectCodTColg();
                                                     if (m_manualReadAcceptButtonPressed)
-                                                        DBManager.GetInstance().RegisterLogScanEvent(20, null, CodesManager.TempRepActualCardCode, null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                        DBManager.GetInstance().RegisterLogScanEvent(20, null, CodesManager.TempRepActualCardCode, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                                 }
                                                 else
                                                 {
@@ -538,7 +540,7 @@ namespace SICRET_PDA
                                             }
                                             else
                                             {
-                                                Mensajes.mostrarError((int)Messages.NOT_BELONG_TO_ACTUAL_CARD);
+                                                Mensajes.mostrarError(Mensajes.CuerpoRepNoValidoEnReposicionTemp);
                                                 ECod.Text = "";
                                                 WindowControl.IrAFLecCodTP();
                                             }
@@ -551,10 +553,10 @@ namespace SICRET_PDA
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
                                         // The operation is reset explicitly so a retry stays in
                                         // temporal replenishment even if another call changed it.
-                                        Control.Operation = (int)StaffOperations.TEMPORALLY_REPLENISHED;
+                                        Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
@@ -576,7 +578,7 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.NOT_EXIST);
+                                            Mensajes.mostrarError(Mensajes.CodInexistente);
                                             ECod.Text = "";
                                             WindowControl.IrAFLecCodTP();
                                         }
@@ -585,7 +587,7 @@ namespace SICRET_PDA
                             break;
 
                         //Recover
-                        case (int)StaffOperations.RECOVERY:
+                        case (int)Operation.RECOVER_CARD:
                             {
                                 if (CodesManager.CheckCardBody(readCode, CardBody.REPLENISHMENT))
                                 {
@@ -596,7 +598,7 @@ namespace SICRET_PDA
                                     WindowControl.IrAPantallaAislamientos();
 
                                     if (m_manualReadAcceptButtonPressed)
-                                        DBManager.GetInstance().RegisterLogScanEvent(12, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                        DBManager.GetInstance().RegisterLogScanEvent(12, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                 }
                                 else
                                 {
@@ -607,7 +609,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.CHECK_CODE:
+                        case (int)Operation.REPLENISHMENT:
                             {
                                 CodesManager.PetitionerCardCode = readCode;
                                 CodesManager.RequestCode_Cut = CodesManager.GetCardCodeFromReadCardCode(readCode);
@@ -637,12 +639,12 @@ namespace SICRET_PDA
                                                 WindowControl.IrALectCodTPC();
 
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(19, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(19, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {
-                                                Mensajes.mostrarError((int)Messages.GROUPS_DIFFERENT);
-                                                Control.Operation = (int)StaffOperations.CHECK_CODE;
+                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
+                                                Control.Operation = (int)Operation.REPLENISHMENT;
                                                 ECod.Text = "";
 
                                                 WindowControl.IrAFLecCodTP();
@@ -650,8 +652,8 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.GROUPS_DIFFERENT);
-                                            Control.Operation = (int)StaffOperations.CHECK_CODE;
+                                            Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
+                                            Control.Operation = (int)Operation.REPLENISHMENT;
                                             ECod.Text = "";
 
                                             WindowControl.IrAFLecCodTP();
@@ -659,15 +661,15 @@ namespace SICRET_PDA
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
-                                        Control.Operation = (int)StaffOperations.CHECK_CODE;
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
+                                        Control.Operation = (int)Operation.REPLENISHMENT;
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
                                 }
                                 else
                                 {
-                                    Control.Operation = (int)StaffOperations.CHECK_CODE;
+                                    Control.Operation = (int)Operation.REPLENISHMENT;
                                     ECod.Text = "";
 
                                     WindowControl.IrAFLecCodTP();
@@ -675,7 +677,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.REPROGRAMED_CUT:
+                        case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
                             {
                                 CodesManager.PetitionerCardCode = readCode;
                                 CodesManager.RequestCode_Cut = CodesManager.GetCardCodeFromReadCardCode(readCode);
@@ -711,7 +713,7 @@ namespace SICRET_PDA
                                                     }
                                                     else
                                                     {
-                                                        Control.Operation = (int)StaffOperations.REPROGRAMED_CUT;
+                                                        Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT;
                                                         WindowControl.IrAFLecCodTP();
                                                         ECod.Text = "";
                                                         // This break leaves the case once navigation back to
@@ -735,11 +737,11 @@ namespace SICRET_PDA
                                                     WindowControl.IrALectCodTPC();
 
                                                     if (m_manualReadAcceptButtonPressed)
-                                                        DBManager.GetInstance().RegisterLogScanEvent(9, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                        DBManager.GetInstance().RegisterLogScanEvent(9, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                                 }
                                                 else
                                                 {
-                                                    Mensajes.mostrarError((int)Messages.GROUPS_DIFFERENT);
+                                                    Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                     ECod.Text = "";
 
                                                     WindowControl.IrAFLecCodTP();
@@ -747,7 +749,7 @@ namespace SICRET_PDA
                                             }
                                             else
                                             {
-                                                Mensajes.mostrarError((int)Messages.BAD_READ_CUT);
+                                                Mensajes.mostrarError(Mensajes.TarjRepNoValida);
                                                 ECod.Text = "";
                                                 WindowControl.IrAFLecCodTP();
                                             }
@@ -761,7 +763,7 @@ namespace SICRET_PDA
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
@@ -783,7 +785,7 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.NOT_EXIST);
+                                            Mensajes.mostrarError(Mensajes.CodInexistente);
                                             ECod.Text = "";
                                             WindowControl.IrAFLecCodTP();
                                         }
@@ -792,7 +794,7 @@ namespace SICRET_PDA
                             break;
 
                         //Coordinator Revert 
-                        case (int)StaffOperations.REVERT_CUT_SUPERVISOR:
+                        case (int)Operation.REVERT_CUT:
                             {
                                 CodesManager.PetitionerCardCode = ECod.Text.Trim();
                                 CodesManager.RequestCode_Cut = CodesManager.GetCardCodeFromReadCardCode(readCode);
@@ -813,22 +815,22 @@ namespace SICRET_PDA
                                             // CanRevert.
                                             if (CodesManager.CanRevert(CodesManager.RequestCode_Cut, card))
                                             {
-                                                Control.Operation = (int)StaffOperations.REVERT_CUT_SUPERVISOR;
+                                                Control.Operation = (int)Operation.REVERT_CUT;
 
                                                 WindowControl.IrALectCodTPC();
                                             }
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.PPETITIONER_CARD_ERROR);
+                                            Mensajes.mostrarError(Mensajes.CuerpoCorteNoValido);
                                             ECod.Text = "";
-                                            Control.Operation = (int)StaffOperations.REVERT_CUT_SUPERVISOR;
+                                            Control.Operation = (int)Operation.REVERT_CUT;
                                             WindowControl.IrAFLecCodTP();
                                         }
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
@@ -837,13 +839,13 @@ namespace SICRET_PDA
                                 {
                                     FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("Err_CodeDoesNotExists"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                                     ECod.Text = "";
-                                    Control.Operation = (int)StaffOperations.REVERT_CUT_SUPERVISOR;
+                                    Control.Operation = (int)Operation.REVERT_CUT;
                                     WindowControl.IrAFLecCodTP();
                                 }
                             }
                             break;
 
-                        case (int)StaffOperations.CUT_SUPERVISOR:
+                        case (int)Operation.ALTERNATIVE_CUTPOINT:
                             {
                                 CodesManager.PetitionerCardCode = ECod.Text.Trim();
                                 CodesManager.RequestCode_Cut = CodesManager.GetCardCodeFromReadCardCode(readCode); ;
@@ -862,30 +864,30 @@ namespace SICRET_PDA
                                         {
                                             if (CodesManager.CanCut(CodesManager.RequestCode_Cut))
                                             {
-                                                Control.Operation = (int)StaffOperations.CUT_SUPERVISOR;
+                                                Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
                                                 WindowControl.IrALectCodTPC();
 
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(8, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, (int)LogScanEvents.READING_CODE_SUCCESS, (int)LogScanEvents.SUCESS_FROM_MANUAL_INPUT, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(8, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {
                                                 ECod.Text = "";
-                                                Control.Operation = (int)StaffOperations.CUT_SUPERVISOR;
+                                                Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
                                                 WindowControl.IrAFLecCodTP();
                                             }
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.PPETITIONER_CARD_ERROR);
+                                            Mensajes.mostrarError(Mensajes.CuerpoCorteNoValido);
                                             ECod.Text = "";
-                                            Control.Operation = (int)StaffOperations.CUT_SUPERVISOR;
+                                            Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
                                             WindowControl.IrAFLecCodTP();
                                         }
                                     }
                                     else
                                     {
-                                        Mensajes.mostrarError((int)Messages.GROUND_ERROR);
+                                        Mensajes.mostrarError(Mensajes.GroundCardReaded);
                                         ECod.Text = "";
                                         WindowControl.IrAFLecCodTP();
                                     }
@@ -907,7 +909,7 @@ namespace SICRET_PDA
                                         }
                                         else
                                         {
-                                            Mensajes.mostrarError((int)Messages.NOT_EXIST);
+                                            Mensajes.mostrarError(Mensajes.CodInexistente);
                                             ECod.Text = "";
                                             WindowControl.IrAFLecCodTP();
                                         }
@@ -1135,15 +1137,15 @@ namespace SICRET_PDA
         {
             // Lists every box-card operation. It must stay in step with the box cases in
             // ApplyLocation and inicializar.
-            if (Control.Operation == (int)StaffOperations.BOXCARD_LOCK
-                || Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR
-                || Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC
-                || Control.Operation == (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2
-                || Control.Operation == (int)StaffOperations.READY_TO_FINISH
-                || Control.Operation == (int)StaffOperations.SUBORDINATED_BOX_CUTING
-                || Control.Operation == (int)StaffOperations.SUBORDINATED_BOX_FINISHED
-                || Control.Operation == (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2
-                || Control.Operation == (int)StaffOperations.SUBORDINATED_BOX_REPLENISH)
+            if (Control.Operation == (int)Operation.LOCK_BOXCARD
+                || Control.Operation == (int)Operation.UNLOCK_BOXCARD_A
+                || Control.Operation == (int)Operation.ENDLOCK_BOXCARD_A
+                || Control.Operation == (int)Operation.UNLOCK_BOXCARD_B
+                || Control.Operation == (int)Operation.ENDLOCK_BOXCARD_B
+                || Control.Operation == (int)Operation.CUT_SUBORDINATE_BOXCARD
+                || Control.Operation == (int)Operation.FINISH_SUBORDINATE_BOXCARD_A
+                || Control.Operation == (int)Operation.FINISH_SUBORDINATE_BOXCARD_B
+                || Control.Operation == (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE)
                 return true;
             else
                 return false;
@@ -1202,9 +1204,9 @@ namespace SICRET_PDA
 
                     switch (Control.Operation)
                     {
-                        case (int)StaffOperations.CUT:
-                        case (int)StaffOperations.REVERT_CUT_SUPERVISOR:
-                        case (int)StaffOperations.CUT_SUPERVISOR:
+                        case (int)Operation.CUT:
+                        case (int)Operation.REVERT_CUT:
+                        case (int)Operation.ALTERNATIVE_CUTPOINT:
                             PDACard card = dbm.GetCardBySequence(ECod.Text);
 
                             if (card != null && card.Code != null)
@@ -1239,10 +1241,10 @@ namespace SICRET_PDA
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("Err_CodeDoesNotExists"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             break;
 
-                        case (int)StaffOperations.CHECK_CODE:
-                        case (int)StaffOperations.TEMPORALLY_REPLENISHED:
-                        case (int)StaffOperations.RECOVERY:
-                        case (int)StaffOperations.REPROGRAMED_CUT:
+                        case (int)Operation.REPLENISHMENT:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT:
+                        case (int)Operation.RECOVER_CARD:
+                        case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
                             card = dbm.GetCardBySequence(ECod.Text);
 
                             if (card != null && card.Code != null)
@@ -1267,9 +1269,9 @@ namespace SICRET_PDA
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("Err_CodeDoesNotExists"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             break;
 
-                        case (int)StaffOperations.BOXCARD_LOCK:
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR:
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC:
+                        case (int)Operation.LOCK_BOXCARD:
+                        case (int)Operation.UNLOCK_BOXCARD_A:
+                        case (int)Operation.ENDLOCK_BOXCARD_A:
                             PDABoxCard boxCard = dbm.GetBoxCardBySequence(ECod.Text);
 
                             if (boxCard != null && boxCard.Code != null)
@@ -1292,8 +1294,8 @@ namespace SICRET_PDA
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("Err_CodeDoesNotExists"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             break;
 
-                        case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2:
-                        case (int)StaffOperations.READY_TO_FINISH:
+                        case (int)Operation.UNLOCK_BOXCARD_B:
+                        case (int)Operation.ENDLOCK_BOXCARD_B:
                             boxCard = dbm.GetBoxCardBySequence(ECod.Text);
 
                             if (boxCard != null && boxCard.Code != null)
@@ -1316,7 +1318,7 @@ namespace SICRET_PDA
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("Err_CodeDoesNotExists"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_CUTING:
+                        case (int)Operation.CUT_SUBORDINATE_BOXCARD:
                             {
                                 // For subordinated boxes the typed text goes to the server as is,
                                 // without the body prefix that the scan path carries. After this
@@ -1335,17 +1337,17 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_FINISHED:
+                        case (int)Operation.FINISH_SUBORDINATE_BOXCARD_A:
                             {
                                 CodesManager.BoxCardCode = CodesManager.GetCardCodeFromReadCardCode(ECod.Text);
                                 // Moving to the second step re-runs inicializar so the icon and
                                 // label switch to the green body before the second read.
-                                Control.Operation = (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2;
+                                Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_B;
                                 this.inicializar();
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2:
+                        case (int)Operation.FINISH_SUBORDINATE_BOXCARD_B:
                             {
                                 string genCardCode = CodesManager.GetCardCodeFromReadCardCode(ECod.Text);
 
@@ -1374,7 +1376,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case (int)StaffOperations.SUBORDINATED_BOX_REPLENISH:
+                        case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                             {
                                 string genCardCode = CodesManager.GetCardCodeFromReadCardCode(ECod.Text);
                                 CodesManager.BoxCardCode = genCardCode;
@@ -1434,15 +1436,15 @@ namespace SICRET_PDA
         {
             switch (Control.Operation)
             {
-                case (int)StaffOperations.BOXCARD_LOCK:
-                case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR:
-                case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_2:
-                case (int)StaffOperations.BOX_UNLOCKED_CUT_SUPERVISOR_GENERIC:
-                case (int)StaffOperations.READY_TO_FINISH:
-                case (int)StaffOperations.SUBORDINATED_BOX_CUTING:
-                case (int)StaffOperations.SUBORDINATED_BOX_FINISHED:
-                case (int)StaffOperations.SUBORDINATED_BOX_FINISHED_2:
-                case (int)StaffOperations.SUBORDINATED_BOX_REPLENISH:
+                case (int)Operation.LOCK_BOXCARD:
+                case (int)Operation.UNLOCK_BOXCARD_A:
+                case (int)Operation.UNLOCK_BOXCARD_B:
+                case (int)Operation.ENDLOCK_BOXCARD_A:
+                case (int)Operation.ENDLOCK_BOXCARD_B:
+                case (int)Operation.CUT_SUBORDINATE_BOXCARD:
+                case (int)Operation.FINISH_SUBORDINATE_BOXCARD_A:
+                case (int)Operation.FINISH_SUBORDINATE_BOXCARD_B:
+                case (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE:
                     lblCode.Text = Validador.internationalization.TranslateString("BoxCard");
                     break;
                 default:
@@ -1550,7 +1552,7 @@ namespace SICRET_PDA
 
         private void btn_AddGrounds_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)StaffOperations.AGGGROUND;
+            Control.Operation = (int)Operation.CUT_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
     }

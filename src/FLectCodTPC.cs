@@ -5,11 +5,12 @@ using Microsoft.WindowsCE.Forms;
 using Symbol;
 using System.Data.SqlServerCe;
 
-using Validador = SICRET_PDA.Validator;
+using Validator = SICRET_PDA.Validador;
 using Control = SICRET_PDA.Control;
 
 using SICRET_PDA.SicretPDAWS;
 using SICRET_PDA.DB;
+using SICRET_PDA.Model.Constants;
 using SICRET_PDA.Modules.Barcoding;
 
 namespace SICRET_PDA
@@ -407,8 +408,8 @@ namespace SICRET_PDA
 
                         // Alternative operations accept any code that exists, so there is no
                         // expected code to type and manual entry is hidden.
-                        if (Control.Operation == SICRET_PDA.Operation.AlternativeCut
-                            || Control.Operation == SICRET_PDA.Operation.AlternativeReplenish)
+                        if (Control.Operation == (int)SICRET_PDA.Operation.ALTERNATIVE_CUTPOINT
+                            || Control.Operation == (int)SICRET_PDA.Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT)
                         {
                                 btnEdit.Visible = false;
                                 lblInputDescription.Text = Validador.internationalization.TranslateString("Process_Alternative_Switch");                                
@@ -447,12 +448,12 @@ namespace SICRET_PDA
                                         switch (Control.Operation)
                                         {
                                                 //CORTE----------------
-                                                case Operation.Cut:
+                                                case (int)Operation.CUT:
 
                                                         // The barcode is passed as both the read code and
                                                         // the third argument. Only the cut code is compared
                                                         // here.
-                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointBarcode, Operation.Cut))
+                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointBarcode, (int)Operation.CUT))
                                                         {
                                                                 // Exact string comparison. Only the stored value
                                                                 // "False" skips the petitioner read; any other
@@ -487,16 +488,16 @@ namespace SICRET_PDA
                                                                 // Every mismatch is logged as a scan event before
                                                                 // the error is shown, so a failed read leaves a
                                                                 // record even if the operator cancels.
-                                                                DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.Cut, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_CUT, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, 0, 0, CodesManager.HasScannedPreviously);
 
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 Logger.GetInstance().WriteErrorLog("Error leyendo Puntos de Corte.Cods no coinciden Corte. Leído: " + CodesManager.CutPointBarcode + " a cortar: " + CodesManager.CutPointCode_Cut);
                                                                 ECodTP.Text = "";
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;  
                                                 //REPORTE TEMPORAL----------------
-                                                case Operation.TemporalReplenish:
+                                                case (int)Operation.TEMPORAL_REPLENISHMENT:
 
                                                         // Plain ordinal equality with no normalisation,
                                                         // unlike the manual path. Case and "/" must match
@@ -504,12 +505,12 @@ namespace SICRET_PDA
                                                         if (CodesManager.CutPointBarcode.Equals(CodesManager.TempRepCutPointCode))
                                                         {
                                                                 // El reporte temporal no passa nunca desde el flujo de aislamientos, por lo que no hace falta verificar si es cut alternativo para cambiar la vista
-                                                                Control.Operation = SICRET_PDA.Operation.TemporalReplenish;
+                                                                Control.Operation = (int)SICRET_PDA.Operation.TEMPORAL_REPLENISHMENT;
                                                                 Control.ShowTemporalReplenishmentHighlightsWindow();
                                                         }
                                                         else
                                                         {
-                                                                DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.TemporalRepCut, CodesManager.TempRepCutPointCode, CodesManager.TempRepActualCardCode, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_TEMPORAL, CodesManager.TempRepCutPointCode, CodesManager.TempRepActualCardCode, null, null, 0, 0, CodesManager.HasScannedPreviously);
                                                                 FMensaje.Mostrar(
                                                                                 Validador.internationalization.TranslateString("ERROR"),
                                                                                 Validador.internationalization.TranslateString("Err_ScannerReading_CodesDoNotMatch"),
@@ -521,18 +522,18 @@ namespace SICRET_PDA
                                                         }
                                                         break;
                                                 //REPOSICIÓN----------
-                                                case Operation.Replenish:
+                                                case (int)Operation.REPLENISHMENT:
 
                                                         bool ret = false;
                                                         // The expected restore code depends on whether the
                                                         // alternative cut point was used for this request.
                                                         if (!CodesManager.AlternativeCP)
                                                         {
-                                                                ret = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointCode_Replenishment, Operation.Replenish);
+                                                                ret = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointCode_Replenishment, (int)Operation.REPLENISHMENT);
                                                         }
                                                         else
                                                         {
-                                                                ret = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.AlternativeCutPointCode_Replenishment, Operation.Replenish);
+                                                                ret = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.AlternativeCutPointCode_Replenishment, (int)Operation.REPLENISHMENT);
                                                         }
 
                                                         if (ret)
@@ -543,30 +544,30 @@ namespace SICRET_PDA
                                                         {
                                                                 if (!CodesManager.AlternativeCP)
                                                                 {
-                                                                        DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.ReplenishmentNoCP, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
                                                                 }
                                                                 else
                                                                 {
-                                                                        DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.ReplenishmentNoCP, CodesManager.AlternativeCutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.AlternativeCutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
                                                                 }
 
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 Logger.GetInstance().WriteErrorLog("Error leyendo Puntos de Corte.Cods no coinciden Reposición. Leído: " + CodesManager.CutPointBarcode + " a cortar: " + CodesManager.CutPointCode_Cut);
                                                                 ECodTP.Text = "";
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;
                                                 //REOSICIÓN ALTERNATIVA----------
-                                                case Operation.AlternativeReplenish:
+                                                case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
 
                                                         bool retA = false;
                                                         if (!CodesManager.AlternativeCP)
                                                         {
-                                                                retA = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointCode_Replenishment, Operation.AlternativeReplenish);
+                                                                retA = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointCode_Replenishment, (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT);
                                                         }
                                                         else
                                                         {
-                                                                retA = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.AlternativeCutPointCode_Replenishment, Operation.AlternativeReplenish);
+                                                                retA = CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.AlternativeCutPointCode_Replenishment, (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT);
                                                         }
 
                                                         if (retA)
@@ -575,17 +576,17 @@ namespace SICRET_PDA
                                                         }
                                                         else
                                                         {
-                                                                DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.ReplenishmentNoCP, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;
                                                 //RETORNO DE CORTE-----------
-                                                case Operation.ReturnCut:
+                                                case (int)Operation.REVERT_CUT:
                                                         // Same check as Cut, but a match leads to the revert
                                                         // highlights window.
-                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointBarcode, Operation.ReturnCut))
+                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointCode_Cut, CodesManager.CutPointBarcode, CodesManager.CutPointBarcode, (int)Operation.REVERT_CUT))
                                                         {
                                                                 Control.ShowRevertCutPointHighlightsWindow();
                                                         }
@@ -593,18 +594,18 @@ namespace SICRET_PDA
                                                         {
                                                                 // The card code logged here is taken from the code
                                                                 // that was read, not from a stored request code.
-                                                                DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.ReplenishmentNoCP, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, 0, 0, CodesManager.HasScannedPreviously);
 
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
                                                                 // The operation is set again before reopening, so
                                                                 // the reloaded screen stays in the same flow.
-                                                                Control.Operation = Operation.ReturnCut;
+                                                                Control.Operation = (int)Operation.REVERT_CUT;
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;
                                                 //CORTE ALTERNATIVO-----
-                                                case Operation.AlternativeCut:
+                                                case (int)Operation.ALTERNATIVE_CUTPOINT:
 
                                                         // Alternative cut takes the scanned code itself as
                                                         // the cut code. The existence check below runs on
@@ -642,9 +643,9 @@ namespace SICRET_PDA
                                                                 {
                                                                         // Reached when the server reports no such cut point,
                                                                         // or when the check failed or threw.
-                                                                        Mensajes.mostrarError(Err.CUT_POINT_EXISTS);
+                                                                        Mensajes.mostrarError(Mensajes.ReadedCutPointNoxExist);
                                                                         ECodTP.Text = "";
-                                                                        Control.Operation = Operation.AlternativeCut;
+                                                                        Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
                                                                         WindowControl.IrALectCodTPC();
                                                                 }
                                                         }
@@ -654,11 +655,11 @@ namespace SICRET_PDA
                                                         }
                                                         break;
                                                 //REPORTE MASIVO-------
-                                                case Operation.TierrasOASeleccCorte:
+                                                case (int)Operation.CUT_GROUND_CARD:
 
                                                         // The argument order differs from the Cut case: the
                                                         // barcode comes first and the ground code second.
-                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointBarcode, CodesManager.CutPointCode_Ground, CodesManager.CutPointBarcode, Operation.TierrasOASeleccCorte))
+                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointBarcode, CodesManager.CutPointCode_Ground, CodesManager.CutPointBarcode, (int)Operation.CUT_GROUND_CARD))
                                                         {
                                                                 WindowControl.IrAResumenTierras();                                                                
                                                                 // The grounds summary window closes on its own after
@@ -669,34 +670,34 @@ namespace SICRET_PDA
                                                         {
                                                                 // Logged with 1 in the position where the other
                                                                 // cases pass 0.
-                                                                DBManager.GetInstance().RegisterLogScanEvent(SICRET_PDA.LogEntryType.ReplenishmentNoCP, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode),null,null,1,0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode),null,null,1,0, CodesManager.HasScannedPreviously);
 
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
-                                                                Control.Operation = Operation.TierrasOASeleccCorte;
+                                                                Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;
-                                                case Operation.BulkReportStandardCut:
-                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointBarcode, CodesManager.CutPointCode_Ground, CodesManager.CutPointBarcode, Operation.BulkReportStandardCut))
+                                                case (int)Operation.LOCK_GROUND_CARD:
+                                                        if (CodesManager.chequearCodigos(CodesManager.CutPointBarcode, CodesManager.CutPointCode_Ground, CodesManager.CutPointBarcode, (int)Operation.LOCK_GROUND_CARD))
                                                         {
                                                                 WindowControl.IrAResumenTierras();
                                                                 WindowControl.SetTimeOutTierras(3000);
                                                         }
                                                         else
                                                         {
-                                                                DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ReplenishmentNoCP, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, 1, 0,CodesManager.HasScannedPreviously);
-                                                                Mensajes.mostrarError(Err.LECTURA);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, 1, 0,CodesManager.HasScannedPreviously);
+                                                                Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
-                                                                Control.Operation = Operation.BulkReportStandardCut;
+                                                                Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                                                 WindowControl.IrALectCodTPC();
                                                         }
                                                         break;
                                                     // These operations do nothing on a read. The screen
                                                     // stays as it is.
-                                                    case Operation.RetrieveStandard:
+                                                    case (int)Operation.RECOVER_CARD:
                                                         break;
-                                                    case Operation.RetrieveBulkReport:
+                                                    case (int)Operation.TEMPORAL_REPLENIHSMENT_GROUND_CARD:
                                                         break;
                                         }
                                 }
@@ -778,18 +779,18 @@ namespace SICRET_PDA
                                 {
                                         // The previous operation is overwritten here because the
                                         // flow returns to restore.
-                                        Control.Operation = SICRET_PDA.Operation.Replenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                        Control.Operation = (int)SICRET_PDA.Operation.REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
                                         Control.ShowReplenishmentHighlightsWindow();
                                 }
                                 else
                                 {
-                                        Control.Operation = SICRET_PDA.Operation.Replenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                        Control.Operation = (int)SICRET_PDA.Operation.REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
                                         WindowControl.IrALectCodTColg();
                                 }
                         }
                         else
                         {
-                                Control.Operation = SICRET_PDA.Operation.Replenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                Control.Operation = (int)SICRET_PDA.Operation.REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
 
                                 Control.ShowReplenishmentHighlightsWindow();
                         }
@@ -813,19 +814,19 @@ namespace SICRET_PDA
 
                                 if (dr == DialogResult.OK)
                                 {
-                                        Control.Operation = SICRET_PDA.Operation.TemporalReplenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                        Control.Operation = (int)SICRET_PDA.Operation.TEMPORAL_REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
 
                                         Control.ShowTemporalReplenishmentHighlightsWindow();
                                 }
                                 else
                                 {
-                                        Control.Operation = SICRET_PDA.Operation.TemporalReplenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                        Control.Operation = (int)SICRET_PDA.Operation.TEMPORAL_REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
                                         WindowControl.IrAFLecCodTP();
                                 }
                         }
                         else
                         {
-                                Control.Operation = SICRET_PDA.Operation.TemporalReplenish; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
+                                Control.Operation = (int)SICRET_PDA.Operation.TEMPORAL_REPLENISHMENT; //Hay que sobreescribir el operations anterior, porque el flujo vuelve a reposición.
 
                                 Control.ShowReplenishmentHighlightsWindow();
                         }
@@ -854,28 +855,28 @@ namespace SICRET_PDA
                                 // nothing.
                                 switch (Control.Operation)
                                 {
-                                    case Operation.Cut:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualCutCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.CUT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_CUT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.Replenish:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualReplenishCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.REPLENISHMENT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.TemporalReplenish:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualTemporalRepCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.TEMPORAL_REPLENISHMENT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_TEMPORAL, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.AlternativeReplenish:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualAlternativeReplenishCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.AlternativeCut:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualAlternativeCutCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.ALTERNATIVE_CUTPOINT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.ReturnCut:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualReturnCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.REVERT_CUT:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.REVERT_CUT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.BulkReportStandardCut:
-                                        DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualBulkReportStandardCP, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                    case (int)Operation.LOCK_GROUND_CARD:
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.LOCK_GROUND, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
-                                    case Operation.RetrieveBulkReport: break;
+                                    case (int)Operation.TEMPORAL_REPLENIHSMENT_GROUND_CARD: break;
                                 }
                                 
                                 // The expected code, not the typed text, is passed on, so ReadCode
@@ -906,7 +907,7 @@ namespace SICRET_PDA
                                 // Navigation happens first; the manual control-digit event is
                                 // logged after ReadCode returns.
                                 ReadCode(m_actualCode);
-                                DBManager.GetInstance().RegisterLogScanEvent(LogEntryType.ManualControlDigitCP, m_actualCode, CodesManager.CardCode, null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CONTROL_CODE_USED, m_actualCode, CodesManager.CardCode, null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
                         }
                         else
                         {
@@ -1035,13 +1036,13 @@ namespace SICRET_PDA
                 /// </summary>
                 private void btnEdit_Click(object sender, EventArgs e)
                 {
-                        if(Control.Operation == Operation.TemporalReplenish)
+                        if(Control.Operation == (int)Operation.TEMPORAL_REPLENISHMENT)
                         {
                                 m_actualCode = CodesManager.TempRepCutPointCode;
                         }
-                        else if (Control.Operation == Operation.ScanSpokenCards
-                            || Control.Operation == Operation.TierrasOASeleccCorte
-                            || Control.Operation == Operation.BulkReportStandardCut)
+                        else if (Control.Operation == (int)Operation.REMOVE_GROUND
+                            || Control.Operation == (int)Operation.CUT_GROUND_CARD
+                            || Control.Operation == (int)Operation.LOCK_GROUND_CARD)
                         {
                                 m_actualCode = CodesManager.CutPointCode_Ground;
                         }

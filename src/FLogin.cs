@@ -12,7 +12,6 @@ using SICRET_PDA.Modules.Barcoding;
 using System.IO;
 using System.Reflection;
 using System.Diagnostics;
-using SICRET_PDA.Utility;
 namespace SICRET_PDA
 {
     /// <summary>

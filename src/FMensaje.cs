@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SICRET_PDA.Local;
+using MensajeIcon = SICRET_PDA.Local.Imagen;
 
 namespace SICRET_PDA
 {	

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
-using SICRET_PDA.DataModel.Constants;
 
 namespace SICRET_PDA
 {
@@ -280,7 +279,7 @@ namespace SICRET_PDA
         /// </summary>
         private void iniciarCorte()
         {
-            Control.Operation = Operations.CortarTacos;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
         /// <summary>
@@ -288,7 +287,7 @@ namespace SICRET_PDA
         /// </summary>
         private void iniciarReposición()
         {
-            Control.Operation = Operations.ReposicionarTacos;
+            Control.Operation = (int)Operation.REPLENISHMENT;
             WindowControl.IrALectCodTColg();
         }
         /// <summary>
@@ -385,7 +384,7 @@ namespace SICRET_PDA
             // than the subordinated form.
             CodesManager.RedirectToQuerysForm = true;
             CodesManager.RedirectToSubordinatedForm = false;
-            Control.Operation = Operations.CheckGeneration;
+            Control.Operation = (int)Operation.CHECK_GENERATION;
             WindowControl.GoToCheckGeneration();
         }
 

@@ -395,7 +395,7 @@ namespace SICRET_PDA
                     iniciarReposición();
                     break;
                 case Keys.T:
-                    Control.Operation = Operacion.TemporalRepo;
+                    Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
                     WindowControl.IrAFLecCodTP();
                     break;
                 case Keys.S:
@@ -464,13 +464,13 @@ namespace SICRET_PDA
         /// </summary>
         private void iniciarCorte()
         {
-            Control.Operation = Operacion.IniciarCorte;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void iniciarReposición()
         {
-            Control.Operation = Operacion.IniciarReposicion;
+            Control.Operation = (int)Operation.REPLENISHMENT;
             WindowControl.IrALectCodTColg();
         }
 
@@ -577,25 +577,25 @@ namespace SICRET_PDA
 
         private void scRevertCut_Click(object sender, EventArgs e)
         {
-            Control.Operation = Operacion.RevertirCorte;
+            Control.Operation = (int)Operation.REVERT_CUT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void scAlternativeCutPoint_Click(object sender, EventArgs e)
         {
-            Control.Operation = Operacion.CorteAlternativo;
+            Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void scTemporalReplenishment_Click(object sender, EventArgs e)
         {
-            Control.Operation = Operacion.TemporalRepo;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void scRecover_Click(object sender, EventArgs e)
         {
-            Control.Operation = Operacion.Recuperar;
+            Control.Operation = (int)Operation.RECOVER_CARD;
             WindowControl.IrAFLecCodTP();
         }
 
@@ -611,7 +611,7 @@ namespace SICRET_PDA
         private void scReplenishAlternativeCutPoint_Click(object sender, EventArgs e)
         {
             CodesManager.AlternativeCP = true;
-            Control.Operation = Operacion.ReponerAlternativo;
+            Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT;
             WindowControl.IrAFLecCodTP();
         }
 

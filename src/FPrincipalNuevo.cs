@@ -4,11 +4,7 @@ using System.Windows.Forms;
 
 using SICRET_PDA.DB;
 using System.Threading;
-using SICRET_PDA.Source.Clases;
-using SICRET_PDA.Barcode;
 using System.IO;
-using SICRET_PDA.Presentacion;
-using SICRET_PDA.Source.Helper;
 using SICRET_PDA.Properties;
 
 namespace SICRET_PDA
@@ -316,7 +312,7 @@ namespace SICRET_PDA
         private void iniciarCorte()
         {
             // The operation must be set before opening the reading screen, which depends on it.
-            Control.Operation = (int)LectCod.PAYMENT;
+            Control.Operation = (int)Operation.CUT;
 
             WindowControl.IrAFLecCodTP();
         }
@@ -324,7 +320,7 @@ namespace SICRET_PDA
         private void iniciarReposición()
         {
             // Set before navigation, as for the cut operation.
-            Control.Operation = (int)LectCod.REPLACEMENT;
+            Control.Operation = (int)Operation.REPLENISHMENT;
 
             WindowControl.IrALectCodTColg();
         }
@@ -702,7 +698,7 @@ namespace SICRET_PDA
                     // The operation code is set before navigating, because the shared
                     // check-generation screen reads it to choose between team-box check and
                     // comprobation.
-                    Control.Operation = (int)LectCod.CHECK;
+                    Control.Operation = (int)Operation.CHECK_TEAMBOX_STATUS;
                     WindowControl.GoToCheckGeneration();
                 }
                 else
@@ -723,7 +719,7 @@ namespace SICRET_PDA
                 if (NetHelper.GetAndCheckSignalStrength() && NetHelper.CheckForInternetConnection())
                 {
                     // Same screen as the team-box check, set to comprobation mode.
-                    Control.Operation = (int)LectCod.COMPROBATION;
+                    Control.Operation = (int)Operation.GENERATION_CHECKS;
                     WindowControl.GoToCheckGeneration();
                 }
                 else
@@ -761,7 +757,7 @@ namespace SICRET_PDA
         private void btnTemporalReplenishment_Click(object sender, EventArgs e)
         {
             // Uses the same reading screen as the cut, set to temporary installation.
-            Control.Operation = (int)LectCod.TEMP_INSTALLATION;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
             WindowControl.IrAFLecCodTP();
         }
 

@@ -1,11 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using SICRET_PDA.DTO;
 using System.Drawing.Imaging;
 using System.Drawing;
 using System.Data.SqlServerCe;
-using SICRET_PDA.DAO;
+using SC_Lib = SICRET_PDA;
 
 namespace SICRET_PDA
 {
@@ -444,7 +443,7 @@ namespace SICRET_PDA
         {
             // The operation is set before navigating, so the reading screen opens with it already
             // chosen.
-            Control.Operation = BusinessOperation.CUT_OPERATION;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
 
@@ -452,7 +451,7 @@ namespace SICRET_PDA
         {
             // The operation is set before navigating, so the reading screen opens with it already
             // chosen.
-            Control.Operation = BusinessOperation.REPOSITION_OPERATION;
+            Control.Operation = (int)Operation.REPLENISHMENT;
             WindowControl.IrALectCodTColg();
         }
 
@@ -552,7 +551,7 @@ namespace SICRET_PDA
             // The operation and both redirect flags are set before navigating, so they are already
             // in place when GoToCheckGeneration runs. The four box card buttons differ only in the
             // operation they set.
-            Control.Operation = BusinessOperation.CUT_BOX_CARD;
+            Control.Operation = (int)Operation.CUT_SUBORDINATE_BOXCARD;
             // Exactly one redirect flag is true, pointing back to the subordinated screen rather
             // than the queries screen.
             CodesManager.RedirectToSubordinatedForm = true;
@@ -563,7 +562,7 @@ namespace SICRET_PDA
         private void scTempRepBoxCard_Click(object sender, EventArgs e)
         {
             // Same flow as cutting, with the temporary repositioning operation.
-            Control.Operation = BusinessOperation.TEMP_POST_PROD_BOX_CARD;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE;
             CodesManager.RedirectToSubordinatedForm = true;
             CodesManager.RedirectToQuerysForm = false;
             WindowControl.GoToCheckGeneration();
@@ -572,7 +571,7 @@ namespace SICRET_PDA
         private void scFinishBoxCard_Click(object sender, EventArgs e)
         {
             // Same flow as cutting, with the finish box card operation.
-            Control.Operation = BusinessOperation.FINISH_BOX_CARD;
+            Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_A;
             CodesManager.RedirectToSubordinatedForm = true;
             CodesManager.RedirectToQuerysForm = false;
             WindowControl.GoToCheckGeneration();
@@ -581,7 +580,7 @@ namespace SICRET_PDA
         private void scFinishParentGeneration_Click(object sender, EventArgs e)
         {
             // Same flow as cutting, with the finish parent generation operation.
-            Control.Operation = BusinessOperation.FINISH_PARENT_GENERATION;
+            Control.Operation = (int)Operation.FINISH_SUBORDINATE_PARENT_GENERATION;
             CodesManager.RedirectToSubordinatedForm = true;
             CodesManager.RedirectToQuerysForm = false;
             WindowControl.GoToCheckGeneration();

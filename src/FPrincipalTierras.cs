@@ -79,7 +79,7 @@ namespace SICRET_PDA
         {
             // Operation must be set before navigating, since the next window reads it to know
             // which action it is performing.
-            Control.Operation = (int)OperationTypes.CUT;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
         /// <summary>
@@ -87,7 +87,7 @@ namespace SICRET_PDA
         /// </summary>
         private void iniciarReposición()
         {
-            Control.Operation = (int)OperationTypes.REPOSITION;
+            Control.Operation = (int)Operation.REPLENISHMENT;
             WindowControl.IrALectCodTColg();
         }
         /// <summary>
@@ -233,46 +233,46 @@ namespace SICRET_PDA
         /// </summary>
         private void btnAddGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.MARK_GROUND;
+            Control.Operation = (int)Operation.CUT_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
         private void btnAddPadlock_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.MARK_LOCK;
+            Control.Operation = (int)Operation.LOCK_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
         private void btnRemoveGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.UNMARK_GROUND;
+            Control.Operation = (int)Operation.REMOVE_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
         private void btnRemovePadlock_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.UNMARK_LOCK;
+            Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void scApplyGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.MARK_GROUND;
+            Control.Operation = (int)Operation.CUT_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void scRemoveGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.UNMARK_GROUND;
+            Control.Operation = (int)Operation.REMOVE_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void scLock_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.MARK_LOCK;
+            Control.Operation = (int)Operation.LOCK_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void scUnlock_Click(object sender, EventArgs e)
         {
-            Control.Operation = (int)OperationTypes.UNMARK_LOCK;
+            Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Intermec.DataCollection;
 using SICRET_PDA.DB;
 using SICRET_PDA.SicretPDAWS;
-using SICRET_PDA.Interface;
 using SICRET_PDA.Modules.Barcoding;
 using System.Collections.Generic;
 using System.Threading;

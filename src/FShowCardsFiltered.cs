@@ -3,9 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using SICRET_PDA.Classes;
 using System.Collections.Generic;
 using SICRET_PDA.SicretPDAWS;
+using Classes = SICRET_PDA;
 
 namespace SICRET_PDA
 {
@@ -446,8 +446,8 @@ namespace SICRET_PDA
         private void btnCancel_Click(object sender, EventArgs e) {
             bool mostrarConsultas = true;
             switch (Classes.Control.Operation) {
-                case SICRET_PDA.Classes.Control.Operations.OP_BOX_LOCK:
-                case SICRET_PDA.Classes.Control.Operations.OP_BOX_UNLOCK:
+                case (int)Operation.LOCK_BOXCARD:
+                case (int)Operation.UNLOCK_BOXCARD_A:
                     mostrarConsultas = false;
                     break;
             }
@@ -467,17 +467,17 @@ namespace SICRET_PDA
                           " WHEN 1 THEN '" + Validador.internationalization.TranslateString("Request_AuthorizedYes") + "' " +
                           " ELSE '" + Validador.internationalization.TranslateString("Request_AuthorizedNo") + "' END) authorizedDesc, " +
                           "(CASE c.status " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.Downloaded + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_SAVED") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.TransferedToPda + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_DOWNLOADED_FOR_CUT") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.CutInProgress + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_IN_PROGRESS") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.GroundPending + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_PENDING") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.TransferedToBd + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_DOWNLOADED_END_CUT") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.TemporalReplenishment + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_TEMPORAL_REPLENISHMENT") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.CutEndWithGround + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_END_WITHGROUNDS") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.GroundPendingForUnlock + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_PENDING_UNLOCK") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.GroundReadyForReplenishment + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_READY_FOR_REPLENISHMENT") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.GroundInProgressForReplenishment + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_TEMPORAL_REPLENISHMENT") + "' " +
-                          " WHEN " + (int)ActividadCorte.CardStatus.CutEnd + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_END") + "' " +
+                          " WHEN " + (int)CardStatus.SAVED + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_SAVED") + "' " +
+                          " WHEN " + (int)CardStatus.DOWNLOADED_FOR_CUT + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_DOWNLOADED_FOR_CUT") + "' " +
+                          " WHEN " + (int)CardStatus.CUT_IN_PROGRESS + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_IN_PROGRESS") + "' " +
+                          " WHEN " + (int)CardStatus.GROUND_WITHOUT_LOCK + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_PENDING") + "' " +
+                          " WHEN " + (int)CardStatus.DOWNLOADED_END_CUT + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_DOWNLOADED_END_CUT") + "' " +
+                          " WHEN " + (int)CardStatus.TEMPORAL_REPLENISHMENT + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_TEMPORAL_REPLENISHMENT") + "' " +
+                          " WHEN " + (int)CardStatus.GROUND_LOCKED + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_END_WITHGROUNDS") + "' " +
+                          " WHEN " + (int)CardStatus.REMOVED_GROUND_LOCKED + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_PENDING_UNLOCK") + "' " +
+                          " WHEN " + (int)CardStatus.REMOVED_GROUND_UNLOCKED + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_GROUND_READY_FOR_REPLENISHMENT") + "' " +
+                          " WHEN " + (int)CardStatus.DOWNLOADED_TEMPORAL_REPLENISHMENT + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_TEMPORAL_REPLENISHMENT") + "' " +
+                          " WHEN " + (int)CardStatus.CUT_END + " THEN '" + Validador.internationalization.TranslateString("RequestStatus_CUT_END") + "' " +
                           " ELSE ' ' END) statusDesc, " +
                           " c.functionalLocationDescription, c.requester, CO.NAME as company," +
                               " SP.NAME as supplyType, c.cutOrder, c.replenishmentOrder," +

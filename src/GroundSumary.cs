@@ -1,5 +1,4 @@
 using System;
-using SICRET_PDA.WebServices;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;

@@ -178,7 +178,7 @@ namespace SICRET_PDA
 			
 			// The group is every SC_FlatRadioButton under the same Parent; Parent must be set, so
 			// a button not yet added to a container cannot be clicked or checked this way.
-			foreach( Control control in Parent.Controls)
+			foreach( System.Windows.Forms.Control control in Parent.Controls)
 			{							
 				if( control is SC_FlatRadioButton)
 				{

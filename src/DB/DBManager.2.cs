@@ -344,8 +344,8 @@ namespace SICRET_PDA.DB
             // The status is written locally and the change is queued before any network attempt,
             // so the action counts even when offline.
             PDABoxCard boxCard = GetBoxCardByName(boxCardCode);
-            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.Locked);
-            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.Locked);
+            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.LOCKED);
+            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.LOCKED);
             // Sending is best effort. Queued changes stay in BOXCARDCHANGES until a sync succeeds.
             TryToSyncBoxCard();
         }
@@ -357,8 +357,8 @@ namespace SICRET_PDA.DB
         public void UnLockBoxCard(string boxCardCode)
         {
             PDABoxCard boxCard = GetBoxCardByName(boxCardCode);
-            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.Open);
-            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.Open);
+            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.UNLOCKED);
+            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.UNLOCKED);
             TryToSyncBoxCard();
         }
 
@@ -369,8 +369,8 @@ namespace SICRET_PDA.DB
         public void FinishBoxCard(string boxCardCode)
         {
             PDABoxCard boxCard = GetBoxCardByName(boxCardCode);
-            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.Complete);
-            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.Complete);
+            SetBoxCardStatusTo(boxCard.Id, (int)BoxCardStatus.FINISHED);
+            RegisterBoxCardChange(boxCard.Id, (int)BoxCardStatus.FINISHED);
             TryToSyncBoxCard();
         }
 
@@ -482,7 +482,7 @@ namespace SICRET_PDA.DB
         {
             List<PDABoxCard> localBoxCard = new List<PDABoxCard>();
             SqlCeCommand cmd = m_dbConnection.CreateCommand();
-            cmd.CommandText = "SELECT ID, CODE, PLANTID, STATUS, BOXID from BoxCard where status=" + ((int)BoxCardStatus.Locked).ToString()
+            cmd.CommandText = "SELECT ID, CODE, PLANTID, STATUS, BOXID from BoxCard where status=" + ((int)BoxCardStatus.LOCKED).ToString()
                 + " and boxid in (select id from box where name=@code)";
 
             SqlCeParameter param = new SqlCeParameter("@code", System.Data.SqlDbType.NVarChar, 45);

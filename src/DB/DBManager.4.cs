@@ -16,15 +16,6 @@ namespace SICRET_PDA.DB
 	public partial class DBManager
 	{
         /// <summary>
-        /// Doubles single quotes so a value can go inside a '...' SQL literal. Null stays null, and
-        /// concatenating null leaves an empty literal ''.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Método que retorna 0 si hay alguna tarjeta que no ha sido repuesta o tiene como estado un 
         /// estado diferente a 3 o 2, 1 si el número de tarjetas de consignación de un grupo es diferente
         /// a las que hay en la base de datos, y 2 si las tarjetas de consignación de un grupo se han 

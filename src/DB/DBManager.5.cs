@@ -844,15 +844,5 @@ namespace SICRET_PDA.DB
             }
 
         }
-
-        /// <summary>
-        /// Duplica las comillas simples de un valor para usarlo dentro de un literal SQL
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Doubles single quotes so the value can sit inside a '...' literal, for example
-            // O'Brien becomes O''Brien. Null stays null.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -693,16 +693,6 @@ namespace SICRET_PDA.DB
             return configs.ToArray();
         }
 
-        /// <summary>
-        /// Escapa las comillas simples de un valor de texto a incluir en una sentencia SQL
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Null stays null and is concatenated as an empty string, so the condition compares
-            // against '' rather than IS NULL.
-            return value == null ? null : value.Replace("'", "''");
-        }
-        
         #endregion
 
         #region Companies

@@ -4,7 +4,6 @@ using System.Data.SqlServerCe;
 using System.Text;
 using SICRET_PDA.SicretPDAWS;
 using System.Data;
-using SICRET_PDA.Modules.XmlManager;
 using OpenNETCF.Windows.Forms;
 using System.Xml.Serialization;
 
@@ -15,11 +14,6 @@ namespace SICRET_PDA.DB
     /// </summary>
     public partial class DBManager
     {
-        /// <summary>
-        /// Evento cuando se actualizan el número de Tarjetas pendientes.
-        /// </summary>
-        /// <param name="i">Número de Tarjetas pendientes</param>
-        public delegate void CardsCountChanged(int i);
         /// <summary>
         /// Método que retorna los distintos tipos de suministro de la tabla SUPPLYTYPE
         /// </summary>
@@ -143,7 +137,5 @@ namespace SICRET_PDA.DB
         {
             return x.GroundCard && x.HasCutPointWithGrounds;
         }
-
-        private static DBManager m_dbManager = null;
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using OpenNETCF.Net.Mail;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
     /// <summary>
     /// Holds one message and its server settings, and sends it in a single call. Every property can

@@ -2,12 +2,13 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PELLADOR.DB;
+using SICRET_PDA.Constants;
+using SICRET_PDA.DB;
+using SICRET_PDA.Model.Constants;
 using System.Threading;
-using PELLADOR.Modules.Barcoding;
-using PELLADOR.SC_Resources;
+using SICRET_PDA.Modules.Barcoding;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
     /// <summary>
     /// Screen that takes a box code, by scanner or by hand, and routes to the next step for the
@@ -16,7 +17,7 @@ namespace PELLADOR
     /// </summary>
     public class FBoxRead : System.Windows.Forms.Form, ILocalizable
     {
-        private PELLADOR.Modules.Barcoding.BarcodeScanner barcodeScanner;
+        private SICRET_PDA.Modules.Barcoding.BarcodeScanner barcodeScanner;
         private Label lblBox;
         private Label lblTitle;
         private PictureBox imgBoxClose;
@@ -111,7 +112,7 @@ namespace PELLADOR
 			// icon.
 			switch (Control.Operation)
 			{
-				case (int)OPERATION.BOX_OPENING:
+				case (int)Operation.OPEN_BOX:
 				{
 					this.imgBoxOpen.Visible = true;
                     this.imgBoxClose.Visible = false;
@@ -151,13 +152,13 @@ namespace PELLADOR
             this.ECod = new System.Windows.Forms.TextBox();
             this.pnlFooter = new System.Windows.Forms.Panel();
             this.ShowKeyboard = new System.Windows.Forms.PictureBox();
-            this.anmSemaphore = new PELLADOR.SC_Animator(this.components);
+            this.anmSemaphore = new SICRET_PDA.SC_Animator(this.components);
             this.txtCodeLastChars = new System.Windows.Forms.TextBox();
             this.txtPartialCode = new System.Windows.Forms.TextBox();
             this.imgBoxOpen = new System.Windows.Forms.PictureBox();
-            this.btnEdit = new PELLADOR.SC_ImageButton(this.components);
-            this.btnAccept = new PELLADOR.SC_ImageButton(this.components);
-            this.btnCancel = new PELLADOR.SC_ImageButton(this.components);
+            this.btnEdit = new SICRET_PDA.SC_ImageButton(this.components);
+            this.btnAccept = new SICRET_PDA.SC_ImageButton(this.components);
+            this.btnCancel = new SICRET_PDA.SC_ImageButton(this.components);
             this.inputSysKeyb = new Microsoft.WindowsCE.Forms.InputPanel();
             this.pnlFixOnBot = new System.Windows.Forms.Panel();
             this.pnlFixOnTop = new System.Windows.Forms.Panel();
@@ -388,7 +389,7 @@ namespace PELLADOR
             {
                 switch (Control.Operation)
                 {
-                    case (int)OPERATION.BOX_OPENING:
+                    case (int)Operation.OPEN_BOX:
                         if (CodesManager.CanOpenBox(readCode))
                         {
                             // The box is looked up by the same code already accepted by
@@ -406,7 +407,7 @@ namespace PELLADOR
                             // rejected manual code leaves no log entry.
                             if (m_manualReadAcceptButtonPressed)
                             {
-                                DBManager.GetInstance().RegisterLogScanEvent((int)ReadType.MANUAL, null, null, null, ECod.Text, (int)RemovableStatusChange.RemovableRemained, (int)SecStatus.SecInfringement, false);
+                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.MANUAL_CODE_USED_BOXES, null, null, null, ECod.Text, ReadType.BOX, ManualCPReasons.NONE, false);
                             }
                         }
                         else
@@ -417,13 +418,13 @@ namespace PELLADOR
                             WindowControl.GoToBoxRead();
                         }
                         break;
-                    case (int)OPERATION.BOX_CLOSING:
+                    case (int)Operation.CLOSE_BOX:
                         if (CodesManager.CanCloseBox(readCode))
                         {
                             WindowControl.GoToGreenCutPointRead();
                             if (m_manualReadAcceptButtonPressed)
                             {
-                                DBManager.GetInstance().RegisterLogScanEvent((int)ReadType.MANUAL, null, null, null, ECod.Text, (int)RemovableStatusChange.RemovableRemained, (int)SecStatus.SecInfringement, false);
+                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.MANUAL_CODE_USED_BOXES, null, null, null, ECod.Text, ReadType.BOX, ManualCPReasons.NONE, false);
                             }
                         }
                         else
@@ -432,15 +433,15 @@ namespace PELLADOR
                             WindowControl.GoToBoxRead();
                         }
                         break;
-                    case (int)OPERATION.LIGHT_ON:
-                    case (int)OPERATION.LIGHT_OFF:
-                    case (int)OPERATION.DEP_CODE_EXCLUSION:
+                    case (int)Operation.LOCK_BOXCARD:
+                    case (int)Operation.UNLOCK_BOXCARD_A:
+                    case (int)Operation.ENDLOCK_BOXCARD_A:
                         if (CodesManager.CanLockUnlockBox(readCode))
                         {
                             WindowControl.IrAFLecCodTP();
                             if (m_manualReadAcceptButtonPressed)
                             {
-                                DBManager.GetInstance().RegisterLogScanEvent((int)ReadType.MANUAL, null, null, null, ECod.Text, (int)RemovableStatusChange.RemovableRemained, (int)SecStatus.SecInfringement, false);
+                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.MANUAL_CODE_USED_BOXES, null, null, null, ECod.Text, ReadType.BOX, ManualCPReasons.NONE, false);
                             }
                         }
                         else
@@ -471,11 +472,11 @@ namespace PELLADOR
 
             switch (Control.Operation)
             {
-                case (int)OPERATION.BOX_OPENING:
-                case (int)OPERATION.BOX_CLOSING:
-                case (int)OPERATION.LIGHT_ON :
-                case (int)OPERATION.LIGHT_OFF :
-                case (int)OPERATION.DEP_CODE_EXCLUSION :
+                case (int)Operation.OPEN_BOX:
+                case (int)Operation.CLOSE_BOX:
+                case (int)Operation.LOCK_BOXCARD :
+                case (int)Operation.UNLOCK_BOXCARD_A :
+                case (int)Operation.ENDLOCK_BOXCARD_A :
                     // The manual code is the fixed prefix from txtPartialCode plus the typed part.
                     // For example, "CJ-" plus "1234567" gives "CJ-1234567". MaxLength 7 on the
                     // typed box caps the code at 10 characters.

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Symbol.Barcode;
-using PELLADOR.DB;
+using SICRET_PDA.DB;
 using System.Threading;
-using PELLADOR.PellaDorWS;
+using SICRET_PDA.SicretPDAWS;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Text;
 using System.ComponentModel;
 
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
     /// <summary>
     /// Screen for the current plant with two lists: cutting points (Box rows with bringBack = 0)
@@ -94,10 +94,10 @@ namespace PELLADOR
             this.cmbBoxCardBoxFilter = new System.Windows.Forms.ComboBox();
             this.lblReplCount = new System.Windows.Forms.Label();
             this.pnlTabReplacement = new System.Windows.Forms.Panel();
-            this.rbBoxCards = new PELLADOR.SC_FlatRadioButton(this.components);
-            this.rbBoxes = new PELLADOR.SC_FlatRadioButton(this.components);
+            this.rbBoxCards = new SICRET_PDA.SC_FlatRadioButton(this.components);
+            this.rbBoxes = new SICRET_PDA.SC_FlatRadioButton(this.components);
             this.pnlFooter = new System.Windows.Forms.Panel();
-            this.btnCancel = new PELLADOR.SC_ImageButton(this.components);
+            this.btnCancel = new SICRET_PDA.SC_ImageButton(this.components);
             this.pnlHeader = new System.Windows.Forms.Panel();
             this.lblAppVersion = new System.Windows.Forms.Label();
             this.pbGarledorLogo = new System.Windows.Forms.PictureBox();

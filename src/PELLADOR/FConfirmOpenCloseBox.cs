@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Threading;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
 	public class FConfirmOpenCloseBox : System.Windows.Forms.Form, ILocalizable
 	{	
@@ -254,11 +254,11 @@ namespace PELLADOR
 			// Any other operation leaves the message label and title as they were.
 			switch (Control.Operation) 
 			{
-                case Operation.OPEN_BOX:
+                case (int)Operation.OPEN_BOX:
 					lblMessage.Text = Validador.internationalization.TranslateString("OpenBox");
 					Text = Validador.internationalization.TranslateString("Confirm Open Box");					
 					break;
-                case Operation.CLOSE_BOX:
+                case (int)Operation.CLOSE_BOX:
 					lblMessage.Text = Validador.internationalization.TranslateString("CloseBox");
 					Text = Validador.internationalization.TranslateString("Confirm Close Box");
 					break;			

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using PELLADOR.DB;
-using PELLADOR.Logic;
-using PELLADOR.Modules.Barcoding;
-using PELLADOR.PellaDorWS;
+using SICRET_PDA.DB;
+using SICRET_PDA.Logic;
+using SICRET_PDA.Modules.Barcoding;
+using SICRET_PDA.SicretPDAWS;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
     public class FDownloadBox : Form, ILocalizable
     {

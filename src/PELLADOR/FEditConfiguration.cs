@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
 	public class FEditConfiguration : Form, ILocalizable
 	{

@@ -1,9 +1,9 @@
-using PELLADOR.DB;
+using SICRET_PDA.DB;
 using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-namespace PELLADOR
+namespace SICRET_PDA
 {
 	/// <summary>
 	/// Summary description for FFinSecRep.

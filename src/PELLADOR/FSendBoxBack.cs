@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PELLADOR.PellaDorWS;
-using PELLADOR.DB;
-using PELLADOR.Modules.Barcoding;
+using SICRET_PDA.SicretPDAWS;
+using SICRET_PDA.DB;
+using SICRET_PDA.Modules.Barcoding;
 using System.Threading;
-using PELLADOR.Logic;
+using SICRET_PDA.Logic;
 
-namespace PELLADOR
+namespace SICRET_PDA
 {
     /// <summary>
     /// Screen for choosing boxes to send back, either by scanning box codes or by choosing zones.

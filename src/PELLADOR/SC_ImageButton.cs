@@ -1,4 +1,4 @@
-namespace PELLADOR
+namespace SICRET_PDA
 {
     using System;
     using System.Windows.Forms;
@@ -7,7 +7,7 @@ namespace PELLADOR
     using System.Drawing.Imaging;
     using System.Xml.Serialization;
 
-    public class SC_ImageButton : Control
+    public class SC_ImageButton : System.Windows.Forms.Control
     {
         private Image image;
         private Image imageDisabled;
@@ -410,7 +410,7 @@ namespace PELLADOR
                                     // the form has focus. Only direct children are searched, so a
                                     // ComboBox inside a panel does not block it.
                                     Boolean OkToAccept = false;
-                                    foreach (Control childControl in m_parentForm.Controls)
+                                    foreach (System.Windows.Forms.Control childControl in m_parentForm.Controls)
                                     {
                                         if (childControl.Focused)
                                         {

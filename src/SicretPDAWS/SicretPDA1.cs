@@ -97,6 +97,20 @@ namespace SICRET_PDA.SicretPDAWS {
     public class PDACutPointCard {
         public string CardCode;
         public int Status;
+        /// <summary>
+        /// Request status values, as the server numbers them.
+        /// </summary>
+        public enum CardStatus {
+            SAVED = 1,
+            DOWNLOADED_FOR_CUT = 2,
+            CUT_IN_PROGRESS = 3,
+            DOWNLOADED_END_CUT = 4,
+            CUT_END = 5,
+            TEMPORAL_REPLENISHMENT = 6,
+            REPLACEMENT = 7,
+            GROUND_PENDING = 8,
+            CUT_END_WITHGROUNDS = 9
+        }
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
@@ -148,6 +162,24 @@ namespace SICRET_PDA.SicretPDAWS {
         public string AlternativeCutPoint;
         public bool IsSubordinateGeneration;
         public bool HasCutPointWithGrounds;
+        public long CardId;
+        public long SharedCardDependency;
+        /// <summary>
+        /// Card status values kept in Card.status: 2 printed, 3 and 4 cut, 5 replenished, 6 and 7
+        /// temporal replenishment, 8 to 11 the ground steps.
+        /// </summary>
+        public class CardStatus {
+            public const int PRINTED = 2;
+            public const int CUTREQUESTED = 3;
+            public const int CUT_CONFIRMED = 4;
+            public const int REPLENISHED = 5;
+            public const int REPLENISHMENT_REQUESTED = 6;
+            public const int TEMPORALLY_REPLENISHED = 7;
+            public const int CUTTED = 8;
+            public const int GROUNDLOCK_REQUESTED = 9;
+            public const int TEMPLOCKED = 10;
+            public const int GROUNDLOCKED = 11;
+        }
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
@@ -293,5 +325,149 @@ namespace SICRET_PDA.SicretPDAWS {
         public PDATraining[] Training;
         
         public int LastMode;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDADeviceInfo {
+        public string Name;
+        public string UUID;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDABox {
+        public int Id;
+        public string Name;
+        public int PlantId;
+        public string ZoneName;
+        public bool Open;
+        public bool Prepared;
+        public bool AreAllBoxCardUnlock;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDABoxCard {
+        public long Id;
+        public string Code;
+        public int PlantId;
+        public int Status;
+        public int BoxId;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDABoxCardDownload {
+        public PDABox[] Boxes;
+        public PDABoxCard[] BoxCards;
+        public PDACardsCode_Box[] CardsCodes_Boxes;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDACardsCode_Box {
+        public string Code;
+        public int BoxId;
+        public int CardStatus;
+        public bool HasGround;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDABoxChanges {
+        public int BoxId;
+        public System.DateTime ActionDate;
+        public long StaffId;
+        public bool Open;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDABoxCardChanges {
+        public long BoxCardId;
+        public System.DateTime ActionDate;
+        public long StaffId;
+        public int Status;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDACardInfo {
+        public string Code;
+        public int Status;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDAWorkInfo {
+        public string Description;
+        public int Status;
+        public PDACardInfo[] cards;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDARequester {
+        public string PlateNumber;
+        public long Company;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDAQuickFilter {
+        public bool AllCards;
+        public bool AuthorizedCards;
+        public bool CutCards;
+        public bool PrintedCards;
+        public bool ProcedureLocations;
+        public string[] SupplyTypes;
+        public string[] FunctionalLocations;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PDAQuickFilterDownloadRequest {
+        public int PlantId;
+        public long StaffId;
+        public string PDAUUID;
+        public string PDAName;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class FunctionalLocation {
+        public string Name;
+        public string Description;
+        public string Parent;
+        public int Level;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class GenerationChecks {
+        public long GenerationId;
+        public string GenerationDescription;
+        public long RiskId;
+        public string CheckDescription;
+        public string ProcedureCheck;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class GenerationChecksLogs {
+        public string PdaUUID;
+        public string StaffPlateNumber;
+        public long StaffId;
+        public long GenerationId;
+        public long RiskId;
+        public string CheckDescription;
+        public string ProcedureCheck;
+    }
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class InsulatingDevicesCutPointIssue {
+        public string CardCode;
     }
 }

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SICRET_PDA;
+
+namespace SICRET_PDA.Tests
+{
+    /// <summary>
+    /// What every test shares, as the program sets it up at its start: config.txt beside the exe,
+    /// a database made from the schema, the Spanish texts, and one UI thread on which the forms
+    /// live. Message boxes (FMensaje) are answered and recorded in Messages.
+    /// </summary>
+    public static class TestEnv
+    {
+        public static readonly List<string> Messages = new List<string>();
+        public static DialogResult Answer = DialogResult.OK;
+        private static Form host;
+
+        /// <summary>Runs the action on the UI thread, after the one-time start-up.</summary>
+        public static void UI(Action action)
+        {
+            lock (Messages)
+            {
+                if (host == null)
+                    Start();
+            }
+            Exception error = null;
+            host.Invoke((MethodInvoker)delegate
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+            });
+            if (error != null)
+                throw new Exception("On the UI thread: " + error.Message, error);
+        }
+
+        private static void Start()
+        {
+            Config.Initialize();
+            if (File.Exists(Config.nombre_BD_local))
+                File.Delete(Config.nombre_BD_local);
+            Process p = Process.Start(new ProcessStartInfo("sh", "-c \"sqlite3 '" + Config.nombre_BD_local + "' < '" + Path.Combine(Config.AppDir, "DB/schema.sql") + "'\"") { UseShellExecute = false });
+            p.WaitForExit();
+            Validador.internationalization = new UT_Internationalization(AvailableLanguages.es_ES);
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scans.txt"), "");
+
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread ui = new Thread(delegate ()
+            {
+                host = new Form();
+                host.ShowInTaskbar = false;
+                IntPtr handle = host.Handle;
+                System.Windows.Forms.Timer catcher = new System.Windows.Forms.Timer();
+                catcher.Interval = 50;
+                catcher.Tick += delegate { AnswerMessages(); };
+                catcher.Start();
+                ready.Set();
+                Application.Run();
+            });
+            ui.IsBackground = true;
+            ui.Start();
+            ready.WaitOne();
+        }
+
+        private static void AnswerMessages()
+        {
+            foreach (Form f in new List<Form>(OpenForms()))
+            {
+                FMensaje box = f as FMensaje;
+                if (box != null && box.Visible)
+                {
+                    Messages.Add(((TextBox)typeof(FMensaje).GetField("txtMensaje", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).Text);
+                    box.DialogResult = Answer;
+                    box.Close();
+                }
+            }
+        }
+
+        private static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form f in Application.OpenForms)
+                yield return f;
+        }
+
+        /// <summary>Lets the UI thread's messages run for the given time (call it on the UI thread).</summary>
+        public static void Pump(int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>One scan, as the reader gives it: a line appended to scans.txt.</summary>
+        public static void Scan(string code)
+        {
+            File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scans.txt"), code + "\n");
+            Pump(600);
+        }
+    }
+}
