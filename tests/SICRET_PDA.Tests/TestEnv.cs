@@ -97,6 +97,14 @@ namespace SICRET_PDA.Tests
             }
         }
 
+        /// <summary>Logs the user in as FLogin does (Validador.ValidateLogin), on the UI thread.</summary>
+        public static int Login(string plate, string password)
+        {
+            int result = -1;
+            UI(delegate { result = Validador.ValidateLogin(plate, password); });
+            return result;
+        }
+
         /// <summary>One scan, as the reader gives it: a line appended to scans.txt.</summary>
         public static void Scan(string code)
         {
