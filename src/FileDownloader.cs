@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 
 namespace SICRET_PDA
@@ -15,6 +16,7 @@ namespace SICRET_PDA
         {
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 using (WebClient client = new WebClient())
                 {
                     client.DownloadFile(url, path);

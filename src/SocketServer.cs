@@ -63,7 +63,7 @@ namespace SICRET_PDA
                         {
                             try
                             {
-                                if (!tcpListener.Server.Connected)
+                                if (!tcpListener.Server.IsBound)
                                 {
                                     break;
                                 }
@@ -137,7 +137,7 @@ namespace SICRET_PDA
                     {
                         Validador.SocketServer.CreateListener();
                     }
-                    else if (Validador.SocketServer != null && Validador.SocketServer.tcpListener != null && Validador.SocketServer.tcpListener.Server != null && !Validador.SocketServer.tcpListener.Server.Connected)
+                    else if (Validador.SocketServer != null && Validador.SocketServer.tcpListener != null && Validador.SocketServer.tcpListener.Server != null && !Validador.SocketServer.tcpListener.Server.IsBound)
                     {
                         Validador.SocketServer.CreateListener();
                     }
