@@ -8,7 +8,7 @@ source server.sh
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 export MONO_IOMAP=all
 set +e
-xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox & sleep 1; cd $out && mono $runner SICRET_PDA.Tests.dll -parallel none -noshadow" | tee $out/tests.log
+timeout 1800 xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox & sleep 1; cd $out && mono $runner SICRET_PDA.Tests.dll -parallel none -noshadow -verbose" | tee $out/tests.log
 rc=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+" $out/tests.log | tail -1)

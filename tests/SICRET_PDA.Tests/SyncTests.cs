@@ -16,15 +16,6 @@ namespace SICRET_PDA.Tests
     /// <summary>The jobs that run by themselves: the sync cycle, the update check, the socket server.</summary>
     public class SyncTests
     {
-        /// <summary>Downloads one card to this terminal as FFiltrosDescarga's download thread saves it.</summary>
-        private static void DownloadCard(string code)
-        {
-            PDACutPointCardDownload download = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null, new string[] { code }, null, null, DeviceInfo.GetInstance(), Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true, true, null, false, false);
-            Assert.Single(download.Cards);
-            Assert.True(NetHelper.WebService.ConfirmCards(new long[] { download.Cards[0].Id }));
-            Assert.True(DBManager.GetInstance().InsertCutPointCardDownload(download));
-        }
-
         /// <summary>What another terminal of the plant gets when it takes the card.</summary>
         private static PDACard TakeFromOtherTerminal(string code)
         {
@@ -39,7 +30,7 @@ namespace SICRET_PDA.Tests
         {
             const string code = "C00000005101CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
-            DownloadCard(code);
+            TestEnv.DownloadCard(code);
             TestEnv.UI(delegate
             {
                 using (System.Data.SqlServerCe.SqlCeCommand update = DBManager.GetInstance().CreateCommand("UPDATE Card SET status=@status WHERE code=@code"))
@@ -63,7 +54,7 @@ namespace SICRET_PDA.Tests
         {
             const string code = "C00000005102CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
-            DownloadCard(code);
+            TestEnv.DownloadCard(code);
             TakeFromOtherTerminal(code);
             TestEnv.UI(delegate
             {

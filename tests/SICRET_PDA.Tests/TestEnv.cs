@@ -5,7 +5,9 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using SICRET_PDA;
+using SICRET_PDA.DB;
+using SICRET_PDA.Logic;
+using SICRET_PDA.SicretPDAWS;
 
 namespace SICRET_PDA.Tests
 {
@@ -110,6 +112,14 @@ namespace SICRET_PDA.Tests
         {
             File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scans.txt"), code + "\n");
             Pump(600);
+        }
+
+        /// <summary>Downloads one card to this terminal as FFiltrosDescarga's download thread saves it.</summary>
+        public static void DownloadCard(string code)
+        {
+            PDACutPointCardDownload download = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null, new string[] { code }, null, null, DeviceInfo.GetInstance(), Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true, true, null, false, false);
+            NetHelper.WebService.ConfirmCards(new long[] { download.Cards[0].Id });
+            DBManager.GetInstance().InsertCutPointCardDownload(download);
         }
     }
 }

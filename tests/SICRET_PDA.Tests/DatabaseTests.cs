@@ -1,0 +1,46 @@
+using SICRET_PDA.DB;
+using SICRET_PDA.SicretPDAWS;
+using Xunit;
+
+namespace SICRET_PDA.Tests
+{
+    /// <summary>The local database through DBManager, as the jobs use it.</summary>
+    public class DatabaseTests
+    {
+        [Fact]
+        public void DownloadedCardIsReadBackByTheQueriesTheScreensUse()
+        {
+            const string code = "C00000005103CPA00201";
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            Assert.False(DBManager.GetInstance().IsSyncNeeded());
+            TestEnv.DownloadCard(code);
+            TestEnv.UI(delegate
+            {
+                PDACard card = DBManager.GetInstance().GetCardByCode(code.ToLower());
+                Assert.Equal(5103, card.Id);
+                Assert.Equal(PDACard.CardStatus.PRINTED, card.Status);
+                Assert.True(DBManager.GetInstance().ExistsCardCodeForCurrentPlant(code));
+                Assert.Equal(5103, DBManager.GetInstance().GetCardIdByCode(code));
+            });
+        }
+
+        [Fact]
+        public void ReturnRecordedWithSaveToCardChangesIsWhatTheSyncSends()
+        {
+            const string code = "C00000005104CPA00201";
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.DownloadCard(code);
+            TestEnv.UI(delegate
+            {
+                PDACard card = DBManager.GetInstance().GetCardByCode(code);
+                Assert.True(DBManager.GetInstance().SaveToCardChanges(new PDACard[] { card }, true));
+                Assert.Equal(SemaphoreStatus.RED, DBManager.GetInstance().GetSemaphoreStatus());
+                Assert.Contains(DBManager.GetInstance().GetAllCardsToBringBack(), c => c.CardId == card.Id);
+
+                SemaphoreThread.GetInstance().DelegateInvoke(null);
+
+                Assert.Equal(SemaphoreStatus.GREEN, DBManager.GetInstance().GetSemaphoreStatus());
+            });
+        }
+    }
+}
