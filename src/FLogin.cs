@@ -638,13 +638,13 @@ namespace SICRET_PDA
         {
             CbLogin.Items.Clear();
 
-            // Without the local database file nothing else can work, so the form closes at once;
-            // internationalization is only created inside the true branch.
+            // language
+            Validador.internationalization = new UT_Internationalization(AvailableLanguages.es_ES);
+
+            // Without the local database file nothing else can work, so the form shows its
+            // message and closes at once.
             if (File.Exists(Config.nombre_BD_local))
             {
-                // language
-                Validador.internationalization = new UT_Internationalization(AvailableLanguages.es_ES);
-
                 // campo
                 EPass.Text = "";
 
