@@ -53,6 +53,7 @@ namespace SICRET_PDA
                 else
                 {
                     corte.Show();
+                    corte.Activate();
                 }
                 // Every navigation counts as user activity, which resets the inactivity tracking
                 // in ActivityMonitor.
@@ -151,6 +152,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectTarjetaColgada.Show();
+                    lectTarjetaColgada.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -174,6 +176,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectCodigoPuntoCorte.Show();
+                    lectCodigoPuntoCorte.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -197,6 +200,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectIdPeticionario.Show();
+                    lectIdPeticionario.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);

@@ -539,13 +539,19 @@ namespace SICRET_PDA
 			}
 		}
 		/// <summary>
-		/// The sleep runs on the calling thread. When called from the UI thread with a non-zero
-		/// delay, the form stops responding for that long. Passing 0, as the click handler does,
-		/// navigates at once.
+		/// A non-zero delay is counted by a timer, so the screen is activated (and registers the
+		/// operation) meanwhile. Passing 0, as the click handler and the timer do, navigates at once.
 		/// </summary>
 		public void SetTimeOut(int milis)
 		{
-			Thread.Sleep(milis);
+			if (milis > 0)
+			{
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+				timer.Interval = milis;
+				timer.Tick += delegate { timer.Dispose(); SetTimeOut(0); };
+				timer.Enabled = true;
+				return;
+			}
 			if (Control.Operation == 9)
 			{
 				// The configuration value must equal "True" exactly, including case. Anything
