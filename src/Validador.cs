@@ -166,8 +166,8 @@ namespace SICRET_PDA
                     }
 
                     //INICIO SELECCIÓN DE VISTA INICIAL - Comportamiento actual que mantiene la ultima pantalla que estabas- 
-                    //Default Cuts or Last if allowed
-                    ApplicationViews DefaultAppView = ApplicationViews.CUTS;
+                    //Default Cuts (Boxes for a coordinator) or Last if allowed
+                    ApplicationViews DefaultAppView = isCoord ? ApplicationViews.BOXES : ApplicationViews.CUTS;
                     //Si es coordinador por defecto empiezo por la de Cajas
                     if (CurrentStaff.LastMode == 0 && isCoord)
                     {

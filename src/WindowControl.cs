@@ -53,6 +53,7 @@ namespace SICRET_PDA
                 else
                 {
                     corte.Show();
+                    corte.Activate();
                 }
                 // Every navigation counts as user activity, which resets the inactivity tracking
                 // in ActivityMonitor.
@@ -87,6 +88,7 @@ namespace SICRET_PDA
                     else
                     {
                         mainCoordinator.Show();
+                        mainCoordinator.Activate();
                     }
                 }
                 else if (Validador.CurrentView == ApplicationViews.CUTS)
@@ -488,6 +490,7 @@ namespace SICRET_PDA
                 else
                 {
                     boxRead.Show();
+                    boxRead.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -531,6 +534,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmOpenCloseBox.Show();
+                    confirmOpenCloseBox.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -554,6 +558,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmLockUnlockBoxCard.Show();
+                    confirmLockUnlockBoxCard.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);

@@ -171,7 +171,7 @@ class Service : ISC_WCF_PDA
         {
             Boxes = l.Select(Box).ToArray(),
             BoxCards = s.BoxCards.Where(x => l.Any(b => b.Id == x.BoxId)).ToArray(),
-            CardsCodes_Boxes = InBoxes(l.Select(b => b.Id))
+            CardsCodes_Boxes = InBoxes(Mine(d).Select(b => b.Id).ToList())   // the terminal replaces its whole list with this
         };
     }
 

@@ -1,0 +1,251 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+using SICRET_PDA.DB;
+using Xunit;
+
+namespace SICRET_PDA.Tests
+{
+    /// <summary>
+    /// The boxes view (FMainCoord) of coordinator 1002: download, open and close, lock and unlock
+    /// box cards, return and view boxes, driven through the forms' own handlers and the scanner.
+    /// Box CAJA003 (box card 7004) is these tests' own; CAJA002 is left open as found.
+    /// </summary>
+    public class BoxesTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        static object Field(object o, string name) { return (o as Type ?? o.GetType()).GetField(name, Any).GetValue(o is Type ? null : o); }
+        static void Click(object form, string handler) { form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty }); }
+        static int Count(string sql) { return DBManager.GetInstance().ExecuteScalar(sql); }
+
+        static T Shown<T>() where T : Form
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f is T && f.Visible) return (T)f;
+            return null;
+        }
+
+        static void PumpUntil(Func<bool> done)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!done() && w.ElapsedMilliseconds < 10000)
+                TestEnv.Pump(50);
+            Assert.True(done());
+        }
+
+        /// <summary>Closes the first modal dialog of type T shown later, after letting act fill it.</summary>
+        static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                T f = Shown<T>();
+                if (f == null) return;
+                t.Stop();
+                act(f);
+                f.Close();
+            };
+            t.Start();
+        }
+
+        /// <summary>Logs 1002 in, shows FMainCoord and runs the given menu/button handler on it.</summary>
+        static void FromMain(string handler)
+        {
+            Assert.Equal(0, TestEnv.Login("1002", "2222"));
+            TestEnv.UI(delegate
+            {
+                Assert.Equal(ApplicationViews.BOXES, Validador.CurrentView);
+                PumpUntil(() => Control.ReturnThreadFinished && Control.DownloadThreadFinished);
+                WindowControl.IrAPrincipal();
+                TestEnv.Pump(300);
+                TestEnv.Messages.Clear();
+                Click(Field(typeof(WindowControl), "mainCoordinator"), handler);
+                TestEnv.Pump(300);
+            });
+        }
+
+        static void Download(params string[] boxes)
+        {
+            FromMain("scDownload_Click");
+            TestEnv.UI(delegate
+            {
+                FDownloadBox f = Shown<FDownloadBox>();
+                ((SC_FlatRadioButton)Field(f, "rbCodeRead")).SetChecked();
+                TestEnv.Pump(300);
+                foreach (string box in boxes)
+                    TestEnv.Scan(box);
+                Click(f, "btnAccept_Click");
+                PumpUntil(() => Control.DownloadThreadFinished && Count("SELECT COUNT(*) FROM BOX WHERE NAME = '" + boxes[0] + "'") == 1);
+            });
+        }
+
+        /// <summary>Starts a box operation from FMainCoord and scans the box on FBoxRead.</summary>
+        static void ReadBox(string handler, string box)
+        {
+            FromMain(handler);
+            TestEnv.UI(delegate
+            {
+                Assert.NotNull(Shown<FBoxRead>());
+                TestEnv.Scan(box);
+            });
+        }
+
+        static SicretPDAWS.PDABox ServerBox(string name)
+        {
+            foreach (SicretPDAWS.PDABox b in NetHelper.WebService.GetAllBoxesByPlant(1))
+                if (b.Name == name) return b;
+            return null;
+        }
+
+        static int ServerBoxCardStatus(string box, string code)
+        {
+            foreach (SicretPDAWS.PDABoxCard c in NetHelper.WebService.DownloadBoxCardsToPDAByBoxNames(1, 1002, Logic.DeviceInfo.GetInstance(), new[] { box }).BoxCards)
+                if (c.Code == code) return c.Status;
+            return -1;
+        }
+
+        [Fact]
+        public void DownloadByScannedBoxNameSavesTheBoxCards()
+        {
+            Download("CAJA001");
+            TestEnv.UI(delegate
+            {
+                Assert.Equal(2, Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID = 1"));
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM CARDSINBOX WHERE BOXID = 1 AND CARDCODE = 'C00000005003CPB00101'"));
+                Assert.NotNull(Shown<FMainCoord>());
+            });
+            Assert.True(NetHelper.WebService.ConfirmBoxes(new[] { 1 }));
+        }
+
+        [Fact]
+        public void DownloadByZoneTakesEveryBoxOfThePickedZone()
+        {
+            FromMain("scDownload_Click");
+            TestEnv.UI(delegate
+            {
+                FDownloadBox f = Shown<FDownloadBox>();
+                WhenShown<FRecordSelectionListView>(delegate (FRecordSelectionListView pick)
+                {
+                    foreach (ListViewItem row in ((ListView)Field(pick, "lvItems")).Items)
+                        row.Checked = row.Text == "Zona Calderas";
+                    Click(pick, "btnAccept_Click");
+                    pick.DialogResult = DialogResult.OK;
+                });
+                Click(f, "btnAddZone_Click");
+                Assert.Equal(1, ((ListView)Field(f, "lvZones")).Items.Count);
+                Click(f, "btnAccept_Click");
+                PumpUntil(() => Control.DownloadThreadFinished && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3);
+            });
+        }
+
+        [Fact]
+        public void OpeningABoxWithALockedBoxCardIsRefused()
+        {
+            Download("CAJA001");
+            string shown = null;
+            TestEnv.UI(delegate
+            {
+                WhenShown<FShowCardsFiltered>(f => shown = ((ListView)Field(f, "lstCards")).Items[0].Text);
+            });
+            ReadBox("scOpen_Click", "CAJA001");
+            Assert.EndsWith(Validador.internationalization.TranslateString("BoxCardStatus_LOCKED"), shown);
+            TestEnv.UI(delegate { Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA001' AND [OPEN] = 1")); });
+            Assert.False(ServerBox("CAJA001").Open);
+        }
+
+        [Fact]
+        public void ClosingABoxReadsItsCutCardsAndReopeningItIsRecorded()
+        {
+            Download("CAJA002");
+            ReadBox("scFinish_Click", "CAJA002");
+            TestEnv.UI(delegate
+            {
+                Assert.NotNull(Shown<FGreenCutPRead>());
+                TestEnv.Scan("2C00000005006CPA00101");
+                PumpUntil(() => Shown<FConfirmOpenCloseBox>() != null);
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 0"));
+                Click(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
+            });
+            Assert.False(ServerBox("CAJA002").Open);
+
+            // No box card locked and no card left to read: the box opens at once.
+            ReadBox("scOpen_Click", "CAJA002");
+            TestEnv.UI(delegate
+            {
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 1"));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCHANGES"));
+                Click(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
+            });
+            Assert.True(ServerBox("CAJA002").Open);
+        }
+
+        [Fact]
+        public void ABoxCardOfAnOpenBoxCannotBeLocked()
+        {
+            Download("CAJA002");
+            ReadBox("scLock_Click", "CAJA002");
+            Assert.Contains(Validador.internationalization.TranslateString("BoxMustBeCloseToLock"), TestEnv.Messages);
+            TestEnv.UI(delegate { Assert.Null(Shown<FLectCodTP>()); });
+        }
+
+        [Fact]
+        public void ABoxCardLockIsRecordedAndSynced()
+        {
+            Download("CAJA003");
+            ReadBox("scLock_Click", "CAJA003");
+            TestEnv.UI(delegate
+            {
+                Assert.NotNull(Shown<FLectCodTP>());
+                TestEnv.Scan("1B00000007004");
+                PumpUntil(() => Shown<FBoxRead>() != null);
+                Assert.Equal(2, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCARDCHANGES"));
+            });
+            Assert.Equal(2, ServerBoxCardStatus("CAJA003", "B00000007004"));
+
+            // A temporary unlock reads the red then the green body of the box card.
+            ReadBox("scTemporalUnlock_Click", "CAJA003");
+            TestEnv.UI(delegate
+            {
+                TestEnv.Scan("1B00000007004");
+                TestEnv.Scan("2B00000007004");
+                PumpUntil(() => Shown<FBoxRead>() != null);
+                Assert.Equal(1, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
+            });
+            Assert.Equal(1, ServerBoxCardStatus("CAJA003", "B00000007004"));
+        }
+
+        [Fact]
+        public void AReturnedBoxLeavesTheTerminal()
+        {
+            Download("CAJA003");
+            FromMain("scSendBack_Click");
+            TestEnv.UI(delegate
+            {
+                FSendBoxBack f = Shown<FSendBoxBack>();
+                ((SC_FlatRadioButton)Field(f, "rbCodeRead")).SetChecked();
+                TestEnv.Pump(300);
+                TestEnv.Scan("CAJA003");
+                Click(f, "btnAccept_Click");
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA003'"));
+            });
+            Assert.DoesNotContain(NetHelper.WebService.UpdateBoxStatus(Logic.DeviceInfo.GetInstance()), b => b.BoxId == 3);
+        }
+
+        [Fact]
+        public void TheBoxViewListsTheBoxesOnTheTerminal()
+        {
+            Download("CAJA003");
+            FromMain("miView_Click");
+            TestEnv.UI(delegate
+            {
+                FBoxView f = Shown<FBoxView>();
+                PumpUntil(() => ((DataGrid)Field(f, "dataGrid1")).DataSource != null);
+                Assert.Equal(Count("SELECT COUNT(*) FROM BOX WHERE BRINGBACK = 0 AND PLANTID = 1"), ((System.Data.DataTable)((DataGrid)Field(f, "dataGrid1")).DataSource).Rows.Count);
+                Click(f, "btnCancel_Click");
+            });
+        }
+    }
+}
