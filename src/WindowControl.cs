@@ -88,6 +88,7 @@ namespace SICRET_PDA
                     else
                     {
                         mainCoordinator.Show();
+                        mainCoordinator.Activate();
                     }
                 }
                 else if (Validador.CurrentView == ApplicationViews.CUTS)
@@ -492,6 +493,7 @@ namespace SICRET_PDA
                 else
                 {
                     boxRead.Show();
+                    boxRead.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -535,6 +537,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmOpenCloseBox.Show();
+                    confirmOpenCloseBox.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -558,6 +561,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmLockUnlockBoxCard.Show();
+                    confirmLockUnlockBoxCard.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
