@@ -186,7 +186,7 @@ namespace SICRET_PDA
             SqlCeDataReader datos = null;
             try
             {
-                consulta = new SqlCeCommand(sentencia, conexion);
+                SqlCeCommand consulta = new SqlCeCommand(sentencia, conexion);
                 datos = consulta.ExecuteReader();
                 consulta.Dispose();
             }
@@ -264,7 +264,7 @@ namespace SICRET_PDA
         {
             try
             {
-                comando_BD = conexion.CreateCommand();
+                SqlCeCommand comando_BD = conexion.CreateCommand();
                 comando_BD.CommandText = sentencia;
                 comando_BD.ExecuteNonQuery();
                 comando_BD.Dispose();
@@ -308,7 +308,7 @@ namespace SICRET_PDA
         {
             try
             {
-                comando_BD = conexion.CreateCommand();
+                SqlCeCommand comando_BD = conexion.CreateCommand();
                 comando_BD.CommandText = sentencia;
                 comando_BD.ExecuteNonQuery();
                 comando_BD.Dispose();
@@ -334,7 +334,7 @@ namespace SICRET_PDA
             try
             {
 
-                comando_BD = conexion.CreateCommand();
+                SqlCeCommand comando_BD = conexion.CreateCommand();
 
                 comando_BD.CommandText = sentencia;
                 comando_BD.ExecuteNonQuery();

@@ -17,6 +17,9 @@ CREATE TABLE CardChanges (cardId bigint, status int, realStartDate datetime, rea
     bringBack bit, alternativeCutPoint text COLLATE NOCASE, locationPlant int);
 CREATE TABLE CutDependency (cardId bigint, dependantCard bigint, canBe bit);
 CREATE TABLE ReplenishmentDependency (cardId bigint, dependantCard bigint, canBe bit);
+-- A card's dependencies go with the card, as with a cascading foreign key.
+CREATE TRIGGER CardDependencies AFTER DELETE ON Card BEGIN DELETE FROM CutDependency WHERE cardId = old.cardId;
+    DELETE FROM ReplenishmentDependency WHERE cardId = old.cardId; END;
 CREATE TABLE CutPoint (supplyKindId int, plant int, cutPointId bigint PRIMARY KEY, cutPointCode text COLLATE NOCASE, hasControlCode bit);
 CREATE TABLE Company (id bigint PRIMARY KEY, companyId text COLLATE NOCASE, name text COLLATE NOCASE);
 CREATE TABLE LogScanEvents (scanDate datetime, type tinyint, userName text COLLATE NOCASE, userPlate text COLLATE NOCASE,
