@@ -88,6 +88,8 @@ namespace SICRET_PDA.Tests
             });
             Assert.Contains(count, shown.Text);
             PDACutPointCardDownload again = Probe(DeviceInfo.GetInstance());
+            NetHelper.WebService.ReturnCards(new[] { new PDACardChange { CardId = 5101, Status = 2 }, new PDACardChange { CardId = 5102, Status = 2 } }, DeviceInfo.GetInstance(), "1001");
+            DBManager.GetInstance().DeleteStolenCards(new long[] { 5101, 5102 });
             Assert.True(again.DownloadInSamePDA);
             Assert.Empty(again.Cards);
         }
