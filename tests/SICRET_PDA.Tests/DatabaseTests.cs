@@ -10,24 +10,24 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void DownloadedCardIsReadBackByTheQueriesTheScreensUse()
         {
-            const string code = "C00000005103CPA00201";
+            const string code = "C00000005113CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             Assert.False(DBManager.GetInstance().IsSyncNeeded());
             TestEnv.DownloadCard(code);
             TestEnv.UI(delegate
             {
                 PDACard card = DBManager.GetInstance().GetCardByCode(code.ToLower());
-                Assert.Equal(5103, card.Id);
+                Assert.Equal(5113, card.Id);
                 Assert.Equal(PDACard.CardStatus.PRINTED, card.Status);
                 Assert.True(DBManager.GetInstance().ExistsCardCodeForCurrentPlant(code));
-                Assert.Equal(5103, DBManager.GetInstance().GetCardIdByCode(code));
+                Assert.Equal(5113, DBManager.GetInstance().GetCardIdByCode(code));
             });
         }
 
         [Fact]
         public void ReturnRecordedWithSaveToCardChangesIsWhatTheSyncSends()
         {
-            const string code = "C00000005104CPA00201";
+            const string code = "C00000005114CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             TestEnv.DownloadCard(code);
             TestEnv.UI(delegate

@@ -28,7 +28,7 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void RecordedCardChangeReachesServerInOneCycleAndLeavesTheTerminal()
         {
-            const string code = "C00000005101CPA00201";
+            const string code = "C00000005111CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             TestEnv.DownloadCard(code);
             TestEnv.UI(delegate
@@ -52,7 +52,7 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void CardTakenByAnotherTerminalIsDeletedInTheNextCycle()
         {
-            const string code = "C00000005102CPA00201";
+            const string code = "C00000005112CPA00201";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             TestEnv.DownloadCard(code);
             TakeFromOtherTerminal(code);
