@@ -32,7 +32,7 @@ namespace SICRET_PDA.Tests
         static T FromMain<T>(string button, string tab) where T : Form
         {
             WindowControl.IrAPrincipal();
-            Click(Application.OpenForms.OfType<FPrincipalNuevo>().First(), button);
+            Click((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), button);
             T f = Application.OpenForms.OfType<T>().Last();
             f.Activate();
             for (int i = 0; i < 250 && Get(f, "barcodeScanner") == null; i++) TestEnv.Pump(20);
@@ -83,7 +83,7 @@ namespace SICRET_PDA.Tests
             Label shown = null;
             TestEnv.UI(delegate
             {
-                shown = (Label)Get(Application.OpenForms.OfType<FPrincipalNuevo>().First(), "lblNumberOfCards");
+                shown = (Label)Get((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "lblNumberOfCards");
                 for (int i = 0; i < 100 && !shown.Text.Contains(count); i++) TestEnv.Pump(20);
             });
             Assert.Contains(count, shown.Text);
