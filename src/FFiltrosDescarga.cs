@@ -2379,8 +2379,9 @@ namespace SICRET_PDA
                 Control.DownloadThreadFinished = true;
                 Control.WaitCursor(false);
             }
-            // Runs on every path, including after Close, so the wait cursor is always left reset;
-            // the finished flag is left to the insert thread.
+            // These lines run on every path, including after Close, so the wait cursor and
+            // finished flag are always left reset.
+            Control.DownloadThreadFinished = true;
             Control.WaitCursor(false);
         }
 

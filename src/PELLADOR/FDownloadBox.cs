@@ -449,6 +449,7 @@ namespace SICRET_PDA
                 Logger.GetInstance().WriteErrorLog(ex, "FDownloadBox-->btnAccept_Click");
                 Control.DownloadThreadFinished = true;
             }
+            Control.DownloadThreadFinished = true;
             Control.WaitCursor(false);
         }
 
