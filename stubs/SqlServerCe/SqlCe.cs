@@ -135,10 +135,16 @@ namespace System.Data.SqlServerCe
             Errors.Add(new SqlCeError { HResult = HResult, Message = e.Message, NativeError = NativeError, Source = "SQLite" });
         }
 
+        // The program's threads share one connection: one call into SQLite at a time.
+        private static readonly object gate = new object();
+
         internal static T Run<T>(Func<T> f)
         {
-            try { return f(); }
-            catch (SqliteException e) { throw new SqlCeException(e); }
+            lock (gate)
+            {
+                try { return f(); }
+                catch (SqliteException e) { throw new SqlCeException(e); }
+            }
         }
     }
 }
