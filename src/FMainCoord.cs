@@ -1075,6 +1075,7 @@ namespace SICRET_PDA
 
 				Control.login.inicializar();
 				Control.login.Show();
+				Control.login.Activate();
 			}
 		}
 

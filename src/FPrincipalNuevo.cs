@@ -343,6 +343,7 @@ namespace SICRET_PDA
                 WaitForDownloadOrReturn();
                 Control.login.inicializar();
                 Control.login.Show();
+                Control.login.Activate();
             }
         }
 

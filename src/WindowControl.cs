@@ -87,6 +87,7 @@ namespace SICRET_PDA
                     else
                     {
                         mainCoordinator.Show();
+                        mainCoordinator.Activate();
                     }
                 }
                 else if (Validador.CurrentView == ApplicationViews.CUTS)
@@ -100,6 +101,7 @@ namespace SICRET_PDA
                     else
                     {
                         principal.Show();
+                        principal.Activate();
                     }
                 }
 

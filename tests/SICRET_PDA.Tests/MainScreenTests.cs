@@ -1,0 +1,209 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SICRET_PDA.Logic;
+using Xunit;
+
+namespace SICRET_PDA.Tests
+{
+    /// <summary>The jobs of the main screens: change plant, switch view, edit the configuration, barcode test.</summary>
+    public class MainScreenTests
+    {
+        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        private static T Get<T>(object form, string field)
+        {
+            return (T)(form as Type ?? form.GetType()).GetField(field, Any).GetValue(form is Type ? null : form);
+        }
+
+        /// <summary>Runs a form's event handler as a click does.</summary>
+        private static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Pumps the UI thread until the condition holds (at most 5 s), or fails naming it.</summary>
+        private static void WaitFor(Func<bool> condition, string what)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 5000)
+                TestEnv.Pump(50);
+            Assert.True(condition(), what);
+        }
+
+        /// <summary>What the server recorded of this terminal's registrations (it logs each one).</summary>
+        private static string[] Registrations()
+        {
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.log");
+            using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd().Split('\n').Where(l => l.StartsWith("terminal " + DeviceInfo.GetInstance().UUID + ":")).ToArray();
+        }
+
+        [Fact]
+        public void PlantChangeRegistersTheTerminalWithTheNewPlantAndReadsItsOptions()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            int before = Registrations().Length;
+            TestEnv.UI(delegate
+            {
+                WindowControl.IrAPrincipal();
+                FPlantChange change = new FPlantChange();
+                change.Show();
+                ComboBox plants = Get<ComboBox>(change, "CbPlants");
+                Assert.Equal(new object[] { "CS" }, plants.Items.Cast<object>().ToArray());
+                plants.SelectedItem = "CS";
+                Click(change, "btnAccept_Click");
+                Assert.True(change.IsDisposed);
+                Assert.Equal(2, Validador.CurrentPlant.Id);
+            });
+            string[] registrations = Registrations();
+            Assert.Equal(before + 1, registrations.Length);
+            Assert.Contains(" plant 2 ", registrations[registrations.Length - 1]);
+            Assert.Equal(NetHelper.WebService.MaxTimeWithoutSync(Validador.CurrentPlant), Validador.maxTimeWithoutSync);
+            Assert.Equal(NetHelper.WebService.ShowAlternativeCPOptions(Validador.CurrentPlant), CodesManager.ShowAlternativeCPOptions);
+        }
+
+        [Fact]
+        public void SwitchingViewOpensTheOtherMainScreen()
+        {
+            Assert.Equal(0, TestEnv.Login("1003", "3333"));
+            TestEnv.Answer = DialogResult.Yes;
+            try
+            {
+                TestEnv.UI(delegate
+                {
+                    Validador.CurrentView = ApplicationViews.CUTS;
+                    WindowControl.IrAPrincipal();
+                    FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                    cuts.inicializar();
+                    Assert.True(Get<MenuItem>(cuts, "miBoxesView").Enabled);
+                    Click(cuts, "miBoxesView_Click");
+                    FMainCoord boxes = Get<FMainCoord>(typeof(WindowControl), "mainCoordinator");
+                    Assert.Equal(ApplicationViews.BOXES, Validador.CurrentView);
+                    WaitFor(() => Form.ActiveForm == boxes, "boxes screen in front");
+
+                    WaitFor(() => Get<MenuItem>(boxes, "miCutsView").Enabled, "cuts view menu enabled");
+                    Click(boxes, "miCutsView_Click");
+                    Assert.Equal(ApplicationViews.CUTS, Validador.CurrentView);
+                    WaitFor(() => Form.ActiveForm == cuts, "cuts screen in front");
+                });
+                // Each switch hands all cards back on a thread of its own; it ends before other tests run.
+                Assert.True(Control.ReturnThread.Join(10000));
+            }
+            finally
+            {
+                TestEnv.Answer = DialogResult.OK;
+            }
+        }
+
+        [Fact]
+        public void ChangeUserBringsBackTheLogin()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.Answer = DialogResult.Yes;
+            FLogin login = null;
+            try
+            {
+                TestEnv.UI(delegate
+                {
+                    login = new FLogin();
+                    login.Show();
+                    WindowControl.IrAPrincipal();
+                    FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                    WaitFor(() => Form.ActiveForm == cuts, "cuts screen in front");
+                    Click(cuts, "miChangeUser_Click");
+                    WaitFor(() => Form.ActiveForm == login, "login in front");
+                });
+            }
+            finally
+            {
+                TestEnv.Answer = DialogResult.OK;
+                TestEnv.UI(delegate { login.Dispose(); });
+            }
+        }
+
+        [Fact]
+        public void UserWithoutViewSwitchingCannotSwitchView()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                WindowControl.IrAPrincipal();
+                FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                cuts.inicializar();
+                Assert.False(Get<MenuItem>(cuts, "miBoxesView").Enabled);
+            });
+        }
+
+        [Fact]
+        public void ConfigurationEditIsReadBackByConfig()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            string file = Path.Combine(Config.AppDir, "config.txt");
+            byte[] saved = File.ReadAllBytes(file);
+            try
+            {
+                TestEnv.UI(delegate
+                {
+                    FEditConfiguration edit = new FEditConfiguration();
+                    edit.Show();
+                    Get<TextBox>(edit, "txtPDAInactivity").Text = "12";
+                    Get<TextBox>(edit, "txtWorkNet").Text = "WLAN-PLANTA";
+                    Click(edit, "btnAccept_Click");
+                    Assert.True(edit.IsDisposed);
+                });
+                Config.maxInactivityHours = 0;
+                Config.PreferredNetwork = null;
+                Config.ReadFile();
+                Assert.Equal(12, Config.maxInactivityHours);
+                Assert.Equal("WLAN-PLANTA", Config.PreferredNetwork);
+                Assert.Equal(-90, Config.minSignalStrength);
+            }
+            finally
+            {
+                File.WriteAllBytes(file, saved);
+                Config.ReadFile();
+            }
+        }
+
+        [Fact]
+        public void ConfigurationWithAWrongNumberIsNotSaved()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            string file = Path.Combine(Config.AppDir, "config.txt");
+            byte[] saved = File.ReadAllBytes(file);
+            int messages = TestEnv.Messages.Count;
+            TestEnv.UI(delegate
+            {
+                FEditConfiguration edit = new FEditConfiguration();
+                edit.Show();
+                Get<TextBox>(edit, "txtTimer").Text = "10s";
+                Click(edit, "btnAccept_Click");
+                Assert.False(edit.IsDisposed);
+                edit.Close();
+            });
+            Assert.Equal(Validador.internationalization.TranslateString("EditConfigurationWrongValues"), TestEnv.Messages.Last());
+            Assert.Equal(messages + 1, TestEnv.Messages.Count);
+            Assert.Equal(saved, File.ReadAllBytes(file));
+        }
+
+        [Fact]
+        public void BarcodeTestShowsTheScannedCodeAndItsSymbology()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                FLECOBA test = new FLECOBA();
+                test.Show();
+                WaitFor(() => Get<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner") != null && Get<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner").IsStarted, "scanner started");
+                TestEnv.Scan("1C00000005001CPA00101");
+                WaitFor(() => test.txtCodigo.Text == "1C00000005001CPA00101", "code shown");
+                Assert.Equal("CODE128", test.txtTipoCodigo.Text);
+                Click(test, "btnCancel_Click");
+            });
+        }
+    }
+}
