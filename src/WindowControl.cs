@@ -102,6 +102,7 @@ namespace SICRET_PDA
                     else
                     {
                         principal.Show();
+                        principal.Activate();
                     }
                 }
 
