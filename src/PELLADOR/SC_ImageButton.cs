@@ -261,7 +261,7 @@ namespace SICRET_PDA
                         {
                             Rectangle bigRect2 = new Rectangle(deflate, deflate + 3, curImage.Width, curImage.Height);
                             g.DrawImage(curImage, bigRect2,
-                                        0, 0, curImage.Width, curImage.Height,
+                                        0, 0, curImage.Width + deflate, curImage.Height,
                                         GraphicsUnit.Pixel, atb);
                             textEndPosition = bigRect2.Width;
                         }
