@@ -77,7 +77,7 @@ namespace SICRET_PDA.Tests
                 foreach (string box in boxes)
                     TestEnv.Scan(box);
                 Click(f, "btnAccept_Click");
-                PumpUntil(() => Control.DownloadThreadFinished && Count("SELECT COUNT(*) FROM BOX WHERE NAME = '" + boxes[0] + "'") == 1);
+                PumpUntil(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOX WHERE NAME = '" + boxes[0] + "'") == 1);
             });
         }
 
@@ -136,7 +136,7 @@ namespace SICRET_PDA.Tests
                 Click(f, "btnAddZone_Click");
                 Assert.Equal(1, ((ListView)Field(f, "lvZones")).Items.Count);
                 Click(f, "btnAccept_Click");
-                PumpUntil(() => Control.DownloadThreadFinished && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3);
+                PumpUntil(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3);
             });
         }
 

@@ -59,8 +59,7 @@ namespace SICRET_PDA.Tests
 
         public IsolationTests()
         {
-            if (Validador.CurrentStaff == null)
-                TestEnv.Login("1001", "1111");
+            TestEnv.Login("1001", "1111");
             TestEnv.Messages.Clear();
             TestEnv.Answer = DialogResult.OK;
         }

@@ -101,17 +101,27 @@ namespace SICRET_PDA.Tests
             }
         }
 
-        /// <summary>Logs the user in as FLogin does (Validador.ValidateLogin), on the UI thread.</summary>
+        /// <summary>
+        /// Logs the user in as FLogin does (Validador.ValidateLogin), on the UI thread, after
+        /// hiding the screens an earlier test left open, as a fresh start has none.
+        /// </summary>
         public static int Login(string plate, string password)
         {
             int result = -1;
-            UI(delegate { result = Validador.ValidateLogin(plate, password); });
+            UI(delegate
+            {
+                foreach (Form f in new List<Form>(OpenForms()))
+                    if (f != host && f.Visible) f.Hide();
+                result = Validador.ValidateLogin(plate, password);
+            });
             return result;
         }
 
         /// <summary>One scan, as the reader gives it: a line appended to scans.txt.</summary>
         public static void Scan(string code)
         {
+            // A screen shown just before takes its reader when it activates: let that happen.
+            Pump(300);
             File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scans.txt"), code + "\n");
             Pump(600);
         }
