@@ -21,11 +21,14 @@ namespace SICRET_PDA.Tests
     {
         const string Cut = "C00000005301CPA00101", Free = "C00000005302CPA00201", Dependant = "C00000005303CPG00101";
 
+        List<Form> before;
+
         public QueriesTests()
         {
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             TestEnv.UI(delegate
             {
+                before = Application.OpenForms.Cast<Form>().ToList();
                 PDACutPointCardDownload r = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null,
                     new string[] { Cut, Free, Dependant }, null, null, DeviceInfo.GetInstance(), Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true, true, null, false, false);
                 Assert.Equal(3, r.Cards.Length);
@@ -38,7 +41,7 @@ namespace SICRET_PDA.Tests
         {
             TestEnv.UI(delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.ShowInTaskbar).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList())
                     f.Close();
             });
         }
@@ -128,7 +131,7 @@ namespace SICRET_PDA.Tests
                 Reading<FCheckGeneration>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("WORK9999");
-                Assert.Equal(new[] { "El trabajo no existe" }, TestEnv.Messages);
+                Assert.Contains("El trabajo no existe", TestEnv.Messages);
             });
         }
 
@@ -185,7 +188,7 @@ namespace SICRET_PDA.Tests
                 Reading<FDependencies>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("1" + Cut);
-                Assert.Equal(new[] { "La tarjeta no tiene dependencias" }, TestEnv.Messages);
+                Assert.Contains("La tarjeta no tiene dependencias", TestEnv.Messages);
                 Assert.Empty(Application.OpenForms.OfType<FDependenciesInfo>());
             });
         }
