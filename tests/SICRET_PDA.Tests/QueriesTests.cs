@@ -13,7 +13,7 @@ using Xunit;
 namespace SICRET_PDA.Tests
 {
     /// <summary>
-    /// Job 11, queries, from the queries menu (FPrincipalConsultas) as FPrincipalNuevo opens it. Uses
+    /// Queries (issue 14), from the queries menu (FPrincipalConsultas) as FPrincipalNuevo opens it. Uses
     /// the seed cards 5301 (cut in progress), 5302 and 5303 (5303 depends on 5301 to cut, on 5302 to
     /// replenish, and shares its ground with 5302).
     /// </summary>
@@ -131,7 +131,7 @@ namespace SICRET_PDA.Tests
                 Reading<FCheckGeneration>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("WORK9999");
-                Assert.Contains("El trabajo no existe", TestEnv.Messages);
+                Until(() => TestEnv.Messages.Contains("El trabajo no existe"), "not-found message");
             });
         }
 
@@ -147,15 +147,15 @@ namespace SICRET_PDA.Tests
                 reader.Tick += delegate
                 {
                     FGenerationInfo info = Application.OpenForms.OfType<FGenerationInfo>().FirstOrDefault(f => f.Visible);
-                    if (info == null) return;
+                    if (info == null || !Painted(info)) return;
                     reader.Stop();
                     description = ((Label)Get(info, "lblGenerationDescription")).Text;
                     cards = Codes((DataGrid)Get(info, "gridGenerationCards"));
-                    info.DialogResult = DialogResult.OK;
+                    Click(info, "btnAccept");
                 };
                 reader.Start();
                 TestEnv.Scan("WORK0002");
-                Until(() => cards != null, "FGenerationInfo");
+                Until(() => cards != null && !Application.OpenForms.OfType<FGenerationInfo>().Any(f => f.Visible), "FGenerationInfo");
                 reader.Dispose();
             });
             PDAWorkInfo work = NetHelper.WebService.GetWorkInfo("WORK0002");
@@ -172,6 +172,9 @@ namespace SICRET_PDA.Tests
                 Reading<FDependencies>();
                 TestEnv.Scan("1" + Dependant);
                 FDependenciesInfo info = Wait<FDependenciesInfo>();
+                Assert.Equal(NetHelper.WebService.GetCutDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "gridCut")));
+                Assert.Equal(NetHelper.WebService.GetReplenishmentDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "gridRep")));
+                Assert.Equal(NetHelper.WebService.GetSharedGroundCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "grdGrounds")));
                 Assert.Equal(new[] { Cut }, Codes((DataGrid)Get(info, "gridCut")));
                 Assert.Equal(new[] { Free }, Codes((DataGrid)Get(info, "gridRep")));
                 Assert.Equal(new[] { Free }, Codes((DataGrid)Get(info, "grdGrounds")));
@@ -188,20 +191,22 @@ namespace SICRET_PDA.Tests
                 Reading<FDependencies>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("1" + Cut);
-                Assert.Contains("La tarjeta no tiene dependencias", TestEnv.Messages);
+                Until(() => TestEnv.Messages.Contains("La tarjeta no tiene dependencias"), "no-dependencies message");
                 Assert.Empty(Application.OpenForms.OfType<FDependenciesInfo>());
             });
         }
 
-        /// <summary>Picks in the given picker the row whose first column is the text and accepts, once the picker is painted (its
-        /// buttons act on the dialog only from then).</summary>
+        /// <summary>An image button acts on its dialog only once it has been painted.</summary>
+        static bool Painted(Form f) => Get(Get(f, "btnAccept"), "m_parentForm") != null;
+
+        /// <summary>Picks in the filter's picker the row whose first column is the text, and accepts.</summary>
         static void Pick(FRequestFilter filter, string button, string text)
         {
             Timer picker = new Timer { Interval = 50 };
             picker.Tick += delegate
             {
                 FRecordSelectionListView view = Application.OpenForms.OfType<FRecordSelectionListView>().FirstOrDefault(f => f.Visible);
-                if (view == null || Get(Get(view, "btnAccept"), "m_parentForm") == null) return;
+                if (view == null || !Painted(view)) return;
                 picker.Stop();
                 ListView rows = (ListView)Get(view, "lvItems");
                 foreach (ListViewItem row in rows.Items) row.Checked = row.Text == text;
