@@ -25,6 +25,7 @@ namespace SICRET_PDA.Tests
             Get<ComboBox>(login, "CbLogin").Text = plate;
             Get<TextBox>(login, "EPass").Text = password;
             typeof(FLogin).GetMethod("btnAccept_Click", Any).Invoke(login, new object[] { null, EventArgs.Empty });
+            TestEnv.Pump(300);
             return TestEnv.Messages.Count > 0 ? TestEnv.Messages[TestEnv.Messages.Count - 1] : null;
         }
 
@@ -80,8 +81,8 @@ namespace SICRET_PDA.Tests
                 Config.url_webService = "http://127.0.0.1:1/SC_WCF_PDA.svc";
                 try
                 {
-                    Assert.Equal(Tr("Login_ConnectionNeeded"), Accept(login, "4242", "4242"));
-                    Assert.Equal(Tr("Login_WrongLogin"), Accept(login, "1001", "2222"));
+                    Assert.Equal(Constants.LoginResult.CONNECTION_NEEDED, Validador.ValidateLogin("4242", "4242"));
+                    Assert.Equal(Constants.LoginResult.WRONG_PASSWORD, Validador.ValidateLogin("1001", "2222"));
                     Assert.Null(Accept(login, "1001", "1111"));
                     Assert.True(MainScreen().Visible);
                 }

@@ -42,7 +42,15 @@ namespace SICRET_PDA.Tests
 
         private static void Start()
         {
+            // The background sync runs only when a test asks for it (as the menu's manual sync
+            // does): its period in this folder's config.txt is an hour, and its first tick is
+            // cancelled below.
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.txt");
+            string[] lines = File.ReadAllLines(config);
+            lines[8] = "3600000";
+            File.WriteAllLines(config, lines);
             Config.Initialize();
+            ((System.Threading.Timer)typeof(SemaphoreThread).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SemaphoreThread.GetInstance())).Change(Timeout.Infinite, Timeout.Infinite);
             if (File.Exists(Config.nombre_BD_local))
                 File.Delete(Config.nombre_BD_local);
             Process p = Process.Start(new ProcessStartInfo("sh", "-c \"sqlite3 '" + Config.nombre_BD_local + "' < '" + Path.Combine(Config.AppDir, "DB/schema.sql") + "'\"") { UseShellExecute = false });
