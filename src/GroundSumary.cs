@@ -342,13 +342,17 @@ namespace SICRET_PDA
 		}
 
 		/// <summary>
-		/// Blocks the calling thread for milis milliseconds. It then opens the card-reading screen
-		/// before hiding this one. If it is called on the UI thread, the form stays frozen for the
-		/// whole wait.
+		/// Waits milis milliseconds while the UI thread's messages run, asking to be activated until
+		/// it is: the result is registered on activation, and here Show does not activate the form at
+		/// once. It then opens the card-reading screen before hiding this one.
 		/// </summary>
 		public void SetTimeOut(int milis)
 		{
-			System.Threading.Thread.Sleep(milis);
+			for (DateTime end = DateTime.Now.AddMilliseconds(milis); DateTime.Now < end; System.Threading.Thread.Sleep(100))
+			{
+				Application.DoEvents();
+				if (Form.ActiveForm != this) this.Activate();
+			}
 			WindowControl.IrAFlectGroundCards();
 			this.Hide();
 		}

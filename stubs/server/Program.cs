@@ -359,7 +359,7 @@ class Service : ISC_WCF_PDA
     // ---- logs
     public void UpdateLogScanEvents(PDALogScanEvents[] events, PDADeviceInfo device) { logs.AddRange(events ?? new PDALogScanEvents[0]); Console.WriteLine($"{device?.UUID}: {events?.Length} scan events"); }
     public void RegisterRecoveredCards(PDARecoveredCard[] cards, PDADeviceInfo device) { logs.AddRange(cards ?? new PDARecoveredCard[0]); Console.WriteLine($"{device?.UUID}: {cards?.Length} recovered cards"); }
-    public void LogGenerationChecks(GenerationChecksLogs[] logs) { this.logs.AddRange(logs ?? new GenerationChecksLogs[0]); Console.WriteLine($"{logs?.Length} work checks logged"); }
+    public void LogGenerationChecks(GenerationChecksLogs[] logs) { foreach (var l in logs ?? new GenerationChecksLogs[0]) { this.logs.Add(l); Console.WriteLine($"work {l.GenerationId} check {l.RiskId} by {l.StaffPlateNumber} on {l.PdaUUID}"); } }
 
     // ---- grounds and works
     public bool CanPutRemoveGroundOfSubordinateGeneration(long cardId)

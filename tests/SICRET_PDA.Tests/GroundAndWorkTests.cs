@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SICRET_PDA.Modules.Barcoding;
 using SICRET_PDA.SicretPDAWS;
 using Xunit;
 
@@ -40,24 +41,161 @@ namespace SICRET_PDA.Tests
             return Validador.internationalization.TranslateString(key);
         }
 
+        /// <summary>One step of the grounds screen: its button, then the card read by FLectGroundCards.</summary>
+        static void GroundStep(string button, string read, string code, int serverStatus)
+        {
+            Call(new FPrincipalTierras(), button);
+            Assert.True(Until(() => Open<FLectGroundCards>() != null));
+            Call(Open<FLectGroundCards>(), "ReadCode", read);
+            Assert.True(Until(() => ServerStatus("WORK0013", code) == serverStatus), button + ": " + string.Join("|", TestEnv.Messages));
+            Assert.Equal(serverStatus, DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status);
+        }
+
         [Fact]
-        public void GroundApplyThenLockChangesTheCardOnTheServer()
+        public void GroundsAndPadlocksChangeTheCardOnTheServer()
         {
             const string code = "C00000005131CPG00101";
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             TestEnv.UI(delegate
             {
                 TestEnv.Answer = DialogResult.OK;
-                Call(new FPrincipalTierras(), "scApplyGround_Click");
-                Assert.True(Until(() => Open<FLectGroundCards>() != null));
-                Call(Open<FLectGroundCards>(), "ReadCode", "3" + code);
-                Assert.True(Until(() => ServerStatus("WORK0013", code) == PDACard.CardStatus.CUTTED), string.Join("|", TestEnv.Messages) + " local " + DB.DBManager.GetInstance().GetCardByCodeAndPlant(code)?.Status);
+                TestEnv.Messages.Clear();
+                GroundStep("scApplyGround_Click", "3" + code, code, PDACard.CardStatus.CUTTED);
+                GroundStep("scLock_Click", "4" + code, code, PDACard.CardStatus.GROUNDLOCK_REQUESTED);
+                GroundStep("scRemoveGround_Click", "3" + code, code, PDACard.CardStatus.TEMPLOCKED);
+                GroundStep("scUnlock_Click", "4" + code, code, PDACard.CardStatus.GROUNDLOCKED);
+            });
+        }
 
-                Call(new FPrincipalTierras(), "scLock_Click");
-                Assert.True(Until(() => Open<FLectGroundCards>() != null));
-                Call(Open<FLectGroundCards>(), "ReadCode", "4" + code);
-                Assert.True(Until(() => ServerStatus("WORK0013", code) == PDACard.CardStatus.GROUNDLOCK_REQUESTED));
-                Assert.Equal(PDACard.CardStatus.GROUNDLOCK_REQUESTED, DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status);
+        /// <summary>A work code read by the open FCheckGeneration, as its scanner hands it.</summary>
+        static void ReadWork(string code)
+        {
+            Assert.True(Until(() => Open<FCheckGeneration>() != null));
+            Call(Open<FCheckGeneration>(), "barcodeScanner_BarcodeScan", null, new BarcodeScannerEventArgs(code, ""));
+        }
+
+        static void CloseAll<F>() where F : Form
+        {
+            foreach (F f in Application.OpenForms.OfType<F>().ToList())
+                f.Close();
+        }
+
+        static bool BoxUnlocked(string box)
+        {
+            return NetHelper.WebService.GetAllBoxesByPlant(1).First(b => b.Name == box).AreAllBoxCardUnlock;
+        }
+
+        [Fact]
+        public void SubordinatedBoxCardCutIsAcceptedForTheWorksBoxOnly()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                TestEnv.Answer = DialogResult.OK;
+                FPrincipalSubordinados menu = new FPrincipalSubordinados();
+                Call(menu, "scCutBoxCard_Click");
+                ReadWork("WORK0014");
+                TestEnv.Messages.Clear();
+                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007001");
+                Assert.Equal(new[] { T("SubordinatedGenBoxCardCutFail") }, TestEnv.Messages);
+                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                Assert.Equal(T("SubordinatedGenBoxCardCutSuccess"), TestEnv.Messages.Last());
+                Assert.False(BoxUnlocked("CAJA013"));
+
+                Call(menu, "scTempRepBoxCard_Click");
+                ReadWork("WORK0014");
+                Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                Assert.True(Until(() => Open<FLectCodTColg>() != null));
+                Call(Open<FLectCodTColg>(), "ReadCode", "1B00000007131");
+                Assert.Equal(T("SubordinatedGenBoxCardTemporalRepSuccess"), TestEnv.Messages.Last());
+                Assert.True(BoxUnlocked("CAJA013"));
+
+                Call(menu, "scCutBoxCard_Click");
+                ReadWork("WORK0014");
+                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                Call(menu, "scFinishBoxCard_Click");
+                ReadWork("WORK0014");
+                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                Assert.Equal(T("SubordinatedGenBoxCardFinishedSuccess"), TestEnv.Messages.Last());
+                Assert.True(BoxUnlocked("CAJA013"));
+                CloseAll<FCheckGeneration>();
+            });
+        }
+
+        [Fact]
+        public void ParentWorkIsFinishedOnlyWhenItsSubordinatesAre()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                TestEnv.Answer = DialogResult.OK;
+                TestEnv.Messages.Clear();
+                Call(new FPrincipalSubordinados(), "scFinishParentGeneration_Click");
+                ReadWork("WORK0013");
+                ReadWork("WORK0015");
+                Assert.Equal(new[] { T("FinishedSubordinateParentGenerationFail"), T("FinishedSubordinateParentGenerationSuccess") }, TestEnv.Messages);
+                Assert.Equal((int)GenerationStatus.FINISHED, NetHelper.WebService.GetWorkInfo("WORK0015").Status);
+                CloseAll<FCheckGeneration>();
+            });
+        }
+
+        static object MainScreen()
+        {
+            WindowControl.IrAPrincipal();
+            return typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Fact]
+        public void TeamBoxScanMarksACutCardOfTheWorkAsFound()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                TestEnv.Answer = DialogResult.OK;
+                TestEnv.Messages.Clear();
+                Call(MainScreen(), "miCheckTeamBox_Click");
+                ReadWork("WORK0013");
+                FTeamBoxReadCards box = Open<FTeamBoxReadCards>();
+                ListView cards = (ListView)typeof(FTeamBoxReadCards).GetField("lvRedCards", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                Assert.Equal(3, cards.Items.Count);
+                Call(box, "ReadCode", "1C00000005132CPA00101");
+                Assert.Empty(TestEnv.Messages);
+                Assert.DoesNotContain("C00000005132CPA00101", cards.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Call(box, "ReadCode", "1C00000005133CPA00201");
+                Call(box, "ReadCode", "1C00000005001CPA00101");
+                Assert.Contains(T("CardNotCutted"), TestEnv.Messages[0]);
+                Assert.Contains(T("NotInGeneration"), TestEnv.Messages[1]);
+                Assert.Equal(2, cards.Items.Count);
+                CloseAll<FTeamBoxReadCards>();
+                CloseAll<FCheckGeneration>();
+            });
+        }
+
+        [Fact]
+        public void ConfirmedWorkChecksAreLoggedOnTheServer()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                TestEnv.Answer = DialogResult.OK;
+                Call(MainScreen(), "miGenerationChecks_Click");
+                Timer accept = new Timer { Interval = 100 };
+                accept.Tick += delegate
+                {
+                    FGenerationsChecks checks = Open<FGenerationsChecks>();
+                    if (checks == null) return;
+                    accept.Stop();
+                    Call(checks, "btnAccept_Click");
+                    checks.DialogResult = DialogResult.OK;
+                };
+                accept.Start();
+                ReadWork("WORK0001");
+                Assert.Null(Open<FGenerationsChecks>());
+                string log = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.log");
+                Assert.True(Until(() => System.IO.File.ReadAllText(log).Contains("work 1 check 2 by 1001")));
+                Assert.Contains("work 1 check 1 by 1001", System.IO.File.ReadAllText(log));
+                CloseAll<FCheckGeneration>();
             });
         }
     }
