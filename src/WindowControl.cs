@@ -53,6 +53,7 @@ namespace SICRET_PDA
                 else
                 {
                     corte.Show();
+                    corte.Activate();
                 }
                 // Every navigation counts as user activity, which resets the inactivity tracking
                 // in ActivityMonitor.
@@ -87,6 +88,7 @@ namespace SICRET_PDA
                     else
                     {
                         mainCoordinator.Show();
+                        mainCoordinator.Activate();
                     }
                 }
                 else if (Validador.CurrentView == ApplicationViews.CUTS)
@@ -151,6 +153,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectTarjetaColgada.Show();
+                    lectTarjetaColgada.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -174,6 +177,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectCodigoPuntoCorte.Show();
+                    lectCodigoPuntoCorte.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -197,6 +201,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectIdPeticionario.Show();
+                    lectIdPeticionario.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -488,6 +493,7 @@ namespace SICRET_PDA
                 else
                 {
                     boxRead.Show();
+                    boxRead.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -531,6 +537,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmOpenCloseBox.Show();
+                    confirmOpenCloseBox.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
@@ -554,6 +561,7 @@ namespace SICRET_PDA
                 else
                 {
                     confirmLockUnlockBoxCard.Show();
+                    confirmLockUnlockBoxCard.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
