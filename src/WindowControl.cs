@@ -102,6 +102,7 @@ namespace SICRET_PDA
                     else
                     {
                         principal.Show();
+                        principal.Activate();
                     }
                 }
 
@@ -373,6 +374,7 @@ namespace SICRET_PDA
                 else
                 {
                     lectTarjetaTierra.Show();
+                    lectTarjetaTierra.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);
