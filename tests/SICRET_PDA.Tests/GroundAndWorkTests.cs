@@ -10,8 +10,20 @@ using Xunit;
 namespace SICRET_PDA.Tests
 {
     /// <summary>Grounds and padlocks, subordinated works, team box and work checks (seed: WORK0013..16, CAJA013).</summary>
-    public class GroundAndWorkTests
+    public class GroundAndWorkTests : IDisposable
     {
+        /// <summary>Leaves no screen of these jobs in front (nor its scanner started) for the next test.</summary>
+        public void Dispose()
+        {
+            TestEnv.UI(delegate
+            {
+                WindowControl.CloseCutsViewWindows();
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is FCheckGeneration || f is FTeamBoxReadCards || f is FPrincipalSubordinados || f is FPrincipalTierras || f is FLectGroundCards || f is FPrincipalNuevo)
+                        f.Hide();
+            });
+        }
+
         static void Call(object form, string method, params object[] args)
         {
             form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
@@ -47,7 +59,7 @@ namespace SICRET_PDA.Tests
             Call(new FPrincipalTierras(), button);
             Assert.True(Until(() => Open<FLectGroundCards>() != null));
             Call(Open<FLectGroundCards>(), "ReadCode", read);
-            Assert.True(Until(() => ServerStatus("WORK0013", code) == serverStatus), button + ": " + string.Join("|", TestEnv.Messages));
+            Assert.True(Until(() => ServerStatus("WORK0013", code) == serverStatus), button + ": local " + DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status + " " + string.Join("|", TestEnv.Messages));
             Assert.Equal(serverStatus, DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status);
         }
 
@@ -72,12 +84,6 @@ namespace SICRET_PDA.Tests
         {
             Assert.True(Until(() => Open<FCheckGeneration>() != null));
             Call(Open<FCheckGeneration>(), "barcodeScanner_BarcodeScan", null, new BarcodeScannerEventArgs(code, ""));
-        }
-
-        static void CloseAll<F>() where F : Form
-        {
-            foreach (F f in Application.OpenForms.OfType<F>().ToList())
-                f.Close();
         }
 
         static bool BoxUnlocked(string box)
@@ -119,7 +125,6 @@ namespace SICRET_PDA.Tests
                 Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
                 Assert.Equal(T("SubordinatedGenBoxCardFinishedSuccess"), TestEnv.Messages.Last());
                 Assert.True(BoxUnlocked("CAJA013"));
-                CloseAll<FCheckGeneration>();
             });
         }
 
@@ -136,7 +141,6 @@ namespace SICRET_PDA.Tests
                 ReadWork("WORK0015");
                 Assert.Equal(new[] { T("FinishedSubordinateParentGenerationFail"), T("FinishedSubordinateParentGenerationSuccess") }, TestEnv.Messages);
                 Assert.Equal((int)GenerationStatus.FINISHED, NetHelper.WebService.GetWorkInfo("WORK0015").Status);
-                CloseAll<FCheckGeneration>();
             });
         }
 
@@ -167,8 +171,6 @@ namespace SICRET_PDA.Tests
                 Assert.Contains(T("CardNotCutted"), TestEnv.Messages[0]);
                 Assert.Contains(T("NotInGeneration"), TestEnv.Messages[1]);
                 Assert.Equal(2, cards.Items.Count);
-                CloseAll<FTeamBoxReadCards>();
-                CloseAll<FCheckGeneration>();
             });
         }
 
@@ -195,7 +197,6 @@ namespace SICRET_PDA.Tests
                 string log = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.log");
                 Assert.True(Until(() => System.IO.File.ReadAllText(log).Contains("work 1 check 2 by 1001")));
                 Assert.Contains("work 1 check 1 by 1001", System.IO.File.ReadAllText(log));
-                CloseAll<FCheckGeneration>();
             });
         }
     }
