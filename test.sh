@@ -7,7 +7,8 @@ bash build.sh
 out=tests/SICRET_PDA.Tests/bin/Debug/net48
 source server.sh
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
-classes=$(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/SICRET_PDA.Tests.\1/p' tests/SICRET_PDA.Tests/*.cs)
+# The boxes view runs last: the boxes it leaves on this terminal come back in later card downloads.
+classes=$(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/SICRET_PDA.Tests.\1/p' tests/SICRET_PDA.Tests/*.cs | sort -t. -k3 | awk '/BoxesTests/ { last = $0; next } { print } END { print last }')
 export MONO_IOMAP=all
 : > $out/tests.log
 set +e
