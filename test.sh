@@ -12,7 +12,7 @@ classes=$(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/SICRET_PDA.Tests.\1/p
 export MONO_IOMAP=all
 : > $out/tests.log
 set +e
-timeout 1800 xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox & sleep 1; cd $out && for c in $(echo $classes); do mono $runner SICRET_PDA.Tests.dll -class \$c -parallel none -noshadow -verbose; done" | tee -a $out/tests.log
+timeout 1800 xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox & sleep 1; cd $out && for c in $(echo $classes); do timeout 600 mono $runner SICRET_PDA.Tests.dll -class \$c -parallel none -noshadow -verbose; done" | tee -a $out/tests.log
 set -e
 total=0; bad=0
 while read -r t e f; do total=$((total + t)); bad=$((bad + e + f)); done < <(sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+).*/\1 \2 \3/p' $out/tests.log)

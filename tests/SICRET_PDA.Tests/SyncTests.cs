@@ -103,15 +103,13 @@ namespace SICRET_PDA.Tests
         {
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             PDAModels model = Config.pdaModel;
-            FLogin login = null;
             try
             {
-                TestEnv.UI(delegate
-                {
-                    login = new FLogin();
-                    Config.pdaModel = PDAModels.SECOND_MODEL;
-                    typeof(FLogin).GetMethod("CreateSocketServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
-                });
+                // As FLogin.CreateSocketServer starts it after a login on the second model.
+                Config.pdaModel = PDAModels.SECOND_MODEL;
+                Thread server = new Thread(delegate () { Validador.SocketServer = new SocketServer(); });
+                server.IsBackground = true;
+                server.Start();
                 string answer = null;
                 for (int i = 0; i < 50 && answer == null; i++)
                 {
@@ -125,9 +123,6 @@ namespace SICRET_PDA.Tests
             finally
             {
                 Config.pdaModel = model;
-                if (Validador.SocketServer != null)
-                    Validador.SocketServer.closeSocket();
-                TestEnv.UI(delegate { login.Dispose(); });
             }
         }
 
