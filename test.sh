@@ -1,8 +1,7 @@
 #!/usr/bin/env bash
 # Builds everything, starts the replacement server and runs the tests under Mono on a virtual
-# display, one test class a process (each starts as the program does, with a fresh database).
-# Windows Forms under Mono on Xvfb now and then loses a window's activation or its X connection:
-# a class whose process fails or ends without its summary is run once more, bounded in time.
+# display, one test class a process (each starts as the program does, with a fresh database),
+# bounded in time; what a failed test printed is shown.
 set -euo pipefail
 cd "$(dirname "$0")"
 bash build.sh
@@ -15,14 +14,11 @@ export MONO_IOMAP=all
 : > $out/tests.log
 total=0; bad=0
 for c in $classes; do
-    for try in 1 2; do
-        timeout 300 xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox > /dev/null 2>&1 & sleep 1; cd $out && mono $runner SICRET_PDA.Tests.dll -class $c -parallel none -noshadow -verbose" > $out/class.log 2>&1 || true
-        cat $out/class.log >> $out/tests.log
-        grep -E "\[FAIL\]|Total:" $out/class.log || echo "$c: no summary (try $try)"
-        summary=$(sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+).*/\1 \2 \3/p' $out/class.log | tail -1)
-        [ -n "$summary" ] && [ "$(cut -d' ' -f2- <<< "$summary")" = "0 0" ] && break
-    done
-    [ -n "$summary" ] || summary="1 1 0"
+    timeout 300 xvfb-run -a -s "-screen 0 800x600x24" bash -c "openbox > /dev/null 2>&1 & sleep 1; cd $out && mono $runner SICRET_PDA.Tests.dll -class $c -parallel none -noshadow -verbose" > $out/class.log 2>&1 || true
+    cat $out/class.log >> $out/tests.log
+    sed -n '/\[FAIL\]/,/Stack Trace:/p; /Total:/p' $out/class.log
+    summary=$(sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+).*/\1 \2 \3/p' $out/class.log | tail -1)
+    [ -n "$summary" ] || { echo "$c: no summary; it ended at:"; tail -3 $out/class.log; summary="1 1 0"; }
     read -r t e f <<< "$summary"
     total=$((total + t)); bad=$((bad + e + f))
 done

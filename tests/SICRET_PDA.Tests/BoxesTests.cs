@@ -134,7 +134,7 @@ namespace SICRET_PDA.Tests
                     pick.DialogResult = DialogResult.OK;
                 });
                 Click(f, "btnAddZone_Click");
-                Assert.Equal(1, ((ListView)Field(f, "lvZones")).Items.Count);
+                Assert.Single(((ListView)Field(f, "lvZones")).Items);
                 Click(f, "btnAccept_Click");
                 PumpUntil(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3);
             });

@@ -50,6 +50,9 @@ namespace SICRET_PDA.Tests
             lines[8] = "3600000";
             File.WriteAllLines(config, lines);
             Config.Initialize();
+            // FLogin's constructor starts the inactivity count; without it the first sync cycle
+            // finds the user idle since forever and closes the program (WindowControl.ExitApp).
+            ActivityMonitor.NotifyAction();
             ((System.Threading.Timer)typeof(SemaphoreThread).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SemaphoreThread.GetInstance())).Change(Timeout.Infinite, Timeout.Infinite);
             if (File.Exists(Config.nombre_BD_local))
                 File.Delete(Config.nombre_BD_local);
@@ -122,6 +125,11 @@ namespace SICRET_PDA.Tests
                     if (f != host && f.Visible) f.Hide();
                 result = Validador.ValidateLogin(plate, password);
             });
+            // A login into another view than the last one returns the cards on Control.ReturnThread,
+            // which ends with a sync cycle: the test goes on once it is over, as the screens wait
+            // for it (WindowControl.WaitForDownloadOrReturn).
+            if (Control.ReturnThread != null)
+                Control.ReturnThread.Join(30000);
             return result;
         }
 
