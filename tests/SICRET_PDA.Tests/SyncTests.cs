@@ -126,6 +126,37 @@ namespace SICRET_PDA.Tests
             }
         }
 
+        [Fact]
+        public void OfflineWarningComesOnceTheTimeWithoutSyncReachesThePlantLimit()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            PDAModels model = Config.pdaModel;
+            string url = Config.url_webService;
+            try
+            {
+                // The second model has no phone signal here, and the server does not answer.
+                Config.pdaModel = PDAModels.SECOND_MODEL;
+                Config.url_webService = "http://127.0.0.1:" + FreePort() + "/SC_WCF_PDA.svc";
+                TestEnv.UI(delegate
+                {
+                    TestEnv.Messages.Clear();
+                    // Each offline cycle adds its period (an hour here) to the time without sync.
+                    for (int minutes = 0; minutes <= Validador.maxTimeWithoutSync; minutes += 60)
+                    {
+                        Assert.Empty(TestEnv.Messages);
+                        SemaphoreThread.GetInstance().DelegateInvoke(null);
+                        TestEnv.Pump(200);
+                    }
+                    Assert.Contains(TestEnv.Messages, m => m.Contains("sin sincronizar"));
+                });
+            }
+            finally
+            {
+                Config.pdaModel = model;
+                Config.url_webService = url;
+            }
+        }
+
         private static string Ask(string url, string message)
         {
             try

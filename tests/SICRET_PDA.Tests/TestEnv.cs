@@ -78,7 +78,7 @@ namespace SICRET_PDA.Tests
             ui.Start();
             ready.WaitOne();
             // Ends the UI thread's loop (closing its forms) before the runner unloads the domain.
-            AppDomain.CurrentDomain.DomainUnload += delegate { host.BeginInvoke((MethodInvoker)Application.ExitThread); ui.Join(5000); };
+            AppDomain.CurrentDomain.DomainUnload += delegate { if (ui.IsAlive) host.BeginInvoke((MethodInvoker)Application.ExitThread); ui.Join(5000); };
         }
 
         private static void AnswerMessages()
