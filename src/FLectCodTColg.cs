@@ -397,7 +397,8 @@ namespace SICRET_PDA
                                                 }
                                             }
 
-                                            // Manually assigned cards, general or dropbox, go to
+                                            // Manually assigned cards, general or dropbox (kept as
+                                            // temporally replenished or temporally locked), go to
                                             // the highlights window only when
                                             // RedirectTemporalReplenishCardToFinish is set. Every
                                             // other card goes to the cut point reading screen.

@@ -139,9 +139,7 @@ namespace SICRET_PDA
         private static string MemberText(object item, string member)
         {
             FieldInfo field = item.GetType().GetField(member);
-            PropertyInfo property = item.GetType().GetProperty(member);
-            object value = field != null ? field.GetValue(item) : (property != null ? property.GetValue(item, null) : item);
-            return Convert.ToString(value);
+            return Convert.ToString(field != null ? field.GetValue(item) : item);
         }
 
         /// <summary>

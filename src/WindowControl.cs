@@ -226,6 +226,7 @@ namespace SICRET_PDA
                 else
                 {
                     finCorte.Show();
+                    finCorte.Activate();
                 }
                 ActivityMonitor.NotifyAction();
                 Control.WaitCursor(false);

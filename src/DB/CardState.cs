@@ -2,7 +2,7 @@ namespace SICRET_PDA.DB
 {
     /// <summary>
     /// Card.status values by the names DBManager checks them with, in the numbering of
-    /// PDACard.CardStatus.
+    /// SICRET_PDA.CardStatus.
     /// </summary>
     public enum CardState
     {

@@ -134,44 +134,12 @@ namespace SICRET_PDA.SicretPDAWS {
         
         public string CutPointOrGround;
     }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class CardBase {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class StaffBase {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class ProcedureBase {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class ProcedureRequestBase {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class GenerationBase {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class Plant {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class DeviceType {
-    }
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class Box {
-    }
+    public class CardBase { }
+    public class StaffBase { }
+    public class ProcedureBase { }
+    public class ProcedureRequestBase { }
+    public class GenerationBase { }
+    public class Plant { }
+    public class DeviceType { }
+    public class Box { }
 }

@@ -22,15 +22,13 @@ namespace Intermec.DataCollection
     public class BarcodeReader : IDisposable
     {
         private ScanFile scans;
-        private bool continuous;
 
         /// <summary>Raised on the UI thread for each scan while reading.</summary>
         public event BarcodeReadEventHandler BarcodeRead;
 
-        /// <summary>Starts reading: one scan, or every scan until CancelRead when continuous.</summary>
+        /// <summary>Starts reading every scan until CancelRead (the program reads continuously).</summary>
         public void ThreadedRead(bool continuous)
         {
-            this.continuous = continuous;
             if (scans == null) scans = ScanFile.Listen(Scan);
         }
 
@@ -44,7 +42,6 @@ namespace Intermec.DataCollection
 
         private void Scan(string text)
         {
-            if (!continuous) CancelRead(false);
             if (BarcodeRead != null) BarcodeRead(this, new BarcodeReadEventArgs(text, "CODE128"));
         }
     }

@@ -58,7 +58,7 @@ namespace Stubs.Scanner
                     ScanFile to = scans;
                     string text = line;
                     SendOrPostCallback send = delegate { if (listening.Contains(to)) to.deliver(text); };
-                    if (ui != null) ui.Post(send, null); else send(null);
+                    ui.Post(send, null);
                 }
         }
 

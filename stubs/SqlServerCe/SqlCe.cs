@@ -68,11 +68,9 @@ namespace System.Data.SqlServerCe
     public class SqlCeParameter
     {
         public string ParameterName { get; set; }
-        public SqlDbType SqlDbType { get; set; }
-        public int Size { get; set; }
         public object Value { get; set; }
         public SqlCeParameter(string name, SqlDbType type) : this(name, type, 0) { }
-        public SqlCeParameter(string name, SqlDbType type, int size) { ParameterName = name; SqlDbType = type; Size = size; }
+        public SqlCeParameter(string name, SqlDbType type, int size) { ParameterName = name; }
     }
 
     public class SqlCeParameterCollection : Collection<SqlCeParameter>
@@ -126,13 +124,10 @@ namespace System.Data.SqlServerCe
     public class SqlCeException : DbException
     {
         public SqlCeErrorCollection Errors { get; } = new SqlCeErrorCollection();
-        public int NativeError { get; private set; }
-
         private SqlCeException(SqliteException e) : base(e.Message, e)
         {
             HResult = unchecked((int)0x80004005);
-            NativeError = (int)e.ErrorCode;
-            Errors.Add(new SqlCeError { HResult = HResult, Message = e.Message, NativeError = NativeError, Source = "SQLite" });
+            Errors.Add(new SqlCeError { HResult = HResult, Message = e.Message, NativeError = (int)e.ErrorCode, Source = "SQLite" });
         }
 
         // The program's threads share one connection: one call into SQLite at a time.

@@ -1,7 +1,6 @@
 /* Stands in for coredll.dll of Windows CE: the functions the program's jobs reach, with plain
    working answers on this machine. */
 #define _GNU_SOURCE
-#include <stdio.h>
 #include <string.h>
 #include <stdint.h>
 #include <time.h>
@@ -18,8 +17,6 @@ typedef struct {
         BackupBatteryVoltage;
     uint8_t BatteryChemistry;
 } SYSTEM_POWER_STATUS_EX2;
-
-#define EPOCH_DIFF 116444736000000000LL /* 1601-01-01 to 1970-01-01 in 100 ns units */
 
 static void to_systemtime(const struct tm *t, int ms, SYSTEMTIME *st)
 {
@@ -43,9 +40,8 @@ int SetSystemTime(const SYSTEMTIME *st) { (void)st; return 1; }
 /* Silent success. */
 int PlaySound(const void *sound, void *module, unsigned flags) { (void)sound; (void)module; (void)flags; return 1; }
 
-static int cursor;
 int LoadCursor(int instance, int id) { (void)instance; return id; }
-int SetCursor(int handle) { int previous = cursor; cursor = handle; return previous; }
+int SetCursor(int handle) { (void)handle; return 0; }
 
 /* A terminal on its charger with a full battery. */
 unsigned GetSystemPowerStatusEx2(SYSTEM_POWER_STATUS_EX2 *status, unsigned len, int update)
@@ -63,6 +59,3 @@ unsigned GetSystemPowerStatusEx2(SYSTEM_POWER_STATUS_EX2 *status, unsigned len, 
     memcpy(status, &s, len);
     return len;
 }
-
-/* The device's scheduler: accepts the request; nothing is started on this machine. */
-int CeRunAppAtTime(const char *application, const void *st) { (void)application; (void)st; return 1; }

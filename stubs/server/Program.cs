@@ -38,8 +38,6 @@ class Service : ISC_WCF_PDA
     readonly Seed s;
     readonly DateTime loaded = DateTime.Now;
     readonly Dictionary<string, HashSet<long>> held = new();          // cards each terminal took
-    readonly Dictionary<string, string> terminals = new();            // uuid -> name, version, plant
-    readonly List<object> logs = new();                               // scan events, recovered cards, checks
 
     public Service(string seedFile)
     {
@@ -207,8 +205,7 @@ class Service : ISC_WCF_PDA
     public bool RegisterPDA(PDADeviceInfo device, string version, int plantId, string socketURL)
     {
         if (device?.UUID == null || Plant(plantId) == null) return false;
-        terminals[device.UUID] = $"{device.Name} {version} plant {plantId} {socketURL}";
-        Console.WriteLine($"terminal {device.UUID}: {terminals[device.UUID]}");
+        Console.WriteLine($"terminal {device.UUID}: {device.Name} {version} plant {plantId} {socketURL}");
         return true;
     }
 
@@ -357,9 +354,9 @@ class Service : ISC_WCF_PDA
     }
 
     // ---- logs
-    public void UpdateLogScanEvents(PDALogScanEvents[] events, PDADeviceInfo device) { logs.AddRange(events ?? new PDALogScanEvents[0]); Console.WriteLine($"{device?.UUID}: {events?.Length} scan events"); }
-    public void RegisterRecoveredCards(PDARecoveredCard[] cards, PDADeviceInfo device) { logs.AddRange(cards ?? new PDARecoveredCard[0]); Console.WriteLine($"{device?.UUID}: {cards?.Length} recovered cards"); }
-    public void LogGenerationChecks(GenerationChecksLogs[] logs) { foreach (var l in logs ?? new GenerationChecksLogs[0]) { this.logs.Add(l); Console.WriteLine($"work {l.GenerationId} check {l.RiskId} by {l.StaffPlateNumber} on {l.PdaUUID}"); } }
+    public void UpdateLogScanEvents(PDALogScanEvents[] events, PDADeviceInfo device) { Console.WriteLine($"{device?.UUID}: {events?.Length} scan events"); }
+    public void RegisterRecoveredCards(PDARecoveredCard[] cards, PDADeviceInfo device) { Console.WriteLine($"{device?.UUID}: {cards?.Length} recovered cards"); }
+    public void LogGenerationChecks(GenerationChecksLogs[] logs) { foreach (var l in logs ?? new GenerationChecksLogs[0]) { Console.WriteLine($"work {l.GenerationId} check {l.RiskId} by {l.StaffPlateNumber} on {l.PdaUUID}"); } }
 
     // ---- grounds and works
     public bool CanPutRemoveGroundOfSubordinateGeneration(long cardId)

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.Reflection;
 using System.Windows.Forms;
 using SICRET_PDA.DB;
 using Xunit;
@@ -14,10 +12,6 @@ namespace SICRET_PDA.Tests
     /// </summary>
     public class BoxesTests
     {
-        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-
-        static object Field(object o, string name) { return (o as Type ?? o.GetType()).GetField(name, Any).GetValue(o is Type ? null : o); }
-        static void Click(object form, string handler) { form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty }); }
         static int Count(string sql) { return DBManager.GetInstance().ExecuteScalar(sql); }
 
         static T Shown<T>() where T : Form
@@ -25,14 +19,6 @@ namespace SICRET_PDA.Tests
             foreach (Form f in Application.OpenForms)
                 if (f is T && f.Visible) return (T)f;
             return null;
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (!done() && w.ElapsedMilliseconds < 10000)
-                TestEnv.Pump(50);
-            Assert.True(done());
         }
 
         /// <summary>Closes the first modal dialog of type T shown later, after letting act fill it.</summary>
@@ -57,11 +43,11 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 Assert.Equal(ApplicationViews.BOXES, Validador.CurrentView);
-                PumpUntil(() => Control.ReturnThreadFinished && Control.DownloadThreadFinished);
+                Assert.True(TestEnv.Until(() => Control.ReturnThreadFinished && Control.DownloadThreadFinished));
                 WindowControl.IrAPrincipal();
                 TestEnv.Pump(300);
                 TestEnv.Messages.Clear();
-                Click(Field(typeof(WindowControl), "mainCoordinator"), handler);
+                TestEnv.Call(TestEnv.Field<object>(typeof(WindowControl), "mainCoordinator"), handler);
                 TestEnv.Pump(300);
             });
         }
@@ -72,12 +58,12 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 FDownloadBox f = Shown<FDownloadBox>();
-                ((SC_FlatRadioButton)Field(f, "rbCodeRead")).SetChecked();
+                ((SC_FlatRadioButton)TestEnv.Field<object>(f, "rbCodeRead")).SetChecked();
                 TestEnv.Pump(300);
                 foreach (string box in boxes)
                     TestEnv.Scan(box);
-                Click(f, "btnAccept_Click");
-                PumpUntil(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOX WHERE NAME = '" + boxes[0] + "'") == 1);
+                TestEnv.Call(f, "btnAccept_Click");
+                Assert.True(TestEnv.Until(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOX WHERE NAME = '" + boxes[0] + "'") == 1));
             });
         }
 
@@ -128,15 +114,15 @@ namespace SICRET_PDA.Tests
                 FDownloadBox f = Shown<FDownloadBox>();
                 WhenShown<FRecordSelectionListView>(delegate (FRecordSelectionListView pick)
                 {
-                    foreach (ListViewItem row in ((ListView)Field(pick, "lvItems")).Items)
+                    foreach (ListViewItem row in ((ListView)TestEnv.Field<object>(pick, "lvItems")).Items)
                         row.Checked = row.Text == "Zona Calderas";
-                    Click(pick, "btnAccept_Click");
+                    TestEnv.Call(pick, "btnAccept_Click");
                     pick.DialogResult = DialogResult.OK;
                 });
-                Click(f, "btnAddZone_Click");
-                Assert.Single(((ListView)Field(f, "lvZones")).Items);
-                Click(f, "btnAccept_Click");
-                PumpUntil(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3);
+                TestEnv.Call(f, "btnAddZone_Click");
+                Assert.Single(((ListView)TestEnv.Field<object>(f, "lvZones")).Items);
+                TestEnv.Call(f, "btnAccept_Click");
+                Assert.True(TestEnv.Until(() => !Control.DownloadThread.IsAlive && Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID IN (1, 3)") == 3));
             });
         }
 
@@ -147,7 +133,7 @@ namespace SICRET_PDA.Tests
             string shown = null;
             TestEnv.UI(delegate
             {
-                WhenShown<FShowCardsFiltered>(f => shown = ((ListView)Field(f, "lstCards")).Items[0].Text);
+                WhenShown<FShowCardsFiltered>(f => shown = ((ListView)TestEnv.Field<object>(f, "lstCards")).Items[0].Text);
             });
             ReadBox("scOpen_Click", "CAJA001");
             Assert.EndsWith(Validador.internationalization.TranslateString("BoxCardStatus_LOCKED"), shown);
@@ -164,9 +150,9 @@ namespace SICRET_PDA.Tests
             {
                 Assert.NotNull(Shown<FGreenCutPRead>());
                 TestEnv.Scan("2C00000005006CPA00101");
-                PumpUntil(() => Shown<FConfirmOpenCloseBox>() != null);
+                Assert.True(TestEnv.Until(() => Shown<FConfirmOpenCloseBox>() != null));
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 0"));
-                Click(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
+                TestEnv.Call(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
             });
             Assert.False(ServerBox("CAJA002").Open);
 
@@ -176,7 +162,7 @@ namespace SICRET_PDA.Tests
             {
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 1"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCHANGES"));
-                Click(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
+                TestEnv.Call(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
             });
             Assert.True(ServerBox("CAJA002").Open);
         }
@@ -199,7 +185,7 @@ namespace SICRET_PDA.Tests
             {
                 Assert.NotNull(Shown<FLectCodTP>());
                 TestEnv.Scan("1B00000007004");
-                PumpUntil(() => Shown<FBoxRead>() != null);
+                Assert.True(TestEnv.Until(() => Shown<FBoxRead>() != null));
                 Assert.Equal(2, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCARDCHANGES"));
             });
@@ -211,7 +197,7 @@ namespace SICRET_PDA.Tests
             {
                 TestEnv.Scan("1B00000007004");
                 TestEnv.Scan("2B00000007004");
-                PumpUntil(() => Shown<FBoxRead>() != null);
+                Assert.True(TestEnv.Until(() => Shown<FBoxRead>() != null));
                 Assert.Equal(1, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
             });
             Assert.Equal(1, ServerBoxCardStatus("CAJA003", "B00000007004"));
@@ -225,10 +211,10 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 FSendBoxBack f = Shown<FSendBoxBack>();
-                ((SC_FlatRadioButton)Field(f, "rbCodeRead")).SetChecked();
+                ((SC_FlatRadioButton)TestEnv.Field<object>(f, "rbCodeRead")).SetChecked();
                 TestEnv.Pump(300);
                 TestEnv.Scan("CAJA003");
-                Click(f, "btnAccept_Click");
+                TestEnv.Call(f, "btnAccept_Click");
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA003'"));
             });
             Assert.DoesNotContain(NetHelper.WebService.UpdateBoxStatus(Logic.DeviceInfo.GetInstance()), b => b.BoxId == 3);
@@ -242,9 +228,9 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 FBoxView f = Shown<FBoxView>();
-                PumpUntil(() => ((DataGrid)Field(f, "dataGrid1")).DataSource != null);
-                Assert.Equal(Count("SELECT COUNT(*) FROM BOX WHERE BRINGBACK = 0 AND PLANTID = 1"), ((System.Data.DataTable)((DataGrid)Field(f, "dataGrid1")).DataSource).Rows.Count);
-                Click(f, "btnCancel_Click");
+                Assert.True(TestEnv.Until(() => ((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource != null));
+                Assert.Equal(Count("SELECT COUNT(*) FROM BOX WHERE BRINGBACK = 0 AND PLANTID = 1"), ((System.Data.DataTable)((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource).Rows.Count);
+                TestEnv.Call(f, "btnCancel_Click");
             });
         }
     }

@@ -15,12 +15,7 @@ namespace SICRET_PDA.Tests
     /// </summary>
     public class DownloadReturnTests
     {
-        const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        static object Get(Form f, string name) { return f.GetType().GetField(name, Own).GetValue(f); }
-        static void Click(Form f, string handler) { f.GetType().GetMethod(handler, Own).Invoke(f, new object[] { null, EventArgs.Empty }); }
         static int Local(string sql) { return DBManager.GetInstance().ExecuteScalar(sql); }
-        static string Text(string key) { return Validador.internationalization.TranslateString(key); }
 
         /// <summary>What a look-up by filter of cards 5101/5102 gets from the server for the device.</summary>
         static PDACutPointCardDownload Probe(PDADeviceInfo device)
@@ -32,11 +27,11 @@ namespace SICRET_PDA.Tests
         static T FromMain<T>(string button, string tab) where T : Form
         {
             WindowControl.IrAPrincipal();
-            Click((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), button);
+            TestEnv.Call((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), button);
             T f = Application.OpenForms.OfType<T>().Last();
             f.Activate();
-            for (int i = 0; i < 250 && Get(f, "barcodeScanner") == null; i++) TestEnv.Pump(20);
-            ((SC_FlatRadioButton)Get(f, tab)).SetChecked();
+            for (int i = 0; i < 250 && TestEnv.Field<object>(f, "barcodeScanner") == null; i++) TestEnv.Pump(20);
+            ((SC_FlatRadioButton)TestEnv.Field<object>(f, tab)).SetChecked();
             return f;
         }
 
@@ -60,7 +55,7 @@ namespace SICRET_PDA.Tests
             {
                 FFiltrosDescarga f = FromMain<FFiltrosDescarga>("scDownloads_Click", tab);
                 fill(f);
-                Click(f, "btnAccept_Click");
+                TestEnv.Call(f, "btnAccept_Click");
             });
             Control.DownloadThread.Join(10000);
         }
@@ -83,7 +78,7 @@ namespace SICRET_PDA.Tests
             Label shown = null;
             TestEnv.UI(delegate
             {
-                shown = (Label)Get((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "lblNumberOfCards");
+                shown = (Label)TestEnv.Field<object>((FPrincipalNuevo)typeof(WindowControl).GetField("principal", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "lblNumberOfCards");
                 for (int i = 0; i < 100 && !shown.Text.Contains(count); i++) TestEnv.Pump(20);
             });
             Assert.Contains(count, shown.Text);
@@ -103,7 +98,7 @@ namespace SICRET_PDA.Tests
                 FSendCardsBack f = FromMain<FSendCardsBack>("scReturns_Click", "rbCodeRead");
                 TestEnv.Scan("1C00000005101CPA00101");
                 TestEnv.Scan("1C00000005102CPB00101");
-                Click(f, "btnAccept_Click");
+                TestEnv.Call(f, "btnAccept_Click");
             });
             Control.ReturnThread.Join(10000);
 
@@ -125,15 +120,15 @@ namespace SICRET_PDA.Tests
                 // Cut cards of the company picked in the list: the seed has none.
                 OnDialog<FRecordSelectionListView>(d =>
                 {
-                    foreach (ListViewItem row in ((ListView)Get(d, "lvItems")).Items) row.Checked = row.Text == "Electro Servicios";
-                    Click(d, "btnAccept_Click");
+                    foreach (ListViewItem row in ((ListView)TestEnv.Field<object>(d, "lvItems")).Items) row.Checked = row.Text == "Electro Servicios";
+                    TestEnv.Call(d, "btnAccept_Click");
                     d.DialogResult = DialogResult.OK;
                 });
-                Click(f, "btnAddCompany_Click");
-                ((CheckBox)Get(f, "chkCutProgressAdv")).Checked = true;
+                TestEnv.Call(f, "btnAddCompany_Click");
+                ((CheckBox)TestEnv.Field<object>(f, "chkCutProgressAdv")).Checked = true;
             });
 
-            Assert.Contains(TestEnv.Messages, m => m.StartsWith(Text("NoCardsDownloadedBy")));
+            Assert.Contains(TestEnv.Messages, m => m.StartsWith(TestEnv.Text("NoCardsDownloadedBy")));
             Assert.Equal(before, DBManager.GetInstance().NumberOfCards());
         }
 
@@ -146,8 +141,8 @@ namespace SICRET_PDA.Tests
             try { Download("rbAdvFilter", f => { }); }
             finally { TestEnv.Answer = DialogResult.OK; }
 
-            Assert.Contains(Text("ExceededMaxCardNumber"), TestEnv.Messages);
-            Assert.Contains(TestEnv.Messages, m => m.StartsWith(Text("NoCardsDownloadedBy")));
+            Assert.Contains(TestEnv.Text("ExceededMaxCardNumber"), TestEnv.Messages);
+            Assert.Contains(TestEnv.Messages, m => m.StartsWith(TestEnv.Text("NoCardsDownloadedBy")));
             Assert.Equal(before, DBManager.GetInstance().NumberOfCards());
         }
     }

@@ -12,8 +12,6 @@ namespace SICRET_PDA.Tests
     {
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        private static T Get<T>(object form, string name) { return (T)typeof(FLogin).GetField(name, Any).GetValue(form); }
-
         /// <summary>WindowControl's main screen of the cuts view (user 1001's view).</summary>
         private static Form MainScreen() { return (Form)typeof(WindowControl).GetField("principal", Any).GetValue(null); }
 
@@ -22,14 +20,12 @@ namespace SICRET_PDA.Tests
         {
             TestEnv.Messages.Clear();
             if (MainScreen() != null) MainScreen().Hide();
-            Get<ComboBox>(login, "CbLogin").Text = plate;
-            Get<TextBox>(login, "EPass").Text = password;
-            typeof(FLogin).GetMethod("btnAccept_Click", Any).Invoke(login, new object[] { null, EventArgs.Empty });
+            TestEnv.Field<ComboBox>(login, "CbLogin").Text = plate;
+            TestEnv.Field<TextBox>(login, "EPass").Text = password;
+            TestEnv.Call(login, "btnAccept_Click");
             TestEnv.Pump(300);
             return TestEnv.Messages.Count > 0 ? TestEnv.Messages[TestEnv.Messages.Count - 1] : null;
         }
-
-        private static string Tr(string key) { return Validador.internationalization.TranslateString(key); }
 
         [Fact]
         public void GoodLoginSavesTheUserAndOpensTheMainScreen()
@@ -52,8 +48,8 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 FLogin login = new FLogin();
-                Assert.Equal(Tr("Login_WrongLogin"), Accept(login, "1001", "bad"));
-                Assert.Equal("", Get<TextBox>(login, "EPass").Text);
+                Assert.Equal(TestEnv.Text("Login_WrongLogin"), Accept(login, "1001", "bad"));
+                Assert.Equal("", TestEnv.Field<TextBox>(login, "EPass").Text);
                 Assert.False(MainScreen() != null && MainScreen().Visible);
                 login.Dispose();
             });
@@ -65,7 +61,7 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 FLogin login = new FLogin();
-                Assert.Equal(Tr("Login_EmptyLogin"), Accept(login, "1001", ""));
+                Assert.Equal(TestEnv.Text("Login_EmptyLogin"), Accept(login, "1001", ""));
                 login.Dispose();
             });
         }
@@ -104,10 +100,10 @@ namespace SICRET_PDA.Tests
                 FLogin login = new FLogin();
                 login.Show();
                 Stopwatch watch = Stopwatch.StartNew();
-                while (Get<object>(login, "barcodeScanner") == null && watch.ElapsedMilliseconds < 5000)
+                while (TestEnv.Field<object>(login, "barcodeScanner") == null && watch.ElapsedMilliseconds < 5000)
                     TestEnv.Pump(50);
                 TestEnv.Scan("1002");
-                Assert.Equal("1002", Get<ComboBox>(login, "CbLogin").Text);
+                Assert.Equal("1002", TestEnv.Field<ComboBox>(login, "CbLogin").Text);
                 login.Close();
                 Control.login = previous;
             });

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -24,23 +23,9 @@ namespace SICRET_PDA.Tests
             });
         }
 
-        static void Call(object form, string method, params object[] args)
-        {
-            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
-        }
-
         static T Open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
-        }
-
-        /// <summary>Pumps the UI thread until the condition holds (at most 15 s).</summary>
-        static bool Until(Func<bool> condition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 15000)
-                TestEnv.Pump(100);
-            return condition();
         }
 
         static int ServerStatus(string work, string code)
@@ -48,18 +33,13 @@ namespace SICRET_PDA.Tests
             return NetHelper.WebService.GetWorkInfo(work).cards.First(c => c.Code == code).Status;
         }
 
-        static string T(string key)
-        {
-            return Validador.internationalization.TranslateString(key);
-        }
-
         /// <summary>One step of the grounds screen: its button, then the card read by FLectGroundCards.</summary>
         static void GroundStep(string button, string read, string code, int serverStatus)
         {
-            Call(new FPrincipalTierras(), button);
-            Assert.True(Until(() => Open<FLectGroundCards>() != null));
-            Call(Open<FLectGroundCards>(), "ReadCode", read);
-            Assert.True(Until(() => ServerStatus("WORK0013", code) == serverStatus), button + ": local " + DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status + " " + string.Join("|", TestEnv.Messages));
+            TestEnv.Call(new FPrincipalTierras(), button);
+            Assert.True(TestEnv.Until(() => Open<FLectGroundCards>() != null));
+            TestEnv.Call(Open<FLectGroundCards>(), "ReadCode", read);
+            Assert.True(TestEnv.Until(() => ServerStatus("WORK0013", code) == serverStatus), button + ": local " + DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status + " " + string.Join("|", TestEnv.Messages));
             Assert.Equal(serverStatus, DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status);
         }
 
@@ -82,8 +62,8 @@ namespace SICRET_PDA.Tests
         /// <summary>A work code read by the open FCheckGeneration, as its scanner hands it.</summary>
         static void ReadWork(string code)
         {
-            Assert.True(Until(() => Open<FCheckGeneration>() != null));
-            Call(Open<FCheckGeneration>(), "barcodeScanner_BarcodeScan", null, new BarcodeScannerEventArgs(code, ""));
+            Assert.True(TestEnv.Until(() => Open<FCheckGeneration>() != null));
+            TestEnv.Call(Open<FCheckGeneration>(), "barcodeScanner_BarcodeScan", null, new BarcodeScannerEventArgs(code, ""));
         }
 
         static bool BoxUnlocked(string box)
@@ -99,31 +79,31 @@ namespace SICRET_PDA.Tests
             {
                 TestEnv.Answer = DialogResult.OK;
                 FPrincipalSubordinados menu = new FPrincipalSubordinados();
-                Call(menu, "scCutBoxCard_Click");
+                TestEnv.Call(menu, "scCutBoxCard_Click");
                 ReadWork("WORK0014");
                 TestEnv.Messages.Clear();
-                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007001");
-                Assert.Equal(new[] { T("SubordinatedGenBoxCardCutFail") }, TestEnv.Messages);
-                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
-                Assert.Equal(T("SubordinatedGenBoxCardCutSuccess"), TestEnv.Messages.Last());
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007001");
+                Assert.Equal(new[] { TestEnv.Text("SubordinatedGenBoxCardCutFail") }, TestEnv.Messages);
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardCutSuccess"), TestEnv.Messages.Last());
                 Assert.False(BoxUnlocked("CAJA013"));
 
-                Call(menu, "scTempRepBoxCard_Click");
+                TestEnv.Call(menu, "scTempRepBoxCard_Click");
                 ReadWork("WORK0014");
-                Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
-                Assert.True(Until(() => Open<FLectCodTColg>() != null));
-                Call(Open<FLectCodTColg>(), "ReadCode", "1B00000007131");
-                Assert.Equal(T("SubordinatedGenBoxCardTemporalRepSuccess"), TestEnv.Messages.Last());
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                Assert.True(TestEnv.Until(() => Open<FLectCodTColg>() != null));
+                TestEnv.Call(Open<FLectCodTColg>(), "ReadCode", "1B00000007131");
+                Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardTemporalRepSuccess"), TestEnv.Messages.Last());
                 Assert.True(BoxUnlocked("CAJA013"));
 
-                Call(menu, "scCutBoxCard_Click");
+                TestEnv.Call(menu, "scCutBoxCard_Click");
                 ReadWork("WORK0014");
-                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
-                Call(menu, "scFinishBoxCard_Click");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                TestEnv.Call(menu, "scFinishBoxCard_Click");
                 ReadWork("WORK0014");
-                Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
-                Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
-                Assert.Equal(T("SubordinatedGenBoxCardFinishedSuccess"), TestEnv.Messages.Last());
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardFinishedSuccess"), TestEnv.Messages.Last());
                 Assert.True(BoxUnlocked("CAJA013"));
             });
         }
@@ -136,10 +116,10 @@ namespace SICRET_PDA.Tests
             {
                 TestEnv.Answer = DialogResult.OK;
                 TestEnv.Messages.Clear();
-                Call(new FPrincipalSubordinados(), "scFinishParentGeneration_Click");
+                TestEnv.Call(new FPrincipalSubordinados(), "scFinishParentGeneration_Click");
                 ReadWork("WORK0013");
                 ReadWork("WORK0015");
-                Assert.Equal(new[] { T("FinishedSubordinateParentGenerationFail"), T("FinishedSubordinateParentGenerationSuccess") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("FinishedSubordinateParentGenerationFail"), TestEnv.Text("FinishedSubordinateParentGenerationSuccess") }, TestEnv.Messages);
                 Assert.Equal((int)GenerationStatus.FINISHED, NetHelper.WebService.GetWorkInfo("WORK0015").Status);
             });
         }
@@ -158,18 +138,18 @@ namespace SICRET_PDA.Tests
             {
                 TestEnv.Answer = DialogResult.OK;
                 TestEnv.Messages.Clear();
-                Call(MainScreen(), "miCheckTeamBox_Click");
+                TestEnv.Call(MainScreen(), "miCheckTeamBox_Click");
                 ReadWork("WORK0013");
                 FTeamBoxReadCards box = Open<FTeamBoxReadCards>();
                 ListView cards = (ListView)typeof(FTeamBoxReadCards).GetField("lvRedCards", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 Assert.Equal(3, cards.Items.Count);
-                Call(box, "ReadCode", "1C00000005132CPA00101");
+                TestEnv.Call(box, "ReadCode", "1C00000005132CPA00101");
                 Assert.Empty(TestEnv.Messages);
                 Assert.DoesNotContain("C00000005132CPA00101", cards.Items.Cast<ListViewItem>().Select(i => i.Text));
-                Call(box, "ReadCode", "1C00000005133CPA00201");
-                Call(box, "ReadCode", "1C00000005001CPA00101");
-                Assert.Contains(T("CardNotCutted"), TestEnv.Messages[0]);
-                Assert.Contains(T("NotInGeneration"), TestEnv.Messages[1]);
+                TestEnv.Call(box, "ReadCode", "1C00000005133CPA00201");
+                TestEnv.Call(box, "ReadCode", "1C00000005001CPA00101");
+                Assert.Contains(TestEnv.Text("CardNotCutted"), TestEnv.Messages[0]);
+                Assert.Contains(TestEnv.Text("NotInGeneration"), TestEnv.Messages[1]);
                 Assert.Equal(2, cards.Items.Count);
             });
         }
@@ -181,21 +161,21 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 TestEnv.Answer = DialogResult.OK;
-                Call(MainScreen(), "miGenerationChecks_Click");
+                TestEnv.Call(MainScreen(), "miGenerationChecks_Click");
                 Timer accept = new Timer { Interval = 100 };
                 accept.Tick += delegate
                 {
                     FGenerationsChecks checks = Open<FGenerationsChecks>();
                     if (checks == null) return;
                     accept.Stop();
-                    Call(checks, "btnAccept_Click");
+                    TestEnv.Call(checks, "btnAccept_Click");
                     checks.DialogResult = DialogResult.OK;
                 };
                 accept.Start();
                 ReadWork("WORK0001");
                 Assert.Null(Open<FGenerationsChecks>());
                 string log = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server.log");
-                Assert.True(Until(() => System.IO.File.ReadAllText(log).Contains("work 1 check 2 by 1001")));
+                Assert.True(TestEnv.Until(() => System.IO.File.ReadAllText(log).Contains("work 1 check 2 by 1001")));
                 Assert.Contains("work 1 check 1 by 1001", System.IO.File.ReadAllText(log));
             });
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using SICRET_PDA.DB;
@@ -13,37 +12,25 @@ namespace SICRET_PDA.Tests
     /// </summary>
     public class IsolationTests
     {
-        static T Form<T>(string field) => (T)typeof(WindowControl).GetField(field, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public).GetValue(null);
-        static void Call(object target, string method, params object[] args) =>
-            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        static void Read(string formField, string code) => Call(Form<object>(formField), "ReadCode", code);
+        static void Read(string formField, string code) => TestEnv.Call(TestEnv.Field<object>(typeof(WindowControl), formField), "ReadCode", code);
         static void Isolations(string button)
         {
             WindowControl.IrAPantallaAislamientos();
-            Call(Form<FPrincipalCortes>("principalCortes"), button, null, EventArgs.Empty);
+            TestEnv.Call(TestEnv.Field<FPrincipalCortes>(typeof(WindowControl), "principalCortes"), button, null, EventArgs.Empty);
         }
         /// <summary>Waits for FFinSecRep to register (local status), then leaves it as its colour does:
         /// green on its own, the others by the user's tap.</summary>
         static void EndsInFinReposicion(string code, int status)
         {
-            Form fin = Form<Form>("finReposicion");
+            Form fin = TestEnv.Field<Form>(typeof(WindowControl), "finReposicion");
             Assert.True(fin.Visible);
-            Assert.True(Until(() => Status(code) == status), "local status " + Status(code));
+            Assert.True(TestEnv.Until(() => Status(code) == status), "local status " + Status(code));
             if ((int)typeof(FFinSecRep).GetField("m_color", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fin) != 2)
-                Call(fin, "pictureBox1_Click", null, EventArgs.Empty);
-            Assert.True(Until(() => !fin.Visible));
+                TestEnv.Call(fin, "pictureBox1_Click", null, EventArgs.Empty);
+            Assert.True(TestEnv.Until(() => !fin.Visible));
         }
         static int Status(string code) => DBManager.GetInstance().ExecuteScalar("SELECT status FROM Card WHERE code='" + code + "'");
         static int ServerStatus(string code) => Array.Find(NetHelper.WebService.GetWorkInfo("WORK0012").cards, c => c.Code == code).Status;
-
-        /// <summary>Pumps the UI thread until the condition holds (at most 10 s).</summary>
-        static bool Until(Func<bool> condition)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            while (!condition() && w.ElapsedMilliseconds < 10000)
-                TestEnv.Pump(50);
-            return condition();
-        }
 
         /// <summary>Cut: card read (downloaded by FLectCodTP when missing), then its cut point; tells
         /// whether the end-of-cut screen came up, and waits until it leaves on its own (3 s).</summary>
@@ -53,7 +40,7 @@ namespace SICRET_PDA.Tests
             Read("corte", "1" + card);
             Read("lectCodigoPuntoCorte", cutPoint);
             bool ended = WindowControl.finCorte != null && WindowControl.finCorte.Visible;
-            Assert.True(Until(() => WindowControl.finCorte == null || !WindowControl.finCorte.Visible));
+            Assert.True(TestEnv.Until(() => WindowControl.finCorte == null || !WindowControl.finCorte.Visible));
             return ended;
         }
 
@@ -71,14 +58,14 @@ namespace SICRET_PDA.Tests
             {
                 // With the reader: each scan goes to the screen in front.
                 Isolations("scICuts_Click");
-                Assert.True(Until(() => System.Windows.Forms.Form.ActiveForm == Form<Form>("corte")));
+                Assert.True(TestEnv.Until(() => System.Windows.Forms.Form.ActiveForm == TestEnv.Field<Form>(typeof(WindowControl), "corte")));
                 TestEnv.Scan("1C00000005201CPA00101");
-                Assert.True(Until(() => System.Windows.Forms.Form.ActiveForm == Form<Form>("lectCodigoPuntoCorte")));
+                Assert.True(TestEnv.Until(() => System.Windows.Forms.Form.ActiveForm == TestEnv.Field<Form>(typeof(WindowControl), "lectCodigoPuntoCorte")));
                 TestEnv.Scan("CPA001");
-                Assert.True(Until(() => WindowControl.finCorte != null && WindowControl.finCorte.Visible));
-                Assert.True(Until(() => Status("C00000005201CPA00101") == 3), "local status " + Status("C00000005201CPA00101"));
-                Assert.True(Until(() => ServerStatus("C00000005201CPA00101") == 3));
-                Assert.True(Until(() => !WindowControl.finCorte.Visible));
+                Assert.True(TestEnv.Until(() => WindowControl.finCorte != null && WindowControl.finCorte.Visible));
+                Assert.True(TestEnv.Until(() => Status("C00000005201CPA00101") == 3), "local status " + Status("C00000005201CPA00101"));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005201CPA00101") == 3));
+                Assert.True(TestEnv.Until(() => !WindowControl.finCorte.Visible));
             });
         }
 
@@ -93,11 +80,9 @@ namespace SICRET_PDA.Tests
                 Read("corte", "2C00000005206CPJ01201");
                 Read("lectCodigoPuntoCorte", "CPJ012");
                 EndsInFinReposicion("C00000005206CPJ01201", 5);
-                Assert.True(Until(() => ServerStatus("C00000005206CPJ01201") == 5));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005206CPJ01201") == 5));
             });
         }
-
-        static string Text(string key) => Validador.internationalization.TranslateString(key);
 
         [Fact]
         public void RevertOfCutCardGoesBackToPrinted()
@@ -109,7 +94,7 @@ namespace SICRET_PDA.Tests
                 Read("corte", "1C00000005207CPA00101");
                 Read("lectCodigoPuntoCorte", "CPA001");
                 EndsInFinReposicion("C00000005207CPA00101", 2);
-                Assert.True(Until(() => ServerStatus("C00000005207CPA00101") == 2));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005207CPA00101") == 2));
             });
         }
 
@@ -120,7 +105,7 @@ namespace SICRET_PDA.Tests
             {
                 Isolations("scRevertCut_Click");
                 Read("corte", "1C00000005204CPB00101");
-                Assert.Equal(new[] { Text("Err_CodeDoesNotExists") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("Err_CodeDoesNotExists") }, TestEnv.Messages);
                 Assert.Equal(0, DBManager.GetInstance().ExecuteScalar("SELECT count(*) FROM Card WHERE cardId=5204"));
             });
         }
@@ -134,12 +119,12 @@ namespace SICRET_PDA.Tests
                 Read("corte", "1C00000005208CPA00201");
                 Read("lectCodigoPuntoCorte", "CPB001");
                 EndsInFinReposicion("C00000005208CPA00201", 3);
-                Assert.True(Until(() => ServerStatus("C00000005208CPA00201") == 3));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005208CPA00201") == 3));
                 Isolations("scReplenishAlternativeCutPoint_Click");
                 Read("corte", "2C00000005208CPA00201");
                 Read("lectCodigoPuntoCorte", "CPB001");
                 EndsInFinReposicion("C00000005208CPA00201", 5);
-                Assert.True(Until(() => ServerStatus("C00000005208CPA00201") == 5));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005208CPA00201") == 5));
             });
         }
 
@@ -154,7 +139,7 @@ namespace SICRET_PDA.Tests
                 Read("lectTarjetaColgada", "1C00000005209CPA00101");
                 Read("lectCodigoPuntoCorte", "CPA001");
                 EndsInFinReposicion("C00000005209CPA00101", 7);
-                Assert.True(Until(() => ServerStatus("C00000005209CPA00101") == 7));
+                Assert.True(TestEnv.Until(() => ServerStatus("C00000005209CPA00101") == 7));
             });
         }
 
@@ -165,7 +150,7 @@ namespace SICRET_PDA.Tests
             {
                 Isolations("scRecover_Click");
                 Read("corte", "2C00000005201CPA00101");
-                Assert.Equal(new[] { Text("RecoveredCard") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("RecoveredCard") }, TestEnv.Messages);
                 Assert.False(DBManager.GetInstance().HasRecoveredCardsPendingToSync());
             });
         }
@@ -176,7 +161,7 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 Assert.False(Cut("C00000005202CPA00201", "CPA001"));
-                Assert.Equal(new[] { Text("Err_ScannerReading_CodesDoNotMatch") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("Err_ScannerReading_CodesDoNotMatch") }, TestEnv.Messages);
                 Assert.Equal(2, Status("C00000005202CPA00201"));
                 Assert.True(DBManager.GetInstance().ExecuteScalar("SELECT count(*) FROM LogScanEvents WHERE cardId=5202") > 0);
             });
@@ -189,7 +174,7 @@ namespace SICRET_PDA.Tests
             {
                 Isolations("scICuts_Click");
                 Read("corte", "1C00000005203CPB00101");
-                Assert.Equal(new[] { Text("OrderCutWrong") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("OrderCutWrong") }, TestEnv.Messages);
                 Assert.Equal(2, Status("C00000005203CPB00101"));
             });
         }
@@ -201,7 +186,7 @@ namespace SICRET_PDA.Tests
             {
                 Isolations("scICuts_Click");
                 Read("corte", "1C00000005299CPA00101");
-                Assert.Equal(new[] { Text("Err_CodeDoesNotExists") }, TestEnv.Messages);
+                Assert.Equal(new[] { TestEnv.Text("Err_CodeDoesNotExists") }, TestEnv.Messages);
             });
         }
 
@@ -216,9 +201,9 @@ namespace SICRET_PDA.Tests
                 {
                     DBManager.GetInstance().SavePetitioners(NetHelper.WebService.GetAllRequestersByPlant(Validador.CurrentPlant));
                     Assert.False(Cut("C00000005205CPS00101", "CPS001"));
-                    Assert.True(Form<FLectIdPetic>("lectIdPeticionario").Visible);
+                    Assert.True(TestEnv.Field<FLectIdPetic>(typeof(WindowControl), "lectIdPeticionario").Visible);
                     Read("lectIdPeticionario", "1001");
-                    Assert.Equal(new[] { Text("Err_RequesterDoesNotBelongToApplicantCompany") }, TestEnv.Messages);
+                    Assert.Equal(new[] { TestEnv.Text("Err_RequesterDoesNotBelongToApplicantCompany") }, TestEnv.Messages);
                     Assert.Equal(2, Status("C00000005205CPS00101"));
                 }
                 finally { Validador.CurrentPlant = DBManager.GetInstance().GetPlantById(1); }

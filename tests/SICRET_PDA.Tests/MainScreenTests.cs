@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SICRET_PDA.Logic;
 using Xunit;
@@ -12,28 +10,6 @@ namespace SICRET_PDA.Tests
     /// <summary>The jobs of the main screens: change plant, switch view, edit the configuration, barcode test.</summary>
     public class MainScreenTests
     {
-        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-
-        private static T Get<T>(object form, string field)
-        {
-            return (T)(form as Type ?? form.GetType()).GetField(field, Any).GetValue(form is Type ? null : form);
-        }
-
-        /// <summary>Runs a form's event handler as a click does.</summary>
-        private static void Click(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
-
-        /// <summary>Pumps the UI thread until the condition holds (at most 5 s), or fails naming it.</summary>
-        private static void WaitFor(Func<bool> condition, string what)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 5000)
-                TestEnv.Pump(50);
-            Assert.True(condition(), what);
-        }
-
         /// <summary>What the server recorded of this terminal's registrations (it logs each one).</summary>
         private static string[] Registrations()
         {
@@ -52,10 +28,10 @@ namespace SICRET_PDA.Tests
                 WindowControl.IrAPrincipal();
                 FPlantChange change = new FPlantChange();
                 change.Show();
-                ComboBox plants = Get<ComboBox>(change, "CbPlants");
+                ComboBox plants = TestEnv.Field<ComboBox>(change, "CbPlants");
                 Assert.Equal(new object[] { "CS" }, plants.Items.Cast<object>().ToArray());
                 plants.SelectedItem = "CS";
-                Click(change, "btnAccept_Click");
+                TestEnv.Call(change, "btnAccept_Click");
                 Assert.True(change.IsDisposed);
                 Assert.Equal(2, Validador.CurrentPlant.Id);
             });
@@ -77,18 +53,18 @@ namespace SICRET_PDA.Tests
                 {
                     Validador.CurrentView = ApplicationViews.CUTS;
                     WindowControl.IrAPrincipal();
-                    FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                    FPrincipalNuevo cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
                     cuts.inicializar();
-                    Assert.True(Get<MenuItem>(cuts, "miBoxesView").Enabled);
-                    Click(cuts, "miBoxesView_Click");
-                    FMainCoord boxes = Get<FMainCoord>(typeof(WindowControl), "mainCoordinator");
+                    Assert.True(TestEnv.Field<MenuItem>(cuts, "miBoxesView").Enabled);
+                    TestEnv.Call(cuts, "miBoxesView_Click");
+                    FMainCoord boxes = TestEnv.Field<FMainCoord>(typeof(WindowControl), "mainCoordinator");
                     Assert.Equal(ApplicationViews.BOXES, Validador.CurrentView);
-                    WaitFor(() => Form.ActiveForm == boxes, "boxes screen in front");
+                    Assert.True(TestEnv.Until(() => Form.ActiveForm == boxes), "boxes screen in front");
 
-                    WaitFor(() => Get<MenuItem>(boxes, "miCutsView").Enabled, "cuts view menu enabled");
-                    Click(boxes, "miCutsView_Click");
+                    Assert.True(TestEnv.Until(() => TestEnv.Field<MenuItem>(boxes, "miCutsView").Enabled), "cuts view menu enabled");
+                    TestEnv.Call(boxes, "miCutsView_Click");
                     Assert.Equal(ApplicationViews.CUTS, Validador.CurrentView);
-                    WaitFor(() => Form.ActiveForm == cuts, "cuts screen in front");
+                    Assert.True(TestEnv.Until(() => Form.ActiveForm == cuts), "cuts screen in front");
                 });
                 // Each switch hands all cards back on a thread of its own; it ends before other tests run.
                 Assert.True(Control.ReturnThread.Join(10000));
@@ -112,10 +88,10 @@ namespace SICRET_PDA.Tests
                     login = new FLogin();
                     login.Show();
                     WindowControl.IrAPrincipal();
-                    FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
-                    WaitFor(() => Form.ActiveForm == cuts, "cuts screen in front");
-                    Click(cuts, "miChangeUser_Click");
-                    WaitFor(() => Form.ActiveForm == login, "login in front");
+                    FPrincipalNuevo cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                    Assert.True(TestEnv.Until(() => Form.ActiveForm == cuts), "cuts screen in front");
+                    TestEnv.Call(cuts, "miChangeUser_Click");
+                    Assert.True(TestEnv.Until(() => Form.ActiveForm == login), "login in front");
                 });
             }
             finally
@@ -132,9 +108,9 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 WindowControl.IrAPrincipal();
-                FPrincipalNuevo cuts = Get<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                FPrincipalNuevo cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
                 cuts.inicializar();
-                Assert.False(Get<MenuItem>(cuts, "miBoxesView").Enabled);
+                Assert.False(TestEnv.Field<MenuItem>(cuts, "miBoxesView").Enabled);
             });
         }
 
@@ -150,9 +126,9 @@ namespace SICRET_PDA.Tests
                 {
                     FEditConfiguration edit = new FEditConfiguration();
                     edit.Show();
-                    Get<TextBox>(edit, "txtPDAInactivity").Text = "12";
-                    Get<TextBox>(edit, "txtWorkNet").Text = "WLAN-PLANTA";
-                    Click(edit, "btnAccept_Click");
+                    TestEnv.Field<TextBox>(edit, "txtPDAInactivity").Text = "12";
+                    TestEnv.Field<TextBox>(edit, "txtWorkNet").Text = "WLAN-PLANTA";
+                    TestEnv.Call(edit, "btnAccept_Click");
                     Assert.True(edit.IsDisposed);
                 });
                 Config.maxInactivityHours = 0;
@@ -180,8 +156,8 @@ namespace SICRET_PDA.Tests
             {
                 FEditConfiguration edit = new FEditConfiguration();
                 edit.Show();
-                Get<TextBox>(edit, "txtTimer").Text = "10s";
-                Click(edit, "btnAccept_Click");
+                TestEnv.Field<TextBox>(edit, "txtTimer").Text = "10s";
+                TestEnv.Call(edit, "btnAccept_Click");
                 Assert.False(edit.IsDisposed);
                 edit.Close();
             });
@@ -198,11 +174,11 @@ namespace SICRET_PDA.Tests
             {
                 FLECOBA test = new FLECOBA();
                 test.Show();
-                WaitFor(() => Get<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner") != null && Get<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner").IsStarted, "scanner started");
+                Assert.True(TestEnv.Until(() => TestEnv.Field<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner") != null && TestEnv.Field<Modules.Barcoding.BarcodeScanner>(test, "barcodeScanner").IsStarted), "scanner started");
                 TestEnv.Scan("1C00000005001CPA00101");
-                WaitFor(() => test.txtCodigo.Text == "1C00000005001CPA00101", "code shown");
+                Assert.True(TestEnv.Until(() => test.txtCodigo.Text == "1C00000005001CPA00101"), "code shown");
                 Assert.Equal("CODE128", test.txtTipoCodigo.Text);
-                Click(test, "btnCancel_Click");
+                TestEnv.Call(test, "btnCancel_Click");
             });
         }
     }

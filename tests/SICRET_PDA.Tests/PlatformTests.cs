@@ -15,7 +15,8 @@ namespace SICRET_PDA.Tests
                 Assert.EndsWith("/SC_WCF_PDA.svc", Config.url_webService);
                 Assert.Equal(PDAModels.FIRST_MODEL, Config.pdaModel);
                 Assert.EndsWith("SICRET.sdf", Config.nombre_BD_local);
-                Assert.Equal(2026, Config.currentConfigYear);
+                // Line 25, the year the server last confirmed (FLogin rewrites it when it changes).
+                Assert.Equal(int.Parse(System.IO.File.ReadAllLines(System.IO.Path.Combine(Config.AppDir, "config.txt"))[24]), Config.currentConfigYear);
             });
         }
 

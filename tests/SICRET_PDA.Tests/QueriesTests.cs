@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -46,35 +45,20 @@ namespace SICRET_PDA.Tests
             });
         }
 
-        static object Get(object o, string name) =>
-            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-
         /// <summary>Clicks the form's button as a tap does (its handlers, then its DialogResult).</summary>
         static void Click(Form f, string button) =>
-            typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get(f, button), new object[] { EventArgs.Empty });
-
-        /// <summary>Pumps the UI thread until the condition holds, for at most 5 seconds.</summary>
-        static void Until(Func<bool> condition, string what)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > 5000)
-                    throw new Exception(what + " not ready");
-                TestEnv.Pump(50);
-            }
-        }
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(TestEnv.Field<object>(f, button), new object[] { EventArgs.Empty });
 
         /// <summary>The newest shown form of type T, once the condition holds.</summary>
         static T Wait<T>(Func<T, bool> ready = null) where T : Form
         {
             Func<T> find = () => Application.OpenForms.OfType<T>().LastOrDefault(x => x.Visible && (ready == null || ready(x)));
-            Until(() => find() != null, typeof(T).Name);
+            Assert.True(TestEnv.Until(() => find() != null), typeof(T).Name);
             return find();
         }
 
         /// <summary>Waits until the form, once activated, holds its scanner.</summary>
-        static void Reading<T>() where T : Form => Wait<T>(f => Get(f, "barcodeScanner") != null);
+        static void Reading<T>() where T : Form => Wait<T>(f => TestEnv.Field<object>(f, "barcodeScanner") != null);
 
         /// <summary>Codes of the plant's local cards that meet the condition, as the list orders them.</summary>
         static List<string> Local(string condition)
@@ -95,10 +79,10 @@ namespace SICRET_PDA.Tests
             {
                 Click(Wait<FPrincipalConsultas>(), "scCheckCards");
                 FRequestFilter filter = Wait<FRequestFilter>();
-                ((CheckBox)Get(filter, "chkAllStatus")).Checked = false;
-                ((CheckBox)Get(filter, "chkCut")).Checked = true;
+                ((CheckBox)TestEnv.Field<object>(filter, "chkAllStatus")).Checked = false;
+                ((CheckBox)TestEnv.Field<object>(filter, "chkCut")).Checked = true;
                 Click(filter, "btnAccept");
-                DataGrid grid = (DataGrid)Get(Wait<FShowCardsFiltered>(f => ((DataGrid)Get(f, "dataGrid1")).DataSource != null), "dataGrid1");
+                DataGrid grid = (DataGrid)TestEnv.Field<object>(Wait<FShowCardsFiltered>(f => ((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource != null), "dataGrid1");
 
                 List<string> shown = Codes(grid);
                 Assert.Contains(Cut, shown);
@@ -114,11 +98,11 @@ namespace SICRET_PDA.Tests
             {
                 Click(Wait<FPrincipalConsultas>(), "scCheckCards");
                 FRequestFilter filter = Wait<FRequestFilter>();
-                ((ListView)Get(filter, "lstFunctionalLocations")).Items.Add("Sin ubicacion");
+                ((ListView)TestEnv.Field<object>(filter, "lstFunctionalLocations")).Items.Add("Sin ubicacion");
                 Click(filter, "btnAccept");
-                FShowCardsFiltered shown = Wait<FShowCardsFiltered>(f => ((DataGrid)Get(f, "dataGrid1")).DataSource != null);
-                Assert.Empty(Codes((DataGrid)Get(shown, "dataGrid1")));
-                Assert.Equal("(0)", ((Label)Get(shown, "lblCutCount")).Text);
+                FShowCardsFiltered shown = Wait<FShowCardsFiltered>(f => ((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource != null);
+                Assert.Empty(Codes((DataGrid)TestEnv.Field<object>(shown, "dataGrid1")));
+                Assert.Equal("(0)", ((Label)TestEnv.Field<object>(shown, "lblCutCount")).Text);
             });
         }
 
@@ -131,7 +115,7 @@ namespace SICRET_PDA.Tests
                 Reading<FCheckGeneration>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("WORK9999");
-                Until(() => TestEnv.Messages.Contains("El trabajo no existe"), "not-found message");
+                Assert.True(TestEnv.Until(() => TestEnv.Messages.Contains("El trabajo no existe")), "not-found message");
             });
         }
 
@@ -149,13 +133,13 @@ namespace SICRET_PDA.Tests
                     FGenerationInfo info = Application.OpenForms.OfType<FGenerationInfo>().FirstOrDefault(f => f.Visible);
                     if (info == null || !Painted(info)) return;
                     reader.Stop();
-                    description = ((Label)Get(info, "lblGenerationDescription")).Text;
-                    cards = Codes((DataGrid)Get(info, "gridGenerationCards"));
+                    description = ((Label)TestEnv.Field<object>(info, "lblGenerationDescription")).Text;
+                    cards = Codes((DataGrid)TestEnv.Field<object>(info, "gridGenerationCards"));
                     Click(info, "btnAccept");
                 };
                 reader.Start();
                 TestEnv.Scan("WORK0002");
-                Until(() => cards != null && !Application.OpenForms.OfType<FGenerationInfo>().Any(f => f.Visible), "FGenerationInfo");
+                Assert.True(TestEnv.Until(() => cards != null && !Application.OpenForms.OfType<FGenerationInfo>().Any(f => f.Visible)), "FGenerationInfo");
                 reader.Dispose();
             });
             PDAWorkInfo work = NetHelper.WebService.GetWorkInfo("WORK0002");
@@ -172,13 +156,13 @@ namespace SICRET_PDA.Tests
                 Reading<FDependencies>();
                 TestEnv.Scan("1" + Dependant);
                 FDependenciesInfo info = Wait<FDependenciesInfo>();
-                Assert.Equal(NetHelper.WebService.GetCutDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "gridCut")));
-                Assert.Equal(NetHelper.WebService.GetReplenishmentDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "gridRep")));
-                Assert.Equal(NetHelper.WebService.GetSharedGroundCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)Get(info, "grdGrounds")));
-                Assert.Equal(new[] { Cut }, Codes((DataGrid)Get(info, "gridCut")));
-                Assert.Equal(new[] { Free }, Codes((DataGrid)Get(info, "gridRep")));
-                Assert.Equal(new[] { Free }, Codes((DataGrid)Get(info, "grdGrounds")));
-                Assert.Equal("Corte en curso", ((DataTable)((DataGrid)Get(info, "gridCut")).DataSource).Rows[0][1]);
+                Assert.Equal(NetHelper.WebService.GetCutDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)TestEnv.Field<object>(info, "gridCut")));
+                Assert.Equal(NetHelper.WebService.GetReplenishmentDependantCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)TestEnv.Field<object>(info, "gridRep")));
+                Assert.Equal(NetHelper.WebService.GetSharedGroundCardsInfo(5303).Select(c => c.Code), Codes((DataGrid)TestEnv.Field<object>(info, "grdGrounds")));
+                Assert.Equal(new[] { Cut }, Codes((DataGrid)TestEnv.Field<object>(info, "gridCut")));
+                Assert.Equal(new[] { Free }, Codes((DataGrid)TestEnv.Field<object>(info, "gridRep")));
+                Assert.Equal(new[] { Free }, Codes((DataGrid)TestEnv.Field<object>(info, "grdGrounds")));
+                Assert.Equal("Corte en curso", ((DataTable)((DataGrid)TestEnv.Field<object>(info, "gridCut")).DataSource).Rows[0][1]);
             });
         }
 
@@ -191,13 +175,13 @@ namespace SICRET_PDA.Tests
                 Reading<FDependencies>();
                 TestEnv.Messages.Clear();
                 TestEnv.Scan("1" + Cut);
-                Until(() => TestEnv.Messages.Contains("La tarjeta no tiene dependencias"), "no-dependencies message");
+                Assert.True(TestEnv.Until(() => TestEnv.Messages.Contains("La tarjeta no tiene dependencias")), "no-dependencies message");
                 Assert.Empty(Application.OpenForms.OfType<FDependenciesInfo>());
             });
         }
 
         /// <summary>An image button acts on its dialog only once it has been painted.</summary>
-        static bool Painted(Form f) => Get(Get(f, "btnAccept"), "m_parentForm") != null;
+        static bool Painted(Form f) => TestEnv.Field<object>(TestEnv.Field<object>(f, "btnAccept"), "m_parentForm") != null;
 
         /// <summary>Picks in the filter's picker the row whose first column is the text, and accepts.</summary>
         static void Pick(FRequestFilter filter, string button, string text)
@@ -208,7 +192,7 @@ namespace SICRET_PDA.Tests
                 FRecordSelectionListView view = Application.OpenForms.OfType<FRecordSelectionListView>().FirstOrDefault(f => f.Visible);
                 if (view == null || !Painted(view)) return;
                 picker.Stop();
-                ListView rows = (ListView)Get(view, "lvItems");
+                ListView rows = (ListView)TestEnv.Field<object>(view, "lvItems");
                 foreach (ListViewItem row in rows.Items) row.Checked = row.Text == text;
                 Click(view, "btnAccept");
             };
@@ -226,7 +210,7 @@ namespace SICRET_PDA.Tests
                 FRequestFilter filter = Wait<FRequestFilter>();
                 Pick(filter, "btnAddFunctionalLocation", "Turbinas");
                 Click(filter, "btnAccept");
-                List<string> shown = Codes((DataGrid)Get(Wait<FShowCardsFiltered>(f => ((DataGrid)Get(f, "dataGrid1")).DataSource != null), "dataGrid1"));
+                List<string> shown = Codes((DataGrid)TestEnv.Field<object>(Wait<FShowCardsFiltered>(f => ((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource != null), "dataGrid1"));
                 Assert.Equal(Local("functionalLocationDescription = 'Turbinas'"), shown);
                 Assert.Subset(new HashSet<string>(shown), new HashSet<string> { Cut, Free, Dependant });
             });
@@ -238,13 +222,13 @@ namespace SICRET_PDA.Tests
             TestEnv.UI(delegate
             {
                 Click(Wait<FPrincipalConsultas>(), "scCheckCards");
-                FRequestFilter filter = Wait<FRequestFilter>(f => Get(f, "barcodeScanner") != null);
-                ((TabControl)Get(filter, "tbcFilters")).SelectedIndex = 1;
+                FRequestFilter filter = Wait<FRequestFilter>(f => TestEnv.Field<object>(f, "barcodeScanner") != null);
+                ((TabControl)TestEnv.Field<object>(filter, "tbcFilters")).SelectedIndex = 1;
                 TestEnv.Scan("1" + Cut);
                 TestEnv.Scan("1" + Free);
-                Until(() => ((ListView)Get(filter, "lstReadCards")).Items.Count == 2, "read cards");
+                Assert.True(TestEnv.Until(() => ((ListView)TestEnv.Field<object>(filter, "lstReadCards")).Items.Count == 2), "read cards");
                 Click(filter, "btnAccept");
-                List<string> shown = Codes((DataGrid)Get(Wait<FShowCardsFiltered>(f => ((DataGrid)Get(f, "dataGrid1")).DataSource != null), "dataGrid1"));
+                List<string> shown = Codes((DataGrid)TestEnv.Field<object>(Wait<FShowCardsFiltered>(f => ((DataGrid)TestEnv.Field<object>(f, "dataGrid1")).DataSource != null), "dataGrid1"));
                 Assert.Equal(new[] { Free, Cut }, shown);
             });
         }

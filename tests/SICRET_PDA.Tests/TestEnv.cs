@@ -101,6 +101,34 @@ namespace SICRET_PDA.Tests
                 yield return f;
         }
 
+        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>The object's field, or the static field of the type given in its place.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            return (T)(o as Type ?? o.GetType()).GetField(name, Any).GetValue(o is Type ? null : o);
+        }
+
+        /// <summary>Runs the form's method; without arguments, an event handler as a click runs it.</summary>
+        public static void Call(object form, string method, params object[] args)
+        {
+            form.GetType().GetMethod(method, Any).Invoke(form, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Pumps the UI thread until the condition holds, for at most 15 seconds; tells whether it does.</summary>
+        public static bool Until(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 15000)
+                Pump(50);
+            return condition();
+        }
+
+        public static string Text(string key)
+        {
+            return Validador.internationalization.TranslateString(key);
+        }
+
         /// <summary>Lets the UI thread's messages run for the given time (call it on the UI thread).</summary>
         public static void Pump(int milliseconds)
         {

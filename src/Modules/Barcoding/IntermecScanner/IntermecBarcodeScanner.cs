@@ -14,8 +14,6 @@ namespace SICRET_PDA.Modules.Barcoding.IntermecScanner
         {
             try
             {
-                if (m_reader != null)
-                    return false;
                 m_reader = new BarcodeReader();
                 m_reader.BarcodeRead += new BarcodeReadEventHandler(Reader_BarcodeRead);
                 return true;

@@ -12,18 +12,14 @@ namespace SICRET_PDA.Modules.Barcoding.SymbolScanner
     {
         private Reader m_reader;
         private ReaderData m_readerData;
-        private EventHandler m_readNotify;
         private bool m_started;
 
         public override bool Initialize()
         {
             try
             {
-                if (m_reader != null)
-                    return false;
                 m_reader = new Reader();
                 m_readerData = new ReaderData(ReaderDataTypes.Text, ReaderDataLengths.DefaultText);
-                m_readNotify = Reader_ReadNotify;
                 m_reader.Actions.Enable();
                 m_reader.Parameters.Feedback.Success.BeepTime = 400;
                 m_reader.Parameters.Feedback.Success.WaveFile = "\\windows\\decode.wav";
@@ -39,7 +35,7 @@ namespace SICRET_PDA.Modules.Barcoding.SymbolScanner
         {
             if (m_reader == null || m_started)
                 return;
-            m_reader.ReadNotify += m_readNotify;
+            m_reader.ReadNotify += Reader_ReadNotify;
             m_reader.Actions.Read(m_readerData);
             m_started = true;
         }
@@ -48,7 +44,7 @@ namespace SICRET_PDA.Modules.Barcoding.SymbolScanner
         {
             if (m_reader == null || !m_started)
                 return;
-            m_reader.ReadNotify -= m_readNotify;
+            m_reader.ReadNotify -= Reader_ReadNotify;
             // Flush cancels the queued read, so no scan arrives while stopped.
             m_reader.Actions.Flush();
             m_started = false;
