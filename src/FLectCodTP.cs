@@ -708,7 +708,7 @@ namespace SICRET_PDA
                                                         CodesManager.AlternativeCutPointCode_Replenishment = cardTemp.AlternativeCutPoint;
                                                         CodesManager.AlternativeCP = true;
                                                         CodesManager.RequestCode_Replenishment = cardTemp.Code;
-                                                        CodesManager.CardCode_Replenishment = cardTemp.Code;
+                                                        CodesManager.CardCode_Replenishment = readCode;
                                                         CodesManager.CutPointCode_Cut = cardTemp.AlternativeCutPoint;
                                                     }
                                                     else

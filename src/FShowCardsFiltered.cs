@@ -446,8 +446,8 @@ namespace SICRET_PDA
         private void btnCancel_Click(object sender, EventArgs e) {
             bool mostrarConsultas = true;
             switch (Classes.Control.Operation) {
-                case (int)Operation.LOCK_BOXCARD:
-                case (int)Operation.UNLOCK_BOXCARD_A:
+                case (int)Operation.CLOSE_BOX:
+                case (int)Operation.OPEN_BOX:
                     mostrarConsultas = false;
                     break;
             }

@@ -1,7 +1,9 @@
 // Stands in for the barcode scanner hardware behind the Symbol and Intermec reader stand-ins:
 // each line appended to scans.txt in the program's folder is one scan. One Windows Forms timer,
-// polling on the UI thread, hands every new line once to each listening reader, posted to the UI
-// thread (a Windows Forms timer does not tick while its own Tick runs a modal form).
+// polling on the UI thread, hands every new line to one reader: the one started most recently, as
+// on the terminal one trigger press is one read, taken by the screen in front (every screen starts
+// its reader when it comes to the front). Each line is posted to the UI thread (a Windows Forms
+// timer does not tick while its own Tick runs a modal form) and goes to the reader in front then.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,22 +17,22 @@ namespace Stubs.Scanner
         internal static readonly string FilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scans.txt");
         private static readonly List<ScanFile> listening = new List<ScanFile>();
         private static System.Windows.Forms.Timer timer;
+        private static long offset;
         private readonly Action<string> deliver;
-        private long offset;
 
         private ScanFile(Action<string> deliver)
         {
             this.deliver = deliver;
-            offset = File.Exists(FilePath) ? new FileInfo(FilePath).Length : 0;
         }
 
-        /// <summary>Delivers each line appended from now on, until Close.</summary>
+        /// <summary>Takes the scans while this is the newest listener, until Close.</summary>
         internal static ScanFile Listen(Action<string> deliver)
         {
             ScanFile scans = new ScanFile(deliver);
             listening.Add(scans);
             if (timer == null)
             {
+                offset = File.Exists(FilePath) ? new FileInfo(FilePath).Length : 0;
                 timer = new System.Windows.Forms.Timer();
                 timer.Interval = 200;
                 timer.Tick += Poll;
@@ -52,17 +54,15 @@ namespace Stubs.Scanner
         private static void Poll(object sender, EventArgs e)
         {
             SynchronizationContext ui = SynchronizationContext.Current;
-            foreach (ScanFile scans in listening.ToArray())
-                foreach (string line in scans.ReadNewLines())
-                {
-                    ScanFile to = scans;
-                    string text = line;
-                    SendOrPostCallback send = delegate { if (listening.Contains(to)) to.deliver(text); };
-                    ui.Post(send, null);
-                }
+            foreach (string line in ReadNewLines())
+            {
+                string text = line;
+                SendOrPostCallback send = delegate { if (listening.Count > 0) listening[listening.Count - 1].deliver(text); };
+                ui.Post(send, null);
+            }
         }
 
-        private List<string> ReadNewLines()
+        private static List<string> ReadNewLines()
         {
             List<string> lines = new List<string>();
             if (!File.Exists(FilePath)) return lines;

@@ -71,21 +71,25 @@ namespace Symbol.Barcode
             private readonly Reader reader;
             internal ReaderActions(Reader reader) { this.reader = reader; }
 
-            /// <summary>Opens the scanner: scans appended from now on reach queued reads.</summary>
-            public void Enable() { if (reader.scans == null) reader.scans = ScanFile.Listen(reader.Scan); }
+            /// <summary>Opens the scanner; the stand-in device is always ready, and reads take the scans.</summary>
+            public void Enable() { }
 
-            public void Disable()
+            public void Disable() { Flush(); }
+
+            /// <summary>Queues one read; it completes with the next scan while this reader is the newest one reading.</summary>
+            public void Read(ReaderData data)
             {
-                Flush();
+                reader.queued.Enqueue(data);
+                if (reader.scans == null) reader.scans = ScanFile.Listen(reader.Scan);
+            }
+
+            /// <summary>Cancels the queued reads: this reader takes no scan until the next Read.</summary>
+            public void Flush()
+            {
+                reader.queued.Clear();
                 if (reader.scans != null) reader.scans.Close();
                 reader.scans = null;
             }
-
-            /// <summary>Queues one read; it completes with the next scan.</summary>
-            public void Read(ReaderData data) { reader.queued.Enqueue(data); }
-
-            /// <summary>Cancels the queued reads.</summary>
-            public void Flush() { reader.queued.Clear(); }
         }
 
         public class ReaderParameters

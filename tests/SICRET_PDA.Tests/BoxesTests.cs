@@ -8,7 +8,7 @@ namespace SICRET_PDA.Tests
     /// <summary>
     /// The boxes view (FMainCoord) of coordinator 1002: download, open and close, lock and unlock
     /// box cards, return and view boxes, driven through the forms' own handlers and the scanner.
-    /// Box CAJA003 (box card 7004) is these tests' own; CAJA002 is left open as found.
+    /// Box CJ-0000003 (box card 7004) is these tests' own; CJ-0000002 is left open as found.
     /// </summary>
     public class BoxesTests
     {
@@ -95,7 +95,7 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void DownloadByScannedBoxNameSavesTheBoxCards()
         {
-            Download("CAJA001");
+            Download("CJ-0000001");
             TestEnv.UI(delegate
             {
                 Assert.Equal(2, Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID = 1"));
@@ -129,49 +129,59 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void OpeningABoxWithALockedBoxCardIsRefused()
         {
-            Download("CAJA001");
+            Download("CJ-0000001");
             string shown = null;
             TestEnv.UI(delegate
             {
-                WhenShown<FShowCardsFiltered>(f => shown = ((ListView)TestEnv.Field<object>(f, "lstCards")).Items[0].Text);
+                WhenShown<FShowCardsFiltered>(delegate (FShowCardsFiltered f)
+                {
+                    shown = ((ListView)TestEnv.Field<object>(f, "lstCards")).Items[0].Text;
+                    TestEnv.Call(f, "btnCancel_Click");
+                });
             });
-            ReadBox("scOpen_Click", "CAJA001");
-            Assert.EndsWith(Validador.internationalization.TranslateString("BoxCardStatus_LOCKED"), shown);
-            TestEnv.UI(delegate { Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA001' AND [OPEN] = 1")); });
-            Assert.False(ServerBox("CAJA001").Open);
+            ReadBox("scOpen_Click", "CJ-0000001");
+            Assert.Equal("7002 - " + Validador.internationalization.TranslateString("BoxCardStatus_LOCKED"), shown);
+            TestEnv.UI(delegate
+            {
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CJ-0000001' AND [OPEN] = 1"));
+                // Closing the list goes back to box reading, not to the cuts view's queries.
+                Assert.NotNull(Shown<FBoxRead>());
+                Assert.Null(Shown<FPrincipalConsultas>());
+            });
+            Assert.False(ServerBox("CJ-0000001").Open);
         }
 
         [Fact]
         public void ClosingABoxReadsItsCutCardsAndReopeningItIsRecorded()
         {
-            Download("CAJA002");
-            ReadBox("scFinish_Click", "CAJA002");
+            Download("CJ-0000002");
+            ReadBox("scFinish_Click", "CJ-0000002");
             TestEnv.UI(delegate
             {
                 Assert.NotNull(Shown<FGreenCutPRead>());
                 TestEnv.Scan("2C00000005006CPA00101");
                 Assert.True(TestEnv.Until(() => Shown<FConfirmOpenCloseBox>() != null));
-                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 0"));
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CJ-0000002' AND [OPEN] = 0"));
                 TestEnv.Call(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
             });
-            Assert.False(ServerBox("CAJA002").Open);
+            Assert.False(ServerBox("CJ-0000002").Open);
 
             // No box card locked and no card left to read: the box opens at once.
-            ReadBox("scOpen_Click", "CAJA002");
+            ReadBox("scOpen_Click", "CJ-0000002");
             TestEnv.UI(delegate
             {
-                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA002' AND [OPEN] = 1"));
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CJ-0000002' AND [OPEN] = 1"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCHANGES"));
                 TestEnv.Call(Shown<FConfirmOpenCloseBox>(), "pictureBox6_Click");
             });
-            Assert.True(ServerBox("CAJA002").Open);
+            Assert.True(ServerBox("CJ-0000002").Open);
         }
 
         [Fact]
         public void ABoxCardOfAnOpenBoxCannotBeLocked()
         {
-            Download("CAJA002");
-            ReadBox("scLock_Click", "CAJA002");
+            Download("CJ-0000002");
+            ReadBox("scLock_Click", "CJ-0000002");
             Assert.Contains(Validador.internationalization.TranslateString("BoxMustBeCloseToLock"), TestEnv.Messages);
             TestEnv.UI(delegate { Assert.Null(Shown<FLectCodTP>()); });
         }
@@ -179,43 +189,43 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void ABoxCardLockIsRecordedAndSynced()
         {
-            Download("CAJA003");
-            ReadBox("scLock_Click", "CAJA003");
+            Download("CJ-0000003");
+            ReadBox("scLock_Click", "CJ-0000003");
             TestEnv.UI(delegate
             {
                 Assert.NotNull(Shown<FLectCodTP>());
-                TestEnv.Scan("1B00000007004");
+                TestEnv.Scan("1B00000700401");
                 Assert.True(TestEnv.Until(() => Shown<FBoxRead>() != null));
                 Assert.Equal(2, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM BOXCARDCHANGES"));
             });
-            Assert.Equal(2, ServerBoxCardStatus("CAJA003", "B00000007004"));
+            Assert.Equal(2, ServerBoxCardStatus("CJ-0000003", "B00000700401"));
 
             // A temporary unlock reads the red then the green body of the box card.
-            ReadBox("scTemporalUnlock_Click", "CAJA003");
+            ReadBox("scTemporalUnlock_Click", "CJ-0000003");
             TestEnv.UI(delegate
             {
-                TestEnv.Scan("1B00000007004");
-                TestEnv.Scan("2B00000007004");
+                TestEnv.Scan("1B00000700401");
+                TestEnv.Scan("2B00000700401");
                 Assert.True(TestEnv.Until(() => Shown<FBoxRead>() != null));
                 Assert.Equal(1, Count("SELECT STATUS FROM BOXCARD WHERE ID = 7004"));
             });
-            Assert.Equal(1, ServerBoxCardStatus("CAJA003", "B00000007004"));
+            Assert.Equal(1, ServerBoxCardStatus("CJ-0000003", "B00000700401"));
         }
 
         [Fact]
         public void AReturnedBoxLeavesTheTerminal()
         {
-            Download("CAJA003");
+            Download("CJ-0000003");
             FromMain("scSendBack_Click");
             TestEnv.UI(delegate
             {
                 FSendBoxBack f = Shown<FSendBoxBack>();
                 ((SC_FlatRadioButton)TestEnv.Field<object>(f, "rbCodeRead")).SetChecked();
                 TestEnv.Pump(300);
-                TestEnv.Scan("CAJA003");
+                TestEnv.Scan("CJ-0000003");
                 TestEnv.Call(f, "btnAccept_Click");
-                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CAJA003'"));
+                Assert.Equal(0, Count("SELECT COUNT(*) FROM BOX WHERE NAME = 'CJ-0000003'"));
             });
             Assert.DoesNotContain(NetHelper.WebService.UpdateBoxStatus(Logic.DeviceInfo.GetInstance()), b => b.BoxId == 3);
         }
@@ -223,7 +233,7 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void TheBoxViewListsTheBoxesOnTheTerminal()
         {
-            Download("CAJA003");
+            Download("CJ-0000003");
             FromMain("miView_Click");
             TestEnv.UI(delegate
             {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SICRET_PDA.Tests
 {
-    /// <summary>Grounds and padlocks, subordinated works, team box and work checks (seed: WORK0013..16, CAJA013).</summary>
+    /// <summary>Grounds and padlocks, subordinated works, team box and work checks (seed: WORK0013..16, CJ-0000013).</summary>
     public class GroundAndWorkTests : IDisposable
     {
         /// <summary>Leaves no screen of these jobs in front (nor its scanner started) for the next test.</summary>
@@ -82,29 +82,29 @@ namespace SICRET_PDA.Tests
                 TestEnv.Call(menu, "scCutBoxCard_Click");
                 ReadWork("WORK0014");
                 TestEnv.Messages.Clear();
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007001");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000700101");
                 Assert.Equal(new[] { TestEnv.Text("SubordinatedGenBoxCardCutFail") }, TestEnv.Messages);
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000713101");
                 Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardCutSuccess"), TestEnv.Messages.Last());
-                Assert.False(BoxUnlocked("CAJA013"));
+                Assert.False(BoxUnlocked("CJ-0000013"));
 
                 TestEnv.Call(menu, "scTempRepBoxCard_Click");
                 ReadWork("WORK0014");
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000713101");
                 Assert.True(TestEnv.Until(() => Open<FLectCodTColg>() != null));
-                TestEnv.Call(Open<FLectCodTColg>(), "ReadCode", "1B00000007131");
+                TestEnv.Call(Open<FLectCodTColg>(), "ReadCode", "1B00000713101");
                 Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardTemporalRepSuccess"), TestEnv.Messages.Last());
-                Assert.True(BoxUnlocked("CAJA013"));
+                Assert.True(BoxUnlocked("CJ-0000013"));
 
                 TestEnv.Call(menu, "scCutBoxCard_Click");
                 ReadWork("WORK0014");
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000713101");
                 TestEnv.Call(menu, "scFinishBoxCard_Click");
                 ReadWork("WORK0014");
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000007131");
-                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000007131");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "1B00000713101");
+                TestEnv.Call(Open<FLectCodTP>(), "ReadCode", "2B00000713101");
                 Assert.Equal(TestEnv.Text("SubordinatedGenBoxCardFinishedSuccess"), TestEnv.Messages.Last());
-                Assert.True(BoxUnlocked("CAJA013"));
+                Assert.True(BoxUnlocked("CJ-0000013"));
             });
         }
 

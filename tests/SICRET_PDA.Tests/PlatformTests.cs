@@ -50,18 +50,22 @@ namespace SICRET_PDA.Tests
         public void SignalRuleFollowsTheTerminalModel()
         {
             PDAModels model = Config.pdaModel;
+            int minimum = Config.minSignalStrength;
             try
             {
                 // No wireless interface here: the first model trusts the network, the second one
-                // needs a phone signal, which this machine has not.
+                // needs a phone signal above the configured minimum (the radio gives -60 dBm).
                 Config.pdaModel = PDAModels.FIRST_MODEL;
                 Assert.True(NetHelper.GetAndCheckSignalStrength());
                 Config.pdaModel = PDAModels.SECOND_MODEL;
+                Assert.True(NetHelper.GetAndCheckSignalStrength());
+                Config.minSignalStrength = -50;
                 Assert.False(NetHelper.GetAndCheckSignalStrength());
             }
             finally
             {
                 Config.pdaModel = model;
+                Config.minSignalStrength = minimum;
             }
         }
     }

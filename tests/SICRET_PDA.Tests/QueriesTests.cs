@@ -107,15 +107,20 @@ namespace SICRET_PDA.Tests
         }
 
         [Fact]
-        public void UnknownWorkCodeSaysNotFound()
+        public void WrongThenUnknownWorkCodeEachGetOneAnswer()
         {
             TestEnv.UI(delegate
             {
                 Click(Wait<FPrincipalConsultas>(), "scCheckGenerations");
                 Reading<FCheckGeneration>();
                 TestEnv.Messages.Clear();
+                // A code that is not a work opens a new check screen in front (WindowControl.GoToCheckGeneration):
+                // from then on each scan is that screen's alone.
+                TestEnv.Scan("CJ-0000001");
+                Assert.True(TestEnv.Until(() => Application.OpenForms.OfType<FCheckGeneration>().Count(f => f.Visible) == 2), "new check screen");
                 TestEnv.Scan("WORK9999");
-                Assert.True(TestEnv.Until(() => TestEnv.Messages.Contains("El trabajo no existe")), "not-found message");
+                TestEnv.Pump(1500);
+                Assert.Equal(new[] { "El código de trabajo leído no es correcto", "El trabajo no existe" }, TestEnv.Messages);
             });
         }
 

@@ -131,11 +131,13 @@ namespace SICRET_PDA.Tests
         {
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
             PDAModels model = Config.pdaModel;
+            int minimum = Config.minSignalStrength;
             string url = Config.url_webService;
             try
             {
-                // The second model has no phone signal here, and the server does not answer.
+                // The second model's phone signal (-60 dBm) is under this minimum, and the server does not answer.
                 Config.pdaModel = PDAModels.SECOND_MODEL;
+                Config.minSignalStrength = -50;
                 Config.url_webService = "http://127.0.0.1:" + FreePort() + "/SC_WCF_PDA.svc";
                 TestEnv.UI(delegate
                 {
@@ -153,6 +155,7 @@ namespace SICRET_PDA.Tests
             finally
             {
                 Config.pdaModel = model;
+                Config.minSignalStrength = minimum;
                 Config.url_webService = url;
             }
         }
