@@ -29,8 +29,7 @@ namespace SICRET_PDA
         {
             InitializeComponent();
             
-            // Graphics are taken once here and reused, so drawing does not follow later size
-            // changes made through this object.
+            // Graphics are taken here and taken again when StartAnimation resizes the control.
             graphics    = this.CreateGraphics();
             // timer is disabled at inicio ...
             fTimer = new System.Windows.Forms.Timer();
@@ -120,6 +119,7 @@ namespace SICRET_PDA
         this.frameHeight = this.bitmap.Height;
         // The control is resized to one frame.
         this.Size = new Size(frameWidth,frameHeight);
+        this.graphics = this.CreateGraphics();
         
         this.fTimer.Interval = DelayInterval;
         this.fTimer.Enabled = true;    

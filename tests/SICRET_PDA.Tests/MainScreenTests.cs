@@ -102,6 +102,20 @@ namespace SICRET_PDA.Tests
         }
 
         [Fact]
+        public void StatusLightDrawsOverItsWholeSquare()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                WindowControl.IrAPrincipal();
+                FPrincipalNuevo cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                cuts.inicializar();
+                SC_Animator light = TestEnv.Field<SC_Animator>(cuts, "anmSemaphore");
+                Assert.Equal(new System.Drawing.SizeF(26, 26), TestEnv.Field<System.Drawing.Graphics>(light, "graphics").VisibleClipBounds.Size);
+            });
+        }
+
+        [Fact]
         public void UserWithoutViewSwitchingCannotSwitchView()
         {
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
