@@ -109,7 +109,6 @@ namespace SICRET_PDA.Tests
             {
                 WindowControl.IrAPrincipal();
                 FPrincipalNuevo cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
-                cuts.inicializar();
                 SC_Animator light = TestEnv.Field<SC_Animator>(cuts, "anmSemaphore");
                 Assert.Equal(new System.Drawing.SizeF(26, 26), TestEnv.Field<System.Drawing.Graphics>(light, "graphics").VisibleClipBounds.Size);
             });
