@@ -148,6 +148,8 @@ namespace SICRET_PDA
         static AutoResetEvent whSignalQuality = new AutoResetEvent(false);
         private static RIL.RILCELLTOWERINFO towerInfo;
         private static RIL.RILSIGNALQUALITY signalQuality;
+        private static RIL.RILRESULTCALLBACK cellTowerCallback = new RIL.RILRESULTCALLBACK(CellTowerData);
+        private static RIL.RILRESULTCALLBACK signalQualityCallback = new RIL.RILRESULTCALLBACK(SignalQualityCallback);
         
         /// <summary>
         /// Returns null if RIL_Initialize fails, and an all-zero tower if no answer arrives within
@@ -158,7 +160,7 @@ namespace SICRET_PDA
 
             IntPtr phRil = System.IntPtr.Zero;
             IntPtr hrCmdID = System.IntPtr.Zero;
-            hrCmdID = RIL.RIL_Initialize(1, new RIL.RILRESULTCALLBACK(CellTowerData), null, 0, 0, out phRil);
+            hrCmdID = RIL.RIL_Initialize(1, cellTowerCallback, null, 0, 0, out phRil);
 
             // Any nonzero result from RIL_Initialize is treated as failure.
             if (hrCmdID != System.IntPtr.Zero)
@@ -189,6 +191,7 @@ namespace SICRET_PDA
                 return cellData;
             }
 
+            RIL.RIL_Deinitialize(phRil);
             return new CellTower();
         }
 
@@ -197,11 +200,11 @@ namespace SICRET_PDA
         /// </summary>
         public static int GetSignalQuality()
         {
+            IntPtr phRil = System.IntPtr.Zero;
             try
             {
-                    IntPtr phRil = System.IntPtr.Zero;
                     IntPtr hrCmdID = System.IntPtr.Zero;
-                    hrCmdID = RIL.RIL_Initialize(1, new RIL.RILRESULTCALLBACK(SignalQualityCallback), null, 0, 0, out phRil);
+                    hrCmdID = RIL.RIL_Initialize(1, signalQualityCallback, null, 0, 0, out phRil);
                     hrCmdID = RIL.RIL_GetSignalQuality(phRil);
                     if (whSignalQuality.WaitOne(5000, false))
                     {
@@ -210,12 +213,17 @@ namespace SICRET_PDA
                     }
                     else
                     {
+                        RIL.RIL_Deinitialize(phRil);
                         return 0;
                     }
 
             }
             catch (Exception)
             {
+                if (phRil != System.IntPtr.Zero)
+                {
+                    RIL.RIL_Deinitialize(phRil);
+                }
                 return 0;
             }
         }
