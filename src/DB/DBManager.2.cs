@@ -235,7 +235,7 @@ namespace SICRET_PDA.DB
                         rdr.Dispose();
                     }
 
-                    string codesToDelete = "DELETE CARDSINBOX WHERE CARDCODE IN (";
+                    string codesToDelete = "DELETE CARDSINBOX WHERE (";
 
                     SortedList<string, bool> codesDeleteTable = new SortedList<string, bool>();
                     foreach (PDACardsCode_Box item in pdaCardCodes)
@@ -253,16 +253,17 @@ namespace SICRET_PDA.DB
                         if (!codesDeleteTable.ContainsKey(card))
                         {
                             delete++;
-                            // Rows are deleted by code alone, so every row with that code goes,
-                            // whatever its status. A card whose status changed loses its old row
-                            // here and gets a new row in the insert loop below. Single quotes are
-                            // doubled because the code is placed straight into the SQL text.
-                            codesToDelete += "'" + card.Split('~')[0].Replace("'", "''") + "', ";
+                            // Rows are deleted by code and status, so other rows with that code
+                            // stay. A card whose status changed loses its old row here and gets a
+                            // new row in the insert loop below. Single quotes are doubled because
+                            // the code is placed straight into the SQL text.
+                            codesToDelete += "(CARDCODE = '" + card.Split('~')[0].Replace("'", "''")
+                                + "' AND CARDSTATUS = " + card.Substring(card.LastIndexOf('~') + 1) + ") OR ";
                         }
                     }
                     
-                    //Removes the last comma followed by a space.
-                    codesToDelete = codesToDelete.Remove(codesToDelete.Length - 2, 2);
+                    //Removes the last " OR ".
+                    codesToDelete = codesToDelete.Remove(codesToDelete.Length - 4, 4);
                     codesToDelete += ")";
 
                     // The DELETE runs only when at least one stored code is missing from the
@@ -483,7 +484,7 @@ namespace SICRET_PDA.DB
             List<PDABoxCard> localBoxCard = new List<PDABoxCard>();
             SqlCeCommand cmd = m_dbConnection.CreateCommand();
             cmd.CommandText = "SELECT ID, CODE, PLANTID, STATUS, BOXID from BoxCard where status=" + ((int)BoxCardStatus.LOCKED).ToString()
-                + " and boxid in (select id from box where name=@code)";
+                + " and boxid in (select id from box where name=@code and plantid=@plantid)";
 
             SqlCeParameter param = new SqlCeParameter("@code", System.Data.SqlDbType.NVarChar, 45);
             cmd.Parameters.Add(param);
@@ -521,7 +522,7 @@ namespace SICRET_PDA.DB
         {
             List<PDABoxCard> localCardsInBox = new List<PDABoxCard>();
             SqlCeCommand cmd = m_dbConnection.CreateCommand();
-            cmd.CommandText = "SELECT * from CardsInBox where boxid in (select id from box where name=@code)";
+            cmd.CommandText = "SELECT * from CardsInBox where boxid in (select id from box where name=@code and plantid=@plantid)";
 
             SqlCeParameter param = new SqlCeParameter("@code", System.Data.SqlDbType.NVarChar, 45);
             cmd.Parameters.Add(param);
@@ -643,6 +644,7 @@ namespace SICRET_PDA.DB
             }
             catch (Exception)
             {
+                success = false;
             }
             return success;
         }

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using SICRET_PDA.DB;
+using SICRET_PDA.Logic;
 using SICRET_PDA.SicretPDAWS;
 using Xunit;
 
@@ -40,6 +43,25 @@ namespace SICRET_PDA.Tests
                 SemaphoreThread.GetInstance().DelegateInvoke(null);
 
                 Assert.Equal(SemaphoreStatus.GREEN, DBManager.GetInstance().GetSemaphoreStatus());
+            });
+        }
+
+        [Fact]
+        public void CardsInBoxKeepsTheStatusStillSentWhenAnotherStatusOfTheCodeGoes()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.UI(delegate
+            {
+                List<PDACardsCode_Box> sent = new List<PDACardsCode_Box>(NetHelper.WebService.UpdateBoxInCard(DeviceInfo.GetInstance()));
+                PDACardsCode_Box cutRequested = new PDACardsCode_Box { Code = "C00000005199CPA00101", BoxId = 99, CardStatus = PDACard.CardStatus.CUTREQUESTED };
+                PDACardsCode_Box printed = new PDACardsCode_Box { Code = cutRequested.Code, BoxId = 99, CardStatus = PDACard.CardStatus.PRINTED };
+                DBManager.GetInstance().SaveCardsInBox(sent.Concat(new[] { cutRequested, printed }).ToArray());
+
+                DBManager.GetInstance().SaveCardsInBox(sent.Concat(new[] { cutRequested }).ToArray());
+
+                Assert.Equal(1, DBManager.GetInstance().ExecuteScalar("SELECT count(1) FROM CardsInBox WHERE boxId = 99 AND cardStatus = " + PDACard.CardStatus.CUTREQUESTED));
+                Assert.Equal(0, DBManager.GetInstance().ExecuteScalar("SELECT count(1) FROM CardsInBox WHERE boxId = 99 AND cardStatus = " + PDACard.CardStatus.PRINTED));
+                DBManager.GetInstance().SaveCardsInBox(sent.ToArray());
             });
         }
     }
