@@ -54,10 +54,9 @@ namespace SICRET_PDA.DB
                     if (innerCard != null)
                     {
                         List<PDACard> dependencies = new List<PDACard>();
-                        // Matches each card's SharedCardDependency against the id of the card
-                        // passed in, not the id of innerCard, so every card in the group checks
-                        // the same dependency list.
-                        dependencies = innerCards.FindAll(delegate(PDACard item) { return card.CardId == item.SharedCardDependency; });
+                        // Matches each card's SharedCardDependency against the id of innerCard,
+                        // so every card in the group checks its own dependency list.
+                        dependencies = innerCards.FindAll(delegate(PDACard item) { return innerCard.CardId == item.SharedCardDependency; });
                         // Cards with no ground and no cut point with grounds are judged by their
                         // own status. Cards that have a cut point with grounds are judged by the
                         // statuses of their dependencies. A ground card with no such cut point is
