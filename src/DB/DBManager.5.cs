@@ -645,7 +645,7 @@ namespace SICRET_PDA.DB
                     }
                     else if (Validador.CurrentView == ApplicationViews.CUTS)
                     {
-                        count = GetInstance().ExecuteScalar("SELECT count(1) from CardChanges where LOCATIONPLANT = " + Validador.CurrentPlant.Id);
+                        count = GetInstance().ExecuteScalar("SELECT count(1) from CardChanges where bringBack = 1");
                     }
                 }
                 return count;
