@@ -490,12 +490,12 @@ namespace SICRET_PDA.DB
         }
 
         /// <summary>
-        /// Despite the name, the query has no ORDER BY, so the "first" plant is whichever row the
-        /// engine returns first, not necessarily the alphabetically first one.
+        /// The query is ordered by plant name, so the first row read is the alphabetically first
+        /// plant the staff member has access to.
         /// </summary>
         public PDAPlant FindFirstAlphabeticPlant(long staffId)
         {
-            SqlCeDataReader reader = m_dbConnection.consultar("SELECT P.NAME,P.PLANTID,P.CODE FROM PLANT P INNER JOIN STAFFACCESS SA ON SA.PLANTID = P.PLANTID WHERE SA.USERID = " + staffId);
+            SqlCeDataReader reader = m_dbConnection.consultar("SELECT P.NAME,P.PLANTID,P.CODE FROM PLANT P INNER JOIN STAFFACCESS SA ON SA.PLANTID = P.PLANTID WHERE SA.USERID = " + staffId + " ORDER BY P.NAME");
             if (reader != null && reader.Read())
             {
                 PDAPlant plant = new PDAPlant();
