@@ -126,6 +126,8 @@ namespace SICRET_PDA.DB
                     // only once.
                     list.Add(r.GetString(0));
                 }
+                r.Close();
+                r.Dispose();
             }
             return list.ToArray();
         }
