@@ -82,7 +82,7 @@ namespace SICRET_PDA
             if (NetHelper.GetAndCheckSignalStrength() && NetHelper.CheckForInternetConnection())
             {
 
-                // The per-case try blocks only log, without resetting the cursor or showing a
+                // Most per-case try blocks only log, without resetting the cursor or showing a
                 // message. This outer catch is reached only by exceptions thrown outside them,
                 // such as in the switch expression itself.
                 try
@@ -105,8 +105,8 @@ namespace SICRET_PDA
                                 {
                                     // A false result and an exception are handled differently.
                                     // False shows the failure message and reloads this screen. An
-                                    // exception is only logged, so the user gets no message beyond
-                                    // the final clearing of the box.
+                                    // exception is logged and shows the same failure message
+                                    // without reloading this screen.
                                     if (NetHelper.WebService.FinishParentWithSubordinatedGenerations(Barcode, Validador.CurrentStaff.PlateNumber))
                                     {
                                         FMensaje.Mostrar(Validador.internationalization.TranslateString("MSG_Info"), Validador.internationalization.TranslateString("FinishedSubordinateParentGenerationSuccess"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.OK);
@@ -125,6 +125,8 @@ namespace SICRET_PDA
                             catch (Exception e1)
                             {
                                 Logger.GetInstance().WriteErrorLog("Error in FinishParentWithSubordinatedGenerations (FCheckGeneration) --> " + e1.Message);
+                                Control.WaitCursor(false);
+                                FMensaje.Mostrar(Validador.internationalization.TranslateString("ERROR"), Validador.internationalization.TranslateString("FinishedSubordinateParentGenerationFail"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             }
                             break;
 
