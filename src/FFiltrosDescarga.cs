@@ -201,7 +201,7 @@ namespace SICRET_PDA
         #endregion
 
         #region Cache
-        private List<SicretPDAWS.PDAZone> m_cachedZones;
+        private List<SicretPDAWS.PDAZone> m_cachedZones = new List<SicretPDAWS.PDAZone>();
         #endregion
 
         #region Code
@@ -2247,6 +2247,7 @@ namespace SICRET_PDA
                 Control.WaitCursor(false);
             }
             Control.WaitCursor(true);
+            bool insertStarted = false;
             // This value is in milliseconds since DateTime ticks are 100 ns. For example,
             // 25,000,000 ticks / 10,000 gives 2500 ms. It is the start point for the web-service
             // timings logged below.
@@ -2354,6 +2355,7 @@ namespace SICRET_PDA
                             Control.WaitCursor(false);
                         }
                         Control.DownloadThread.Start();
+                        insertStarted = true;
                         // The form closes right after starting the insert thread, so the thread
                         // must not touch this form's controls.
                         WindowControl.IrAPrincipal();
@@ -2379,9 +2381,9 @@ namespace SICRET_PDA
                 Control.DownloadThreadFinished = true;
                 Control.WaitCursor(false);
             }
-            // These lines run on every path, including after Close, so the wait cursor and
-            // finished flag are always left reset.
-            Control.DownloadThreadFinished = true;
+            // These lines run on every path, including after Close, so the wait cursor is always
+            // reset; the finished flag is left to the insert thread when one was started.
+            if (!insertStarted) Control.DownloadThreadFinished = true;
             Control.WaitCursor(false);
         }
 
@@ -2890,9 +2892,9 @@ namespace SICRET_PDA
         private void btnAddCompany_Click(object sender, EventArgs e)
         {
             string[] displayMembers = new string[] { "Name", "CompanyId" };
-            // This throws if lstOriginalCompany is null, which is the case when the constructor
-            // skipped loading for lack of connection.
-            List<SicretPDAWS.PDACompany> allPCompanies = new List<SicretPDAWS.PDACompany>(this.lstOriginalCompany);
+            // lstOriginalCompany is null when the constructor skipped loading for lack of
+            // connection; the picker then starts empty.
+            List<SicretPDAWS.PDACompany> allPCompanies = new List<SicretPDAWS.PDACompany>(this.lstOriginalCompany ?? new List<SicretPDAWS.PDACompany>());
             foreach (ListViewItem i in this.lstRequesterCompanies.Items)
             {
                 allPCompanies.Remove((SicretPDAWS.PDACompany)i.Tag);
@@ -3084,7 +3086,7 @@ namespace SICRET_PDA
 
         /// <summary>
         /// Zones are fetched again on each click. Offline without an exception, the previous cache
-        /// is reused, and it is null if the cache was never filled.
+        /// is reused, and it is empty if the cache was never filled.
         /// </summary>
         private void btnAddArea_Click(object sender, EventArgs e)
         {
