@@ -70,6 +70,7 @@ namespace SICRET_PDA
         private void LoadGridData(object[] list, string[] cols, DataGrid grid)
         {
             DataTable table = CreateCustomDataTable(list, cols);
+            table.TableName = grid.Name;
 
             DataGridTableStyle ts = new DataGridTableStyle();
             ts.MappingName = grid.Name;
@@ -85,6 +86,8 @@ namespace SICRET_PDA
             colStyleName.HeaderText = Validador.internationalization.TranslateString("Status");
             colStyleName.Width = 80;
             ts.GridColumnStyles.Add(colStyleName);
+            grid.TableStyles.Clear();
+            grid.TableStyles.Add(ts);
 
             grid.DataSource = table;
             grid.RowHeadersVisible = false;

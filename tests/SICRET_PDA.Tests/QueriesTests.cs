@@ -127,7 +127,7 @@ namespace SICRET_PDA.Tests
         [Fact]
         public void KnownWorkCodeShowsTheWorkFromTheServer()
         {
-            string description = null; List<string> cards = null;
+            string description = null, header = null; List<string> cards = null;
             TestEnv.UI(delegate
             {
                 Click(Wait<FPrincipalConsultas>(), "scCheckGenerations");
@@ -139,7 +139,9 @@ namespace SICRET_PDA.Tests
                     if (info == null || !Painted(info)) return;
                     reader.Stop();
                     description = ((Label)TestEnv.Field<object>(info, "lblGenerationDescription")).Text;
-                    cards = Codes((DataGrid)TestEnv.Field<object>(info, "gridGenerationCards"));
+                    DataGrid grid = (DataGrid)TestEnv.Field<object>(info, "gridGenerationCards");
+                    header = grid.TableStyles[((DataTable)grid.DataSource).TableName].GridColumnStyles[0].HeaderText;
+                    cards = Codes(grid);
                     Click(info, "btnAccept");
                 };
                 reader.Start();
@@ -150,6 +152,7 @@ namespace SICRET_PDA.Tests
             PDAWorkInfo work = NetHelper.WebService.GetWorkInfo("WORK0002");
             Assert.Equal(work.Description, description);
             Assert.Equal(work.cards.Select(c => c.Code), cards);
+            Assert.Equal(TestEnv.Text("Code"), header);
         }
 
         [Fact]
