@@ -59,6 +59,11 @@ namespace SICRET_PDA {
                 // Any other operation starts with the cut-point list and falls back to the ground
                 // list when that is empty.
                 LoadCards();
+
+                if (lvGreenCards.Items.Count == 0) {
+                    DBManager.GetInstance().CloseBox(CodesManager.BoxCode);
+                    WindowControl.GoToConfirmOpenCloseBox();
+                }
             }
         }
 
