@@ -107,7 +107,8 @@ namespace SICRET_PDA
                 }
                 Control.WaitCursor(false);
             }
-            ECod.Text = "";
+            if (inputSysKeyb.Enabled == false)
+                ECod.Text = "";
 
             // This subscribes on every activation. Finalizar unsubscribes on every deactivation,
             // so the two calls must stay paired or the handler will run several times. The current
@@ -634,7 +635,7 @@ namespace SICRET_PDA
                 else
                 {
                     DialogResult answer = FMensaje.Mostrar(Validador.internationalization.TranslateString("MSG_Alert"),
-                    Validador.internationalization.TranslateString("CantCheckBoxStatusOfSubordinateGenerations"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Question);
+                    Validador.internationalization.TranslateString("CantCheckBoxStatusOfSubordinateGenerations"), MessageBoxButtons.YesNo, FMensaje.FMensajeIcon.Question);
 
                     if (answer == DialogResult.Yes)
                         return true;
