@@ -408,10 +408,8 @@ namespace SICRET_PDA
                                         // green-body step is skipped.
                                         if (Control.Operation == (int)Operation.ENDLOCK_BOXCARD_A)
                                         {
-                                            // The box is looked up by RequestCode_Cut, which this
-                                            // case never sets, so it holds whatever a previous
-                                            // operation left there.
-                                            PDABoxCard boxCard = DBManager.GetInstance().GetBoxCardByName(CodesManager.RequestCode_Cut);
+                                            // The box is looked up by the card code of this read.
+                                            PDABoxCard boxCard = DBManager.GetInstance().GetBoxCardByName(CodesManager.GetCardCodeFromReadCardCode(readCode));
                                             if (boxCard != null)
                                             {
                                                 if (boxCard.Status == (int)BoxCardStatus.LOCKED && CodesManager.RedirectTemporalReplenishCardToFinish)
