@@ -1296,10 +1296,13 @@ namespace SICRET_PDA
                                 WindowControl.IrAResumenTierras();
                                 WindowControl.SetTimeOutTierras(3000); //3s para que aparezca 
                             }
-                            // This runs whether or not the worker confirmed, so the reading screen
-                            // is requested again even after the summary has been opened.
-                            Control.Operation = 18;
-                            WindowControl.IrAFlectGroundCards();
+                            else
+                            {
+                                // Runs only when the worker did not confirm, so the reading screen
+                                // is requested again.
+                                Control.Operation = 18;
+                                WindowControl.IrAFlectGroundCards();
+                            }
                         }
                     }
                     else
@@ -1343,7 +1346,7 @@ namespace SICRET_PDA
                     // Status 10 is required before the lock can be removed.
                     if (cardD.Status == 10) //GroundReadyForReplenishment
                     {
-                        if (string.IsNullOrEmpty(cardD.SharedCards))
+                        if (!string.IsNullOrEmpty(cardD.SharedCards))
                         {
                             if (AreAllSharedGroundCardsReadyForReplenishment(cardD))
                             {
