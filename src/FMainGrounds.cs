@@ -811,11 +811,16 @@ namespace SICRET_PDA
 			this.lblCurrentPlant.Text = Validador.CurrentPlant.Code;
 			this.miBoxesView.Enabled = Validador.CanSwitchViewsPDA;
 			// Only administrators and coordinators may update the app or revert a cut. The items
-			// are disabled but never re-enabled here.
+			// are enabled or disabled here for the current user.
 			if (!Validador.admin && !Validador.isCoord)
 			{
 				this.miUpdate.Enabled = false;
 				this.miRevertCut.Enabled = false;
+			}
+			else
+			{
+				this.miUpdate.Enabled = true;
+				this.miRevertCut.Enabled = true;
 			}
 			if (!CodesManager.ShowAlternativeCPOptions)
 			{
