@@ -259,7 +259,14 @@ namespace SICRET_PDA
                         // offline, the previous maxTimeWithoutSync is kept.
                         if (NetHelper.GetAndCheckSignalStrength() && NetHelper.CheckForInternetConnection())
                         {
-                            Validador.maxTimeWithoutSync = NetHelper.WebService.MaxTimeWithoutSync(Validador.CurrentPlant);
+                            try
+                            {
+                                Validador.maxTimeWithoutSync = NetHelper.WebService.MaxTimeWithoutSync(Validador.CurrentPlant);
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.GetInstance().WriteErrorLog(ex, "FPlantChange-->btnAccept_Click");
+                            }
                         }
                     }
                     
