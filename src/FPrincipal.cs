@@ -910,6 +910,11 @@ namespace SICRET_PDA
                 miUpdate.Enabled = false;
                 miRevertCut.Enabled = false;
             }
+            else
+            {
+                miUpdate.Enabled = true;
+                miRevertCut.Enabled = true;
+            }
 
             // Both alternative cut point entries follow the same flag, so they are enabled or
             // disabled together.
