@@ -288,6 +288,10 @@ namespace SICRET_PDA
             {
                 miUpdate.Enabled = false;
             }
+            else
+            {
+                miUpdate.Enabled = true;
+            }
         }
 
         public void ApplyLocation()

@@ -102,6 +102,26 @@ namespace SICRET_PDA.Tests
         }
 
         [Fact]
+        public void AnAdministratorAfterAnOperatorMayUpdate()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            FPrincipalNuevo cuts = null;
+            TestEnv.UI(delegate
+            {
+                WindowControl.IrAPrincipal();
+                cuts = TestEnv.Field<FPrincipalNuevo>(typeof(WindowControl), "principal");
+                cuts.inicializar();
+                Assert.False(TestEnv.Field<MenuItem>(cuts, "miUpdate").Enabled);
+            });
+            Assert.Equal(5, TestEnv.Login("9999", "9999"));
+            TestEnv.UI(delegate
+            {
+                cuts.inicializar();
+                Assert.True(TestEnv.Field<MenuItem>(cuts, "miUpdate").Enabled);
+            });
+        }
+
+        [Fact]
         public void StatusLightDrawsOverItsWholeSquare()
         {
             Assert.Equal(0, TestEnv.Login("1001", "1111"));
