@@ -147,7 +147,7 @@ namespace SICRET_PDA
                     // that differs from the 1 MB check at startup.
                     FileInfo fi = new FileInfo(m_logFile);
                     //paara no excederse de un tamaño máximo de 3mb el archivo
-                    if (fi.Length > 3000000)
+                    if (fi.Exists && fi.Length > 3000000)
                     {
                         SortedList<int, string> list = new SortedList<int, string>();
                         //abrimos el archivo y obtenemos su contenido linea a linea
