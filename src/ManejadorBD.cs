@@ -295,6 +295,7 @@ namespace SICRET_PDA
             catch (Exception e)
             {
                 MessageBox.Show(e.Message + " " + e.InnerException);
+                return false;
             }
             if (!excepcion_generada)
             {
