@@ -33,8 +33,14 @@ namespace SICRET_PDA
                         if (hasInternetConnection)
                         {
                             WebService.Timeout = 5000;
-                            hasInternetConnection = WebService.IsDataBaseOpen();
-                            WebService.Timeout = Config.timeOUT;
+                            try
+                            {
+                                hasInternetConnection = WebService.IsDataBaseOpen();
+                            }
+                            finally
+                            {
+                                WebService.Timeout = Config.timeOUT;
+                            }
                         }
                     }
                     catch (Exception e)
