@@ -12,7 +12,7 @@ namespace SICRET_PDA
 {
     public class FDownloadBox : Form, ILocalizable
     {
-        private List<PDAZone> m_cachedZones;
+        private List<PDAZone> m_cachedZones = new List<PDAZone>();
 
         private Thread m_sync;
         private bool m_syncThreadRunning;
@@ -291,6 +291,7 @@ namespace SICRET_PDA
             // Ticks are 100 ns, so 10,000 per millisecond; 25,000,000 ticks become 2,500 ms. Used
             // only for the timing debug messages.
             long start_ms = (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
+            bool storageStarted = false;
 
             try
             {
@@ -427,6 +428,7 @@ namespace SICRET_PDA
                         WindowControl.IrAPrincipal();
                         // The downloaded object is passed as the thread argument rather than
                         // captured, and is cast back inside the delegate.
+                        storageStarted = true;
                         Control.DownloadThread.Start(cardDownloaded);
                         this.Close();
                     }
@@ -449,7 +451,7 @@ namespace SICRET_PDA
                 Logger.GetInstance().WriteErrorLog(ex, "FDownloadBox-->btnAccept_Click");
                 Control.DownloadThreadFinished = true;
             }
-            Control.DownloadThreadFinished = true;
+            if (!storageStarted) Control.DownloadThreadFinished = true;
             Control.WaitCursor(false);
         }
 
