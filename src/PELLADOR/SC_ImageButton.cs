@@ -123,6 +123,7 @@ namespace SICRET_PDA
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            Graphics g = null;
             try
             {
                 // Margin in pixels around an image shown next to text.
@@ -149,7 +150,7 @@ namespace SICRET_PDA
                 {
                     m_bmpOffscreen = new Bitmap(this.ClientSize.Width, this.ClientSize.Height);
                 }
-                Graphics g = Graphics.FromImage(m_bmpOffscreen);
+                g = Graphics.FromImage(m_bmpOffscreen);
                 g.Clear(BackColor);
 
                 Brush b;
@@ -312,6 +313,11 @@ namespace SICRET_PDA
             {
                 Logger.GetInstance().WriteErrorLog(
                     "Error in SC_ImageButton -> OnPaint: " + ee.Message);
+            }
+            finally
+            {
+                if (g != null)
+                    g.Dispose();
             }
             // Reached even after a failed paint, so Paint subscribers, including the border
             // handler, still run.
