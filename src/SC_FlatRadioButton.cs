@@ -124,6 +124,7 @@ namespace SICRET_PDA
 			Brush brush = new SolidBrush( Checked ? CheckedBackColor : BackColor);
 			offscreen.FillRectangle( brush, ClientRectangle);			
 			
+			brush.Dispose();
 			// Draw the border
 			if( m_border) 
 			{
@@ -132,7 +133,9 @@ namespace SICRET_PDA
 				Rectangle rect = ClientRectangle;
 				rect.Width -= 1;
 				rect.Height -= 1;
-				offscreen.DrawRectangle( new Pen( Checked ? CheckedBorderColor : BorderColor), rect);				
+				Pen pen = new Pen( Checked ? CheckedBorderColor : BorderColor);
+				offscreen.DrawRectangle( pen, rect);
+				pen.Dispose();
 			}						
 				
 			// Draw the button text				
@@ -147,10 +150,12 @@ namespace SICRET_PDA
 				Point pt = new Point( (int) (Width - szf.Width) / 2, (int) (Height - szf.Height) / 2);
 				
 				offscreen.DrawString( Text, Font, frgBrush, pt.X, pt.Y);
+				frgBrush.Dispose();
 			}			
 									
 			// Copy the offscreen bitmap on the screen
 			e.Graphics.DrawImage( m_bmpOffscreen, 0, 0);
+			offscreen.Dispose();
 			// Call the OnPaint function of the base class
 			base.OnPaint (e);
 		}
