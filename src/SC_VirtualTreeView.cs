@@ -84,7 +84,12 @@ namespace SICRET_PDA
         {
             this.m_wholeList = data;
             this.tvTree.Nodes.Clear();
-            this.tvTree.Nodes.Add(FunctionalLocationToTreeNode(this.GetRoot()));
+            FunctionalLocation root = this.GetRoot();
+            if (root == null)
+            {
+                return;
+            }
+            this.tvTree.Nodes.Add(FunctionalLocationToTreeNode(root));
             CreateChildren(this.tvTree.Nodes[0]);
         }
 
