@@ -147,7 +147,7 @@ namespace SICRET_PDA
                                     DBManager.GetInstance().SyncBoxCardChanges();
                                     DBManager.GetInstance().SyncRecoveredCards();
                                     int[] idsOfBoxes = DBManager.GetInstance().GetIdsOfBoxesToReturn();
-                                    if (idsOfBoxes != null && idsOfBoxes.Length > 0)
+                                    if (idsOfBoxes != null && idsOfBoxes.Length > 0 && Validador.CurrentStaff != null)
                                     {
                                         NetHelper.WebService.ReturnBoxes(idsOfBoxes, Validador.CurrentStaff.Id, Logic.DeviceInfo.GetInstance());
                                         // Local return marks are deleted only after ReturnBoxes
