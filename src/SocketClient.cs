@@ -16,6 +16,7 @@ namespace SICRET_PDA
         private static TcpClient m_clientSocket = new TcpClient();
         private static NetworkStream m_serverStream = null; 
         private static string m_readData = "";
+        private static Decoder m_decoder = ASCIIEncoding.Unicode.GetDecoder();
 
         /// <summary>
         /// Each message is UTF-16 encoded with a "$" terminator appended, so the receiver splits
@@ -44,11 +45,14 @@ namespace SICRET_PDA
                     buffSize = m_clientSocket.ReceiveBufferSize;
 
 
-                    m_serverStream.Read(inStream, 0, buffSize);
-                    // The whole 100000-byte buffer is decoded, not just the bytes read; the zero
-                    // padding becomes '\0' characters that the next line strips.
-                    String receivedString = ASCIIEncoding.Unicode.GetString(inStream, 0, inStream.Length);
-                    receivedString = receivedString.Replace("\0", "");
+                    int bytesRead = m_serverStream.Read(inStream, 0, buffSize);
+                    if (bytesRead == 0)
+                        throw new SocketException();
+                    // Only the bytes read are decoded; the decoder keeps an odd trailing byte
+                    // for the next read.
+                    char[] chars = new char[bytesRead / 2 + 1];
+                    int charCount = m_decoder.GetChars(inStream, 0, bytesRead, chars, 0);
+                    String receivedString = new String(chars, 0, charCount);
                     // Data accumulates across reads so a message split between two reads can be
                     // completed later.
                     m_readData += receivedString;
@@ -70,8 +74,9 @@ namespace SICRET_PDA
                 }
                 catch (Exception)
                 {
-                    // Reconnecting starts another read thread while this loop keeps running.
+                    // Reconnecting starts another read thread, so this loop ends here.
                     Connect();
+                    return;
                 }
             }
         }
@@ -83,6 +88,9 @@ namespace SICRET_PDA
         {
             try
             {
+                m_clientSocket.Close();
+                m_clientSocket = new TcpClient();
+                m_decoder = ASCIIEncoding.Unicode.GetDecoder();
                 m_clientSocket.Connect("192.168.0.126", 4510);
                 m_serverStream = m_clientSocket.GetStream();
                 Thread readThread = new Thread(ReceiveMessage);
