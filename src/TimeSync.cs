@@ -17,9 +17,9 @@ namespace SICRET_PDA
 			Config.pdaYear = st.wYear; 
 		}
 		/// <summary>
-		/// Keeps the date fields from the input but converts the hour to UTC with a fixed offset: 2
-		/// hours in daylight saving time, otherwise 1. An hour of 0 or 1 makes the subtraction
-		/// negative and Convert.ToUInt16 throws.
+		/// Converts the input to UTC with a fixed offset: 2 hours in daylight saving time,
+		/// otherwise 1. The offset is applied to the whole date, so the day, month and year roll
+		/// back across midnight.
 		/// </summary>
 		public static void SetTime(DateTime currentDate)
 		{
@@ -29,18 +29,18 @@ namespace SICRET_PDA
 			// The result of ToLocalTime is discarded, so currentDate itself is used unchanged.
 			currentDate.ToLocalTime();
 
-			st.wDay = Convert.ToUInt16(currentDate.Day);
-			st.wDayOfWeek = Convert.ToUInt16(currentDate.DayOfWeek);
-			st.wHour = Convert.ToUInt16(currentDate.Hour);
-
 			if (currentDate.IsDaylightSavingTime() == true)
 			{
-				st.wHour = Convert.ToUInt16(st.wHour - 2);
+				currentDate = currentDate.AddHours(-2);
 			}
 			else
 			{
-				st.wHour = Convert.ToUInt16(st.wHour - 1);
+				currentDate = currentDate.AddHours(-1);
 			}
+
+			st.wDay = Convert.ToUInt16(currentDate.Day);
+			st.wDayOfWeek = Convert.ToUInt16(currentDate.DayOfWeek);
+			st.wHour = Convert.ToUInt16(currentDate.Hour);
 
 			st.wMinute = Convert.ToUInt16(currentDate.Minute);
 			st.wSecond = Convert.ToUInt16(currentDate.Second);
