@@ -48,9 +48,9 @@ namespace SICRET_PDA
                         {
                             sLineaTemporal = sLineaTemporal.Replace("[", "");
                             sLineaTemporal = sLineaTemporal.Replace("]", "");
-                            languageInFile = sLineaTemporal;
                             //Si no tenemos el idioma lo annadimos
-                            tipoIdiomaEnFichero = (AvailableLanguages)Enum.Parse(typeof(AvailableLanguages), languageInFile, true);
+                            tipoIdiomaEnFichero = (AvailableLanguages)Enum.Parse(typeof(AvailableLanguages), sLineaTemporal, true);
+                            languageInFile = sLineaTemporal;
                             if (!languages.ContainsKey(tipoIdiomaEnFichero))
                             {
                                 languages.Add(tipoIdiomaEnFichero, new Dictionary<String, String>());
