@@ -373,8 +373,11 @@ namespace SICRET_PDA
                             // Ejecutar el Instalador
                             try
                             {
-                                System.Diagnostics.Process.Start("\\Temp\\SICRET-PDA.CAB", null);
-                                closeApp = true;
+                                if (isDownloaded)
+                                {
+                                    System.Diagnostics.Process.Start("\\Temp\\SICRET-PDA.CAB", null);
+                                    closeApp = true;
+                                }
                             }
                             catch (Exception)
                             {}
