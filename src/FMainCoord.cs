@@ -775,11 +775,15 @@ namespace SICRET_PDA
             this.lblCurrentPlant.Text = Validador.CurrentPlant.Code;
             this.miCutsView.Enabled = Validador.CanSwitchViewsPDA;
 
-            // Updating is turned off only for users who are neither admin nor coordinator. Nothing
-            // shown here turns it back on.
+            // Updating is turned off for users who are neither admin nor coordinator, and on for
+            // the others.
             if (!Validador.admin && !Validador.isCoord)
             {
                 miUpdate.Enabled = false;
+            }
+            else
+            {
+                miUpdate.Enabled = true;
             }
 
             WindowControl.UpdateThunder();
