@@ -36,15 +36,15 @@ namespace SICRET_PDA
             {
                 // Operation 1 reads the cut code, 2 the replenishment code and 9 the
                 // temporary-replenishment card. Any other operation gives "".
-                if (Control.Operation == 1)
+                if (Control.Operation == (int)Operation.CUT)
                 {
                     return RequestCode_Cut;
                 }
-                else if (Control.Operation == 2)
+                else if (Control.Operation == (int)Operation.REPLENISHMENT)
                 {
                     return RequestCode_Replenishment;
                 }
-                else if (Control.Operation == 9)
+                else if (Control.Operation == (int)Operation.TEMPORAL_REPLENISHMENT)
                 {
                     return TempRepActualCardCode;
                 }
@@ -840,7 +840,7 @@ namespace SICRET_PDA
             // third. Operations 15, 17, 18 and unknown values always give false.
             switch (tipo_op)
             {
-                case 1:
+                case (int)Operation.CUT:
                     return cod1 == cod2;
                 case (int)Operation.CUT_GROUND_CARD: //13
                     return cod1 == cod2;
@@ -848,7 +848,7 @@ namespace SICRET_PDA
                     return cod1 == cod2;
                 case (int)Operation.REVERT_CUT: //16
                     return cod1 == cod2;
-                case 2:
+                case (int)Operation.REPLENISHMENT:
                     return cod1 == cod2;
                 case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT: //20
                     return cod1 == cod2 && cod1 == cod3;
@@ -1050,7 +1050,7 @@ namespace SICRET_PDA
                     {
                         // Operation 11 accepts any existing box whatever its open state. Every
                         // other operation needs the box closed.
-                        if (Control.Operation == 11)
+                        if (Control.Operation == (int)Operation.ENDLOCK_BOXCARD_A)
                         {
                             CodesManager.BoxCode = boxCode;
                             return true;
@@ -1067,7 +1067,7 @@ namespace SICRET_PDA
                             {
                                 // Operation 6 gets the lock message, and any other operation gets
                                 // the unlock message.
-                                FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Control.Operation == 6 ? Validador.internationalization.TranslateString("BoxMustBeCloseToLock") : Validador.internationalization.TranslateString("BoxMustBeCloseToUnlock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
+                                FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Control.Operation == (int)Operation.LOCK_BOXCARD ? Validador.internationalization.TranslateString("BoxMustBeCloseToLock") : Validador.internationalization.TranslateString("BoxMustBeCloseToUnlock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                                 canChange = false;
                             }
                         }
@@ -1190,7 +1190,7 @@ namespace SICRET_PDA
             {
                 // Operation 7 accepts box cards in status 2 or 3, and the other operations accept
                 // status 2 or 1.
-                if (Control.Operation == 7)
+                if (Control.Operation == (int)Operation.UNLOCK_BOXCARD_A)
                 {
                     cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + 2 + " or status=" + 3 + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
                 }
@@ -1221,7 +1221,7 @@ namespace SICRET_PDA
                         else
                         {
                             // Operation 11 shows its own message for every non-zero status.
-                            if (Control.Operation == 11) //Fin de bloqueo colateral
+                            if (Control.Operation == (int)Operation.ENDLOCK_BOXCARD_A) //Fin de bloqueo colateral
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardCantEndLock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             else
                             {

@@ -300,23 +300,23 @@ namespace SICRET_PDA
 
             switch (Control.Operation)
             {
-                case 6:
+                case (int)Operation.LOCK_BOXCARD:
 
                     this.lblMessage.Text = Validador.internationalization.TranslateString("BoxCardLock");
 
                     break;
-                case 8:
+                case (int)Operation.UNLOCK_BOXCARD_B:
 
                     this.lblMessage.Text = Validador.internationalization.TranslateString("BoxCardUnlock");
 
                     break;
-                case 12:
+                case (int)Operation.ENDLOCK_BOXCARD_B:
 
                     this.lblMessage.Text = Validador.internationalization.TranslateString("BoxCardEndLock");
 
                     break;
                 // Operation 7 leaves the message label with its previous text.
-                case 7:
+                case (int)Operation.UNLOCK_BOXCARD_A:
 
                     break;
             }
@@ -334,13 +334,13 @@ namespace SICRET_PDA
 
             // Operation 8 is turned into 7 and 12 into 11 before going back, so the box-scanning
             // screen continues in the follow-up mode; other operations are left unchanged.
-            if (Control.Operation == 8)
+            if (Control.Operation == (int)Operation.UNLOCK_BOXCARD_B)
             {
-                Control.Operation = 7;
+                Control.Operation = (int)Operation.UNLOCK_BOXCARD_A;
             }
-            else if (Control.Operation == 12)
+            else if (Control.Operation == (int)Operation.ENDLOCK_BOXCARD_B)
             {
-                Control.Operation = 11;
+                Control.Operation = (int)Operation.ENDLOCK_BOXCARD_A;
             }
             WindowControl.GoToBoxRead();
             this.Hide();
@@ -350,13 +350,13 @@ namespace SICRET_PDA
             switch (Control.Operation)
             {
                 
-                case 6:
+                case (int)Operation.LOCK_BOXCARD:
                     this.Text = Validador.internationalization.TranslateString("Confirm Lock BoxCard");
                     break;
                 // Operations 7 and 8 share the unlock title; 12 keeps whatever title the form
                 // already has.
-                case 7:
-                case 8:
+                case (int)Operation.UNLOCK_BOXCARD_A:
+                case (int)Operation.UNLOCK_BOXCARD_B:
                     this.Text = Validador.internationalization.TranslateString("Confirm Unlock BoxCard");
                     break;
             }

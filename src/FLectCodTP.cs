@@ -206,7 +206,7 @@ namespace SICRET_PDA
                                                 // has been started, and only when the value came
                                                 // from the keyboard, not the scanner.
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(18, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CARD_CUT, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {
@@ -422,7 +422,7 @@ namespace SICRET_PDA
                                                     if (m_manualReadAcceptButtonPressed)
                                                     {
                                                         if (m_manualReadAcceptButtonPressed)
-                                                            DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
+                                                            DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.UNLOCK_BOXCARD, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                                     }
 
                                                     // This break leaves the switch case early so the
@@ -446,7 +446,7 @@ namespace SICRET_PDA
                                         if (m_manualReadAcceptButtonPressed)
                                         {
                                             if (m_manualReadAcceptButtonPressed)
-                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
+                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.UNLOCK_BOXCARD, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                         }
                                     }
                                 }
@@ -481,7 +481,7 @@ namespace SICRET_PDA
                                         if (m_manualReadAcceptButtonPressed)
                                         {
                                             if (m_manualReadAcceptButtonPressed)
-                                                DBManager.GetInstance().RegisterLogScanEvent(11, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
+                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.UNLOCK_BOXCARD, null, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, ReadType.BOXCARD, ManualCPReasons.NONE, false);
                                         }
                                     }
                                     else
@@ -528,7 +528,7 @@ namespace SICRET_PDA
                                                     CodesManager.TempRepRedCardCode = CodesManager.SetCardBody(readCode, CardBody.CUT);
                                                     WindowControl.IrALectCodTColg();
                                                     if (m_manualReadAcceptButtonPressed)
-                                                        DBManager.GetInstance().RegisterLogScanEvent(20, null, CodesManager.TempRepActualCardCode, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CARD_TEMPORAL, null, CodesManager.TempRepActualCardCode, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                                 }
                                                 else
                                                 {
@@ -596,7 +596,7 @@ namespace SICRET_PDA
                                     WindowControl.IrAPantallaAislamientos();
 
                                     if (m_manualReadAcceptButtonPressed)
-                                        DBManager.GetInstance().RegisterLogScanEvent(12, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.RECOVER_CARD, null, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                 }
                                 else
                                 {
@@ -637,7 +637,7 @@ namespace SICRET_PDA
                                                 WindowControl.IrALectCodTPC();
 
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(19, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CARD_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {
@@ -735,7 +735,7 @@ namespace SICRET_PDA
                                                     WindowControl.IrALectCodTPC();
 
                                                     if (m_manualReadAcceptButtonPressed)
-                                                        DBManager.GetInstance().RegisterLogScanEvent(9, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                                 }
                                                 else
                                                 {
@@ -866,7 +866,7 @@ namespace SICRET_PDA
                                                 WindowControl.IrALectCodTPC();
 
                                                 if (m_manualReadAcceptButtonPressed)
-                                                    DBManager.GetInstance().RegisterLogScanEvent(8, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CARD, ManualCPReasons.NONE, false);
                                             }
                                             else
                                             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SICRET_PDA.DB;
+using SICRET_PDA.Model.Constants;
 using SICRET_PDA.Modules.Barcoding;
 
 namespace SICRET_PDA
@@ -264,7 +265,7 @@ namespace SICRET_PDA
                 {
                     switch (Control.Operation)
                     {
-                        case 13:
+                        case (int)Operation.CUT_GROUND_CARD:
                             CodesManager.CardCode_Ground = ECod.Text.Trim();
                             CodesManager.RequestCode_Ground_C = CodesManager.GetCardCodeFromReadCardCode(readCode);
                             CodesManager.CutPointCode_Ground = CodesManager.GetCutPointCodeFromReadCardCode(readCode);
@@ -300,7 +301,7 @@ namespace SICRET_PDA
                                                     if (!NetHelper.WebService.CanPutRemoveGroundOfSubordinateGeneration(cardC.Id))
                                                     {
                                                         Mensajes.mostrarError(23);
-                                                        Control.Operation = 13;
+                                                        Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                                         ECod.Text = "";
                                                         Hide();
                                                         WindowControl.IrAFlectGroundCards();
@@ -315,7 +316,7 @@ namespace SICRET_PDA
                                                 // scan log. Scanned codes are not logged from here.
                                                 if (m_manualReadAcceptButtonPressed)
                                                 {
-                                                    DBManager.GetInstance().RegisterLogScanEvent(13, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_C, null, null, 1, 0, false);
+                                                    DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUT_GROUND, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_C, null, null, 1, 0, false);
                                                 }
                                                 // A card that lists shared cards needs all of them
                                                 // checked before grounds can be applied. A card with
@@ -339,7 +340,7 @@ namespace SICRET_PDA
                                             {
                                                 Mensajes.mostrarError(18);
                                                 ECod.Text = "";
-                                                Control.Operation = 13;
+                                                Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                                 Hide();
                                                 WindowControl.IrAFlectGroundCards();
                                             }
@@ -347,7 +348,7 @@ namespace SICRET_PDA
                                         else
                                         {
                                             Mensajes.mostrarError(1);
-                                            Control.Operation = 13;
+                                            Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                             ECod.Text = "";
                                             Hide();
                                             WindowControl.IrAFlectGroundCards();
@@ -362,7 +363,7 @@ namespace SICRET_PDA
                                                                              FMensaje.FMensajeIcon.Hand);
 
                                         ECod.Text = "";
-                                        Control.Operation = 13;
+                                        Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                         Hide();
                                         WindowControl.IrAFlectGroundCards();
                                     }
@@ -371,7 +372,7 @@ namespace SICRET_PDA
                                 {
                                     Mensajes.mostrarError(19);
                                     ECod.Text = "";
-                                    Control.Operation = 13;
+                                    Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
                                 }
@@ -380,13 +381,13 @@ namespace SICRET_PDA
                             {
                                 Mensajes.mostrarError(1);
                                 ECod.Text = "";
-                                Control.Operation = 13;
+                                Control.Operation = (int)Operation.CUT_GROUND_CARD;
                                 Hide();
                                 WindowControl.IrAFlectGroundCards();
                             }
                             break;
 
-                        case 14:
+                        case (int)Operation.LOCK_GROUND_CARD:
                             CodesManager.CardCode_Ground = ECod.Text.Trim();
                             CodesManager.RequestCode_Ground_D = CodesManager.GetCardCodeFromReadCardCode(readCode);
                             CodesManager.CutPointCode_Ground = CodesManager.GetCutPointCodeFromReadCardCode(readCode);
@@ -400,7 +401,7 @@ namespace SICRET_PDA
                                 {
                                     if (m_manualReadAcceptButtonPressed)
                                     {
-                                        DBManager.GetInstance().RegisterLogScanEvent(14, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_D, null, null, 1, 0, false);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.LOCK_GROUND, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_D, null, null, 1, 0, false);
                                     }
                                     CheckCutEndGroundCardsStatus();
                                 }
@@ -408,7 +409,7 @@ namespace SICRET_PDA
                                 {
                                     Mensajes.mostrarError(18);
                                     ECod.Text = "";
-                                    Control.Operation = 14;
+                                    Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
                                 }
@@ -434,7 +435,7 @@ namespace SICRET_PDA
                                         if (dialogresultHand == DialogResult.OK)
                                         {
                                             ECod.Text = "";
-                                            Control.Operation = 14;
+                                            Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                             Hide();
                                             WindowControl.IrAFlectGroundCards();
                                         }
@@ -444,7 +445,7 @@ namespace SICRET_PDA
                                         // After a successful remote update, the operation changes
                                         // to 22 before the summary screen opens. The local card
                                         // checks are skipped.
-                                        Control.Operation = 22;
+                                        Control.Operation = (int)Operation.LOCK_GROUND_CARD_ONLINE;
                                         CodesManager.RequestCode_Cut = CodesManager.RequestCode_Ground_D;
                                         WindowControl.IrAResumenTierras();
                                         WindowControl.SetTimeOutTierras(3000); //3s para que aparezca
@@ -453,7 +454,7 @@ namespace SICRET_PDA
                                 else
                                 {
                                     Mensajes.mostrarError(1);
-                                    Control.Operation = 14;
+                                    Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                     ECod.Text = "";
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
@@ -462,7 +463,7 @@ namespace SICRET_PDA
                             }
                             break;
 
-                        case 18:
+                        case (int)Operation.REMOVE_GROUND:
                             CodesManager.CardCode_Ground = ECod.Text.Trim();
                             CodesManager.RequestCode_Ground_C = CodesManager.GetCardCodeFromReadCardCode(readCode);
                             CodesManager.CutPointCode_Ground = CodesManager.GetCutPointCodeFromReadCardCode(readCode);
@@ -487,7 +488,7 @@ namespace SICRET_PDA
                                             if (!NetHelper.WebService.CanPutRemoveGroundOfSubordinateGeneration(cardCByteRemove.Id))
                                             {
                                                 Mensajes.mostrarError(23);
-                                                Control.Operation = 18;
+                                                Control.Operation = (int)Operation.REMOVE_GROUND;
                                                 ECod.Text = "";
                                                 Hide();
                                                 WindowControl.IrAFlectGroundCards();
@@ -500,7 +501,7 @@ namespace SICRET_PDA
 
                                             // The log uses event type 15 for operation 18, so the
                                             // event code does not match the operation number.
-                                            DBManager.GetInstance().RegisterLogScanEvent(15, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_C, null, null, 1, 0, false);
+                                            DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.REMOVE_GROUND, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_C, null, null, 1, 0, false);
                                         }
                                         CheckGroundReplenishmentCardsStatus();
                                     }
@@ -508,7 +509,7 @@ namespace SICRET_PDA
                                     {
                                         Mensajes.mostrarError(18);
                                         ECod.Text = "";
-                                        Control.Operation = 18;
+                                        Control.Operation = (int)Operation.REMOVE_GROUND;
                                         Hide();
                                         WindowControl.IrAFlectGroundCards();
                                     }
@@ -520,7 +521,7 @@ namespace SICRET_PDA
 
                                     if (dialogresultHand == DialogResult.OK)
                                     {
-                                        Control.Operation = 18;
+                                        Control.Operation = (int)Operation.REMOVE_GROUND;
                                         ECod.Text = "";
                                         Hide();
                                         WindowControl.IrAFlectGroundCards();
@@ -536,7 +537,7 @@ namespace SICRET_PDA
                                                                          FMensaje.FMensajeIcon.Hand);
 
                                     ECod.Text = "";
-                                    Control.Operation = 18;
+                                    Control.Operation = (int)Operation.REMOVE_GROUND;
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
                                 }
@@ -544,14 +545,14 @@ namespace SICRET_PDA
                             else
                             {
                                 Mensajes.mostrarError(1);
-                                Control.Operation = 18;
+                                Control.Operation = (int)Operation.REMOVE_GROUND;
                                 ECod.Text = "";
                                 Hide();
                                 WindowControl.IrAFlectGroundCards();
                             }
                             break;
 
-                        case 19:
+                        case (int)Operation.REMOVE_LOCK_GROUND:
                             CodesManager.CardCode_Ground = ECod.Text.Trim();
                             CodesManager.RequestCode_Ground_D = CodesManager.GetCardCodeFromReadCardCode(readCode);
                             CodesManager.CutPointCode_Ground = CodesManager.GetCutPointCodeFromReadCardCode(readCode);
@@ -563,7 +564,7 @@ namespace SICRET_PDA
                                     if (m_manualReadAcceptButtonPressed)
                                     {
                                         // The log uses event type 16 for operation 19.
-                                        DBManager.GetInstance().RegisterLogScanEvent(16, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_D, null, null, 1, 0, false);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.UNLOCK_GROUND, CodesManager.CutPointCode_Ground, CodesManager.RequestCode_Ground_D, null, null, 1, 0, false);
                                     }
                                     CheckRemoveLockGroundCardsStatus();
                                 }
@@ -571,7 +572,7 @@ namespace SICRET_PDA
                                 {
                                     Mensajes.mostrarError(18);
                                     ECod.Text = "";
-                                    Control.Operation = 19;
+                                    Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
                                 }
@@ -593,7 +594,7 @@ namespace SICRET_PDA
 
                                         if (dialogresultHand == DialogResult.OK)
                                         {
-                                            Control.Operation = 19;
+                                            Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                                             ECod.Text = "";
                                             Hide();
                                             WindowControl.IrAFlectGroundCards();
@@ -603,7 +604,7 @@ namespace SICRET_PDA
                                     {
                                         // After a successful remote update, the operation changes
                                         // to 21 before the summary screen opens.
-                                        Control.Operation = 21;
+                                        Control.Operation = (int)Operation.REMOVE_LOCK_GROUND_ONLINE;
                                         WindowControl.IrAResumenTierras();
                                         WindowControl.SetTimeOutTierras(3000); //3s para que aparezca
                                     }
@@ -611,7 +612,7 @@ namespace SICRET_PDA
                                 else
                                 {
                                     Mensajes.mostrarError(1);
-                                    Control.Operation = 19;
+                                    Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                                     ECod.Text = "";
                                     Hide();
                                     WindowControl.IrAFlectGroundCards();
@@ -763,7 +764,7 @@ namespace SICRET_PDA
 
                 switch (Control.Operation)
                 {
-                    case 13:
+                    case (int)Operation.CUT_GROUND_CARD:
                         card = dbManager.GetCardBySequence(ECod.Text);
                         if (card != null && card.Code != null)
                         {
@@ -805,7 +806,7 @@ namespace SICRET_PDA
                         }
                         break;
 
-                    case 14:
+                    case (int)Operation.LOCK_GROUND_CARD:
                         card = dbManager.GetCardBySequence(ECod.Text);
                         if (card != null && card.Code != null)
                         {
@@ -838,7 +839,7 @@ namespace SICRET_PDA
                         }
                         break;
 
-                    case 18:
+                    case (int)Operation.REMOVE_GROUND:
                         card = dbManager.GetCardBySequence(ECod.Text);
                         if (card != null && card.Code != null)
                         {
@@ -868,7 +869,7 @@ namespace SICRET_PDA
                         }
                         break;
 
-                    case 19:
+                    case (int)Operation.REMOVE_LOCK_GROUND:
                         card = dbManager.GetCardBySequence(ECod.Text);
                         if (card != null && card.Code != null)
                         {
@@ -1022,13 +1023,13 @@ namespace SICRET_PDA
                 btnAccept.Visible = false;
                 ShowKeyboard.Visible = false;
 
-                if (Control.Operation == 13 || Control.Operation == 18)
+                if (Control.Operation == (int)Operation.CUT_GROUND_CARD || Control.Operation == (int)Operation.REMOVE_GROUND)
                 {
                     PBTarjC.Visible = true;
                     PBTarjD.Visible = false;
                     LLectura2.Text = Validador.internationalization.TranslateString("TextBoxBodyC");
                 }
-                else if (Control.Operation == 14 /*Fin de corte*/ || Control.Operation == 19)
+                else if (Control.Operation == (int)Operation.LOCK_GROUND_CARD /*Fin de corte*/ || Control.Operation == (int)Operation.REMOVE_LOCK_GROUND)
                 {
                     PBTarjC.Visible = false;
                     PBTarjD.Visible = true;
@@ -1205,7 +1206,7 @@ namespace SICRET_PDA
                             if (dialogresultHand == DialogResult.OK)
                             {
                                 ECod.Text = "";
-                                Control.Operation = 14;
+                                Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                 Hide();
                                 WindowControl.IrAFlectGroundCards();
                             }
@@ -1224,7 +1225,7 @@ namespace SICRET_PDA
                             }
                             else
                             {
-                                Control.Operation = 14;
+                                Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                                 WindowControl.IrAFlectGroundCards();
                             }
                         }
@@ -1239,7 +1240,7 @@ namespace SICRET_PDA
                         if (dialogresultHand == DialogResult.OK)
                         {
                             ECod.Text = "";
-                            Control.Operation = 14;
+                            Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                             Hide();
                             WindowControl.IrAFlectGroundCards();
                         }
@@ -1249,7 +1250,7 @@ namespace SICRET_PDA
                 {
                     Mensajes.mostrarError(19);
                     ECod.Text = "";
-                    Control.Operation = 14;
+                    Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                     Hide();
                     WindowControl.IrAFlectGroundCards();
                 }
@@ -1258,7 +1259,7 @@ namespace SICRET_PDA
             {
                 Mensajes.mostrarError(1);
                 ECod.Text = "";
-                Control.Operation = 14;
+                Control.Operation = (int)Operation.LOCK_GROUND_CARD;
                 Hide();
                 WindowControl.IrAFlectGroundCards();
             }
@@ -1280,7 +1281,7 @@ namespace SICRET_PDA
                             DialogResult dialogresult = FMensaje.Mostrar(Validador.internationalization.TranslateString("ERROR"), Validador.internationalization.TranslateString("CantRemoveGroundsByLockedBox"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             if (dialogresult == DialogResult.OK)
                             {
-                                Control.Operation = 18;
+                                Control.Operation = (int)Operation.REMOVE_GROUND;
                                 ECod.Text = "";
                                 Hide();
                                 WindowControl.IrAFlectGroundCards();
@@ -1300,7 +1301,7 @@ namespace SICRET_PDA
                             {
                                 // Runs only when the worker did not confirm, so the reading screen
                                 // is requested again.
-                                Control.Operation = 18;
+                                Control.Operation = (int)Operation.REMOVE_GROUND;
                                 WindowControl.IrAFlectGroundCards();
                             }
                         }
@@ -1310,7 +1311,7 @@ namespace SICRET_PDA
                         DialogResult dialogresult = FMensaje.Mostrar(Validador.internationalization.TranslateString("ERROR"), Validador.internationalization.TranslateString("Err_RemoveGround"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                         if (dialogresult == DialogResult.OK)
                         {
-                            Control.Operation = 18;
+                            Control.Operation = (int)Operation.REMOVE_GROUND;
                             ECod.Text = "";
                             Hide();
                             WindowControl.IrAFlectGroundCards();
@@ -1321,7 +1322,7 @@ namespace SICRET_PDA
                 {
                     Mensajes.mostrarError(19);
                     ECod.Text = "";
-                    Control.Operation = 18;
+                    Control.Operation = (int)Operation.REMOVE_GROUND;
                     Hide();
                     WindowControl.IrAFlectGroundCards();
                 }
@@ -1330,7 +1331,7 @@ namespace SICRET_PDA
             {
                 Mensajes.mostrarError(1);
                 ECod.Text = "";
-                Control.Operation = 18;
+                Control.Operation = (int)Operation.REMOVE_GROUND;
                 Hide();
                 WindowControl.IrAFlectGroundCards();
             }
@@ -1366,7 +1367,7 @@ namespace SICRET_PDA
                                 }
                                 else
                                 {
-                                    Control.Operation = 19;
+                                    Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                                     WindowControl.IrAFlectGroundCards();
                                 }
                             }
@@ -1389,7 +1390,7 @@ namespace SICRET_PDA
                 {
                     Mensajes.mostrarError(19);
                     ECod.Text = "";
-                    Control.Operation = 19;
+                    Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                     Hide();
                     WindowControl.IrAFlectGroundCards();
                 }
@@ -1398,7 +1399,7 @@ namespace SICRET_PDA
             {
                 Mensajes.mostrarError(1);
                 ECod.Text = "";
-                Control.Operation = 19;
+                Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
                 Hide();
                 WindowControl.IrAFlectGroundCards();
             }

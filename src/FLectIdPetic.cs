@@ -255,7 +255,7 @@ namespace SICRET_PDA
                 if (Validador.ExistsPetitioner(CodesManager.PetitionerId))
                 {
                     //solicitud de corte
-                    if (Control.Operation == 1)
+                    if (Control.Operation == (int)Operation.CUT)
                     {
                         if (Validador.CheckPetitionerCompany(CodesManager.RequestCode_Cut, CodesManager.PetitionerId))
                         {
@@ -293,7 +293,7 @@ namespace SICRET_PDA
                         }
                     }
                     //solicitud de reposición
-                    else if (Control.Operation == 2) //reponer
+                    else if (Control.Operation == (int)Operation.REPLENISHMENT) //reponer
                     {
                         if (Validador.CheckPetitionerCompany(CodesManager.RequestCode_Replenishment, CodesManager.PetitionerId))
                         {

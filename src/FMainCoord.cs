@@ -816,31 +816,31 @@ namespace SICRET_PDA
         {
             // The operation code tells the box-read screen which action to carry out: 4 opens, 5
             // closes, 6 locks, 7 unlocks temporarily, and 11 ends the lock.
-            Control.Operation = 4;
+            Control.Operation = (int)Operation.OPEN_BOX;
             WindowControl.GoToBoxRead();                                          
         }
 
         private void CloseBox()
         {
-            Control.Operation = 5;
+            Control.Operation = (int)Operation.CLOSE_BOX;
             WindowControl.GoToBoxRead();                                          
         }
 
         private void LockBoxCard()
         {
-            Control.Operation = 6;
+            Control.Operation = (int)Operation.LOCK_BOXCARD;
             WindowControl.GoToBoxRead();                                          
         }
        
         private void UnlockBoxCard()
         {
-            Control.Operation = 7;
+            Control.Operation = (int)Operation.UNLOCK_BOXCARD_A;
             WindowControl.GoToBoxRead();                                          
         }
 
         private void EndLockBoxCard()
         {
-            Control.Operation = 11;
+            Control.Operation = (int)Operation.ENDLOCK_BOXCARD_A;
             WindowControl.GoToBoxRead();                                          
         }
 
@@ -938,25 +938,25 @@ namespace SICRET_PDA
 		{
 			// These codes, 24, 25, 26 and 28, select which subordinate-card action the
 			// check-generation screen performs.
-			Control.Operation = 25;
+			Control.Operation = (int)Operation.CUT_SUBORDINATE_BOXCARD;
 			WindowControl.GoToCheckGeneration();
 		}
 
 		private void miEndSubordinateBoxCard_Click(object sender, System.EventArgs e)
 		{
-			Control.Operation = 26;
+			Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_A;
 			WindowControl.GoToCheckGeneration();
 		}
 
         private void miTemporalReplenishSubordinateBoxCard_Click(object sender, System.EventArgs e)
         {
-            Control.Operation = 28;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE;
             WindowControl.GoToCheckGeneration();
         }
 		
 		private void miEndSubordinateParentGeneration_Click(object sender, System.EventArgs e)
 		{
-			Control.Operation = 24;
+			Control.Operation = (int)Operation.FINISH_SUBORDINATE_PARENT_GENERATION;
 			WindowControl.GoToCheckGeneration();
 		}
 		

@@ -698,7 +698,7 @@ namespace SICRET_PDA
 			case Keys.T:
 				// Operation codes are read by the scanning window that follows, so each entry
 				// point must set Control.Operation before navigating.
-				Control.Operation = 9;
+				Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
 				WindowControl.IrAFLecCodTP();
 				break;
 			case Keys.S:
@@ -748,13 +748,13 @@ namespace SICRET_PDA
 
 		private void miTemporalReplenishment_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 9;
+			Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
 			WindowControl.IrAFLecCodTP();
 		}
 
 		private void miRevertCut_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 16;
+			Control.Operation = (int)Operation.REVERT_CUT;
 			WindowControl.IrAFLecCodTP();
 		}
 
@@ -766,7 +766,7 @@ namespace SICRET_PDA
 
 		private void miAlternativeCutPoint_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 17;
+			Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
 			WindowControl.IrAFLecCodTP();
 		}
 
@@ -775,31 +775,31 @@ namespace SICRET_PDA
 			// This flag must be set before the code-reading window opens so it treats the scanned
 			// point as an alternative cut point.
 			CodesManager.AlternativeCP = true;
-			Control.Operation = 20;
+			Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT;
 			WindowControl.IrAFLecCodTP();
 		}
 
 		private void miCutSubordinateBoxCard_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 25;
+			Control.Operation = (int)Operation.CUT_SUBORDINATE_BOXCARD;
 			WindowControl.GoToCheckGeneration();
 		}
 
 		private void miEndSubordinateBoxCard_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 26;
+			Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_A;
 			WindowControl.GoToCheckGeneration();
 		}
 
 		private void miTemporalReplenishSubordinateBoxCard_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 28;
+			Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE;
 			WindowControl.GoToCheckGeneration();
 		}
 
 		private void miEndSubordinateParentGeneration_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 24;
+			Control.Operation = (int)Operation.FINISH_SUBORDINATE_PARENT_GENERATION;
 			WindowControl.GoToCheckGeneration();
 		}
 
@@ -856,13 +856,13 @@ namespace SICRET_PDA
 
 		private void iniciarCorte()
 		{
-			Control.Operation = 1;
+			Control.Operation = (int)Operation.CUT;
 			WindowControl.IrAFLecCodTP();
 		}
 
 		private void iniciarReposición()
 		{
-			Control.Operation = 2;
+			Control.Operation = (int)Operation.REPLENISHMENT;
 			WindowControl.IrALectCodTColg();
 		}
 
@@ -1149,7 +1149,7 @@ namespace SICRET_PDA
 
 		private void miRecoverCard_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 10;
+			Control.Operation = (int)Operation.RECOVER_CARD;
 			WindowControl.IrAFLecCodTP();
 		}
 
@@ -1198,25 +1198,25 @@ namespace SICRET_PDA
 		{
 			// Grounds and padlocks share one reading window; the operation code (13 add ground, 14
 			// add padlock, 18 remove ground, 19 remove padlock) tells it which action to perform.
-			Control.Operation = 13;
+			Control.Operation = (int)Operation.CUT_GROUND_CARD;
 			WindowControl.IrAFlectGroundCards();
 		}
 
 		private void btnAddPadlock_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 14;
+			Control.Operation = (int)Operation.LOCK_GROUND_CARD;
 			WindowControl.IrAFlectGroundCards();
 		}
 
 		private void btnRemoveGround_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 18;
+			Control.Operation = (int)Operation.REMOVE_GROUND;
 			WindowControl.IrAFlectGroundCards();
 		}
 
 		private void btnRemovePadlock_Click(object sender, EventArgs e)
 		{
-			Control.Operation = 19;
+			Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
 			WindowControl.IrAFlectGroundCards();
 		}
 

@@ -776,7 +776,7 @@ namespace SICRET_PDA
                 case System.Windows.Forms.Keys.T:
                     // The operation code is set before navigating so the code-reading screen knows
                     // which action it is serving.
-                    Control.Operation = 9;
+                    Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
                     WindowControl.IrAFLecCodTP();
                     break;
                 case System.Windows.Forms.Keys.S:
@@ -828,13 +828,13 @@ namespace SICRET_PDA
 
         private void miRevertCut_Click(object sender, System.EventArgs e)
         {
-            Control.Operation = 16;
+            Control.Operation = (int)Operation.REVERT_CUT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void miAlternativeCutPoint_Click(object sender, System.EventArgs e)
         {
-            Control.Operation = 17;
+            Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT;
             WindowControl.IrAFLecCodTP();
         }
 
@@ -843,55 +843,55 @@ namespace SICRET_PDA
             // The alternative cut point flag is set before the operation so the reading screen
             // applies it to this replenishment.
             CodesManager.AlternativeCP = true;
-            Control.Operation = 20;
+            Control.Operation = (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void miAddGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = 13;
+            Control.Operation = (int)Operation.CUT_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void miLockGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = 14;
+            Control.Operation = (int)Operation.LOCK_GROUND_CARD;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void miDeleteGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = 18;
+            Control.Operation = (int)Operation.REMOVE_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void miRemoveLockGround_Click(object sender, EventArgs e)
         {
-            Control.Operation = 19;
+            Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
             WindowControl.IrAFlectGroundCards();
         }
 
         private void miCutSubordinateBoxCard_Click(object sender, EventArgs e)
         {
-            Control.Operation = 25;
+            Control.Operation = (int)Operation.CUT_SUBORDINATE_BOXCARD;
             WindowControl.GoToCheckGeneration();
         }
 
         private void miTemporalReplenishSubordinateBoxCard_Click(object sender, EventArgs e)
         {
-            Control.Operation = 28;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT_SUBORDINATE;
             WindowControl.GoToCheckGeneration();
         }
 
         private void miEndSubordinateBoxCard_Click(object sender, EventArgs e)
         {
-            Control.Operation = 26;
+            Control.Operation = (int)Operation.FINISH_SUBORDINATE_BOXCARD_A;
             WindowControl.GoToCheckGeneration();
         }
 
         private void miEndSubordinateParentGeneration_Click(object sender, EventArgs e)
         {
-            Control.Operation = 24;
+            Control.Operation = (int)Operation.FINISH_SUBORDINATE_PARENT_GENERATION;
             WindowControl.GoToCheckGeneration();
         }
 
@@ -955,13 +955,13 @@ namespace SICRET_PDA
 
         private void iniciarCorte()
         {
-            Control.Operation = 1;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
 
         private void iniciarReposición()
         {
-            Control.Operation = 2;
+            Control.Operation = (int)Operation.REPLENISHMENT;
             WindowControl.IrALectCodTColg();
         }
 
@@ -1286,7 +1286,7 @@ namespace SICRET_PDA
 
         private void miRecoverCard_Click(object sender, EventArgs e)
         {
-            Control.Operation = 10;
+            Control.Operation = (int)Operation.RECOVER_CARD;
             WindowControl.IrAFLecCodTP();
         }
 
@@ -1346,7 +1346,7 @@ namespace SICRET_PDA
 
         private void btnTemporalReplenishment_Click(object sender, EventArgs e)
         {
-            Control.Operation = 9;
+            Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
             WindowControl.IrAFLecCodTP();
         }
 

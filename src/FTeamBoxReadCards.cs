@@ -87,7 +87,7 @@ namespace SICRET_PDA
                                                             
                         if (resultado == DialogResult.OK)
                         {
-                            Control.Operation = 29;
+                            Control.Operation = (int)Operation.CHECK_TEAMBOX_STATUS;
                             this.Close();
                             WindowControl.GoToCheckGeneration();
                         }

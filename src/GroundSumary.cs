@@ -382,7 +382,7 @@ namespace SICRET_PDA
 
 			switch (Control.Operation)
 			{
-				case 13:
+				case (int)Operation.CUT_GROUND_CARD:
 
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
@@ -422,7 +422,7 @@ namespace SICRET_PDA
 					new Sound().Play(Sound.BEEP);
 
 					break;
-				case 14:
+				case (int)Operation.LOCK_GROUND_CARD:
 		
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
@@ -455,7 +455,7 @@ namespace SICRET_PDA
 
 					break;
 
-				case 22:
+				case (int)Operation.LOCK_GROUND_CARD_ONLINE:
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
 					this.EIdPeticionario.Text = CodesManager.PetitionerId;
@@ -482,11 +482,11 @@ namespace SICRET_PDA
 					// Case 22 shows the lock result but saves nothing. It switches Operation to
 					// 14, so the next time the form is activated, case 14 runs and calls
 					// RegisterGround.
-					Control.Operation = 14;
+					Control.Operation = (int)Operation.LOCK_GROUND_CARD;
 
 					break;
 				
-				case 18:
+				case (int)Operation.REMOVE_GROUND:
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
 					this.EIdPeticionario.Text = CodesManager.PetitionerId;
@@ -518,7 +518,7 @@ namespace SICRET_PDA
 
 					break;
 						
-				case 19:
+				case (int)Operation.REMOVE_LOCK_GROUND:
 		
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
@@ -552,7 +552,7 @@ namespace SICRET_PDA
 
 					break;
 
-				case 21:
+				case (int)Operation.REMOVE_LOCK_GROUND_ONLINE:
 					this.ECodBarTarjeta.Text = CodesManager.PetitionerCardCode;
 					this.EIdOperador.Text = Validador.CurrentStaff.PlateNumber;
 					this.EIdPeticionario.Text = CodesManager.PetitionerId;
@@ -578,7 +578,7 @@ namespace SICRET_PDA
 
 					// Case 21 works the same way as case 22. The next activation runs case 19,
 					// which calls RegisterGroundLockRemove.
-					Control.Operation = 19;
+					Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
 
 					break;
 

@@ -623,7 +623,7 @@ namespace SICRET_PDA
         {
             // Operation must be set before navigating, since the next screen is opened with it
             // already in place.
-            Control.Operation = 1;
+            Control.Operation = (int)Operation.CUT;
             WindowControl.IrAFLecCodTP();
         }
 

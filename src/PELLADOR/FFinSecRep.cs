@@ -458,7 +458,7 @@ namespace SICRET_PDA
 			// nothing.
 			switch (Control.Operation)
 			{
-				case 9:
+				case (int)Operation.TEMPORAL_REPLENISHMENT:
 					pbGreenCardTemp.Visible = pbRedCardTemp.Visible = true;
 					pbGreenCard.Visible = pbRedCard.Visible = false;
 					ECodBarTarjeta1.Text = CodesManager.TempRepGreenCardCode;
@@ -475,7 +475,7 @@ namespace SICRET_PDA
 					// delay or exception here happens while the screen is in the foreground.
 					DBManager.GetInstance().RegisterTemporalReplenishment();
 					break;
-				case 2:
+				case (int)Operation.REPLENISHMENT:
 					pbGreenCardTemp.Visible = pbRedCardTemp.Visible = false;
 					pbGreenCard.Visible = pbRedCard.Visible = true;
 					ECodBarTarjeta1.Text = CodesManager.CardCode_Replenishment;
@@ -493,7 +493,7 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 					break;
-				case 20: // Proceso de Reposición Tolva Alternativa
+				case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT: // Proceso de Reposición Tolva Alternativa
 					pbGreenCardTemp.Visible = pbRedCardTemp.Visible = false;
 					pbGreenCard.Visible = pbRedCard.Visible = true;
 					ECodBarTarjeta1.Text = CodesManager.CardCode_Replenishment;
@@ -506,7 +506,7 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 					break;
-				case 16:
+				case (int)Operation.REVERT_CUT:
 					pbGreenCardTemp.Visible = pbRedCardTemp.Visible = false;
 					pbGreenCard.Visible = pbRedCard.Visible = true;
 					ECodBarTarjeta1.Text = CodesManager.CutPointCode_Cut;
@@ -519,7 +519,7 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 					break;
-				case 17: // Proceso de Verificación Tolva Alternativa
+				case (int)Operation.ALTERNATIVE_CUTPOINT: // Proceso de Verificación Tolva Alternativa
 					pbGreenCardTemp.Visible = pbRedCardTemp.Visible = false;
 					pbGreenCard.Visible = pbRedCard.Visible = true;
 					ECodBarTarjeta1.Text = CodesManager.CutPointCode_Cut;
@@ -532,9 +532,9 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 					break;
-				case 18:
+				case (int)Operation.REMOVE_GROUND:
 					break;
-				case 19:
+				case (int)Operation.REMOVE_LOCK_GROUND:
 					break;
 			}
 		}
@@ -552,7 +552,7 @@ namespace SICRET_PDA
 				timer.Enabled = true;
 				return;
 			}
-			if (Control.Operation == 9)
+			if (Control.Operation == (int)Operation.TEMPORAL_REPLENISHMENT)
 			{
 				// The configuration value must equal "True" exactly, including case. Anything
 				// else, such as "true", takes the else branch and sends the operator back to read
@@ -565,15 +565,15 @@ namespace SICRET_PDA
 				else
 				{
 					// Operation 9 is set again so that the next screen starts in the same mode.
-					Control.Operation = 9;
+					Control.Operation = (int)Operation.TEMPORAL_REPLENISHMENT;
 					WindowControl.IrAFLecCodTP();
 					Hide();
 
 				}
 			}
-			else if (Control.Operation == 2)
+			else if (Control.Operation == (int)Operation.REPLENISHMENT)
 			{
-				Control.Operation = 2;
+				Control.Operation = (int)Operation.REPLENISHMENT;
 				// While cards are still pending, the flow goes back to reading the next card.
 				// Otherwise it returns to the main screen. In the branch that goes back to card
 				// reading, this form is not hidden.
@@ -599,13 +599,13 @@ namespace SICRET_PDA
 			// The title is the same for every operation. Only lblMessage depends on the operation,
 			// and for any other operation it keeps the designer text "message".
 			Text = Validador.internationalization.TranslateString("RestoringProcess_End");
-			if (Control.Operation == 2)
+			if (Control.Operation == (int)Operation.REPLENISHMENT)
 				lblMessage.Text = Validador.internationalization.TranslateString("Remove_Green_Body");
-			else if (Control.Operation == 9)
+			else if (Control.Operation == (int)Operation.TEMPORAL_REPLENISHMENT)
 				lblMessage.Text = Validador.internationalization.TranslateString("Can_TempReplenish");
-			else if (Control.Operation == 16)
+			else if (Control.Operation == (int)Operation.REVERT_CUT)
 				lblMessage.Text = Validador.internationalization.TranslateString("Cut_Reverted");
-			else if (Control.Operation == 17)
+			else if (Control.Operation == (int)Operation.ALTERNATIVE_CUTPOINT)
 			{
 				lblMessage.Text = Validador.internationalization.TranslateString("Process_Alternative_Switch_Complete");
 				LPC.Text = Validador.internationalization.TranslateString("Process_Alternative_Switch");
