@@ -12,7 +12,7 @@ using Xunit;
 namespace SICRET_PDA.Tests
 {
     /// <summary>
-    /// Queries (issue 14), from the queries menu (FPrincipalConsultas) as FPrincipalNuevo opens it. Uses
+    /// Queries, from the queries menu (FPrincipalConsultas) as FPrincipalNuevo opens it. Uses
     /// the seed cards 5301 (cut in progress), 5302 and 5303 (5303 depends on 5301 to cut, on 5302 to
     /// replenish, and shares its ground with 5302).
     /// </summary>
