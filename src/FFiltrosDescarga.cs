@@ -2584,20 +2584,20 @@ namespace SICRET_PDA
         private SicretPDAWS.PDACutPointCardDownload DownloadByGenerationCodeScan()
         {
             SicretPDAWS.PDACutPointCardDownload result = new SicretPDAWS.PDACutPointCardDownload();
-            bool generationIsEmpty = false;
+            bool generationCodesAreNotEmpty = false;
 
             try
             {
                 if (this.lstReadGenerations.Items.Count > 0)
                 {
-                    generationIsEmpty = true;
+                    generationCodesAreNotEmpty = true;
 
                     string[] lstReadGenerationsTmp = new string[lstReadGenerations.Items.Count];
                     for (int i = 0; i < lstReadGenerations.Items.Count; i++)
                     {
                         lstReadGenerationsTmp[i] = this.lstReadGenerations.Items[i].Text;
                     }
-                    result = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null, null, null, null, DeviceInfo.GetInstance(), Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true, generationIsEmpty, lstReadGenerationsTmp, false, false);
+                    result = NetHelper.WebService.DownloadCardsToPDA(false, false, false, null, false, null, null, null, null, null, null, DeviceInfo.GetInstance(), Validador.CurrentStaff.Id, Validador.CurrentPlant.Id, true, generationCodesAreNotEmpty, lstReadGenerationsTmp, false, false);
                     return result;
                 }
                 else

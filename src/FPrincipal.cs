@@ -712,7 +712,6 @@ namespace SICRET_PDA
                 {
                     // If building the icon fails, the user sees the error and the icon falls back
                     // to the disconnected Ethernet image.
-                    string exxx = ex.Message;
                     FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message.ToString(), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                     pictureCon.Image = new Bitmap(Properties.Resources.net_off);
                 }

@@ -77,12 +77,12 @@ namespace SICRET_PDA
         {
             MD5 md5 = MD5.Create();
 
-            byte[] clearData = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(clear));
+            byte[] hashData = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(clear));
 
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            for (int i = 0; i < clearData.Length; i++)
+            for (int i = 0; i < hashData.Length; i++)
             {
-                builder.AppendFormat(Control.MyCultureInfo, "{0:x2}", clearData[i]);
+                builder.AppendFormat(Control.MyCultureInfo, "{0:x2}", hashData[i]);
             }
 
             return builder.ToString();

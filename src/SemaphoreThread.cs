@@ -272,24 +272,24 @@ namespace SICRET_PDA
                 if (pendentUpdateCardToBringBack != null && pendentUpdateCardToBringBack.Length > 0)
                 {
                     //viene de atender una CardInBox y se encuentran en estado BringBack
-                    bool boolRetornaVendidas;
+                    bool cardsReturned;
                     // Si el staff es nulo, es que se ha tratado de una salida de PDA. En ese caso, no se ha
                     // validado ninguna matricula y el valor es irrelevante
                     if (Validador.CurrentStaff != null)
                     {
                         // Without a staff member the plate argument is an empty string; the
                         // existing comment says the value does not matter in that case.
-                        boolRetornaVendidas = NetHelper.WebService.ReturnCards(pendentUpdateCardToBringBack, 
+                        cardsReturned = NetHelper.WebService.ReturnCards(pendentUpdateCardToBringBack, 
                         Logic.DeviceInfo.GetInstance(), Validador.CurrentStaff.PlateNumber);
                     }
                     else
                     {
-                        boolRetornaVendidas = NetHelper.WebService.ReturnCards(pendentUpdateCardToBringBack, Logic.DeviceInfo.GetInstance(),"");
+                        cardsReturned = NetHelper.WebService.ReturnCards(pendentUpdateCardToBringBack, Logic.DeviceInfo.GetInstance(),"");
                     }
 
                     // Local bring-back records are removed only when the server returns true;
                     // otherwise they are sent again next cycle.
-                    if (boolRetornaVendidas)
+                    if (cardsReturned)
                     {
                         //se eliminan las tarjetas de la lista o se cambia el estado
                         DBManager.GetInstance().DeleteChangedCardToBringBack(pendentUpdateCardToBringBack);
