@@ -159,8 +159,7 @@ namespace SICRET_PDA
         {
 
             IntPtr phRil = System.IntPtr.Zero;
-            IntPtr hrCmdID = System.IntPtr.Zero;
-            hrCmdID = RIL.RIL_Initialize(1, cellTowerCallback, null, 0, 0, out phRil);
+            IntPtr hrCmdID = RIL.RIL_Initialize(1, cellTowerCallback, null, 0, 0, out phRil);
 
             // Any nonzero result from RIL_Initialize is treated as failure.
             if (hrCmdID != System.IntPtr.Zero)
@@ -203,8 +202,7 @@ namespace SICRET_PDA
             IntPtr phRil = System.IntPtr.Zero;
             try
             {
-                    IntPtr hrCmdID = System.IntPtr.Zero;
-                    hrCmdID = RIL.RIL_Initialize(1, signalQualityCallback, null, 0, 0, out phRil);
+                    IntPtr hrCmdID = RIL.RIL_Initialize(1, signalQualityCallback, null, 0, 0, out phRil);
                     hrCmdID = RIL.RIL_GetSignalQuality(phRil);
                     if (whSignalQuality.WaitOne(5000, false))
                     {

@@ -459,7 +459,7 @@ namespace SICRET_PDA
                                 string query = "SELECT count(1) " +
                                     "FROM Card " +
                                     "WHERE rtrim(code) LIKE '" + CodesManager.RequestCode_Replenishment.Substring(0, CodesManager.RequestCode_Replenishment.Length - 1).Replace("'", "''") + "_'";
-                                int cardCodesLikeCount = (int)DBManager.GetInstance().ExecuteScalar(query);
+                                int cardCodesLikeCount = DBManager.GetInstance().ExecuteScalar(query);
 
                                 // Any count other than exactly one, including zero or several
                                 // matches, falls through to the generic "card not found" error.

@@ -636,7 +636,7 @@ namespace SICRET_PDA
 			}
 			catch (Exception ex)
 			{
-				FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message.ToString(), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
+				FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message, MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
 				// On failure the Ethernet-off icon is shown so the screen does not keep showing a
 				// stale "connected" image.
 				this.pictureCon.Image = Resources.net_off;

@@ -712,7 +712,7 @@ namespace SICRET_PDA
                 {
                     // If building the icon fails, the user sees the error and the icon falls back
                     // to the disconnected Ethernet image.
-                    FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message.ToString(), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
+                    FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message, MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                     pictureCon.Image = new Bitmap(Properties.Resources.net_off);
                 }
             }

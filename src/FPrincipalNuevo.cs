@@ -229,7 +229,7 @@ namespace SICRET_PDA
                 catch (Exception ex)
                 {
                     string errorMsg = ex.Message;
-                    FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message.ToString(), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
+                    FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), ex.Message, MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                     pictureCon.Image = Properties.Resources.net_off;
                 }
             }

@@ -106,7 +106,7 @@ namespace SICRET_PDA
 				}
 
 				XmlNode node = lst[0];
-				this.Type = (MessageType)Int32.Parse(((XmlNode)node.Attributes["type"]).Value);
+				this.Type = (MessageType)Int32.Parse(node.Attributes["type"].Value);
 
 				if (node.HasChildNodes)
 				{

@@ -161,8 +161,7 @@ namespace SICRET_PDA
                                     // their own and jump to the outer catch.
                                     try
                                     {
-                                        SicretPDAWS.PDACardsCode_Box[] PDACardsCode_BoxArr = new PDACardsCode_Box[] { };
-                                        PDACardsCode_BoxArr = NetHelper.WebService.UpdateBoxInCard(Logic.DeviceInfo.GetInstance());
+                                        SicretPDAWS.PDACardsCode_Box[] PDACardsCode_BoxArr = NetHelper.WebService.UpdateBoxInCard(Logic.DeviceInfo.GetInstance());
                                         DBManager.GetInstance().SaveCardsInBox(PDACardsCode_BoxArr);
                                     }
                                     catch (Exception ex)
@@ -180,13 +179,11 @@ namespace SICRET_PDA
                                         //viene de atender una CardInBox y se encuentran en estado BringBack
                                         ReturnCards();
                                     }
-                                    PDACardDependenciesUpdate cardsToCheck = new PDACardDependenciesUpdate();
-                                    cardsToCheck = NetHelper.WebService.CheckActionsOfPDACards(
+                                    PDACardDependenciesUpdate cardsToCheck = NetHelper.WebService.CheckActionsOfPDACards(
                                         DBManager.GetInstance().GetAllCardsIdsToCheckDependencies()
                                         );
                                     DBManager.GetInstance().UpdateCardDependenciesWithActions(cardsToCheck);
-                                    PDABoxUpdate[] updateBoxes = new PDABoxUpdate[] { };
-                                    updateBoxes = NetHelper.WebService.UpdateBoxStatus(Logic.DeviceInfo.GetInstance());
+                                    PDABoxUpdate[] updateBoxes = NetHelper.WebService.UpdateBoxStatus(Logic.DeviceInfo.GetInstance());
                                     DBManager.GetInstance().UpdateBoxes(updateBoxes);
                                     long[] cardsToDelete = NetHelper.WebService.GetStolenCardsByPDA(
                                     Logic.DeviceInfo.GetInstance().UUID);

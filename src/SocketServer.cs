@@ -72,7 +72,7 @@ namespace SICRET_PDA
                                 TcpClient clientSocket = tcpListener.AcceptTcpClient();
                                 Byte[] bytesFrom = new Byte[2048];
                                 NetworkStream networkStream = clientSocket.GetStream();
-                                networkStream.Read(bytesFrom, 0, (int)bytesFrom.Length);
+                                networkStream.Read(bytesFrom, 0, bytesFrom.Length);
                                 SocketHelper sockHelp = new SocketHelper();
                                 sockHelp.processMsg(clientSocket, networkStream, bytesFrom);
 

@@ -39,7 +39,7 @@ namespace SICRET_PDA{
         public UT_Internationalization(System.Globalization.CultureInfo culture)
         {
             // Analizar el idioma del sistema y establecerlo.
-            String sculture = culture.Name.ToString().Replace("-", "_");
+            String sculture = culture.Name.Replace("-", "_");
 
             AvailableLanguages language;
             try
