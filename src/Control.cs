@@ -129,7 +129,7 @@ namespace SICRET_PDA
         /// </summary>
         public static void ShowReplenishmentHighlightsWindow()
         {
-            int backgroundColor = 0;
+            int backgroundColor = FFinSecRep.BACKGROUND_COLOR_GRAY;
 
             if ("True".Equals(DBManager.GetInstance().GetConfigurationBy("PDAReplenishmentWindows", "desktopConfig", Validador.CurrentPlant.Id).Value))
             {
@@ -138,18 +138,18 @@ namespace SICRET_PDA
             }
             else
             {
-                backgroundColor = 2;
+                backgroundColor = FFinSecRep.BACKGROUND_COLOR_GREEN;
             }
 
             WindowControl.IrAFinReposicion(backgroundColor);
 
-            if (backgroundColor == 2)
+            if (backgroundColor == FFinSecRep.BACKGROUND_COLOR_GREEN)
                 WindowControl.SetTimeOutFinReposicion(1500);
         }
 
         public static void ShowTemporalReplenishmentHighlightsWindow()
         {
-            int backgroundColor = 0;
+            int backgroundColor = FFinSecRep.BACKGROUND_COLOR_GRAY;
 
             if ("True".Equals(DBManager.GetInstance().GetConfigurationBy("PDAReplenishmentWindows", "desktopConfig", Validador.CurrentPlant.Id).Value))
             {
@@ -159,12 +159,12 @@ namespace SICRET_PDA
             }
             else
             {
-                backgroundColor = 2;
+                backgroundColor = FFinSecRep.BACKGROUND_COLOR_GREEN;
             }
 
             WindowControl.IrAFinReposicion(backgroundColor);
 
-            if (backgroundColor == 2)
+            if (backgroundColor == FFinSecRep.BACKGROUND_COLOR_GREEN)
                 WindowControl.SetTimeOutFinReposicion(1500);
         }
 
@@ -173,13 +173,13 @@ namespace SICRET_PDA
         /// </summary>
         public static void ShowRevertCutPointHighlightsWindow()
         {
-            int backgroundColor = 4;
+            int backgroundColor = FFinSecRep.BACKGROUND_COLOR_BLUE;
             WindowControl.IrAFinReposicion(backgroundColor);
         }
 
         public static void ShowAlternativeCutPointHighlightsWindow()
         {
-            int backgroundColor = 5;
+            int backgroundColor = FFinSecRep.BACKGROUND_COLOR_BLACK;
             WindowControl.IrAFinReposicion(backgroundColor);
         }
 
@@ -190,16 +190,16 @@ namespace SICRET_PDA
         private static int GetBackgroundColorForReplenishmentHighlights(string cardCode)
         {
            // Configurar el color en que se iluminarš la ventana de finReposicion
-           int backgroundColor = 1;
+           int backgroundColor = FFinSecRep.BACKGROUND_COLOR_YELLOW;
 
             try
             {
                 if (NetHelper.GetAndCheckSignalStrength() && NetHelper.CheckForInternetConnection())
                 {
                     if (NetHelper.WebService.UniqueCardInCutPoint(cardCode))
-                        backgroundColor = 2; //verde
+                        backgroundColor = FFinSecRep.BACKGROUND_COLOR_GREEN; //verde
                     else
-                        backgroundColor = 3; //amarillo
+                        backgroundColor = FFinSecRep.BACKGROUND_COLOR_RED;
                 }
             }
             catch (Exception ex)

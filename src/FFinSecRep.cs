@@ -354,7 +354,7 @@ namespace SICRET_PDA
 			// square and the plain message label.
 			switch (m_color)
 			{
-				case 1:
+				case BACKGROUND_COLOR_YELLOW:
 					Font fontSize = new Font("Arial", 9, FontStyle.Bold);
 					BackColor = Color.FromArgb(254, 232, 130);
 					pnlController.BackColor = Color.FromArgb(254, 232, 130);
@@ -373,7 +373,7 @@ namespace SICRET_PDA
 					pictureBox1.Visible = true;
 					pictureBox6.Visible = false;
 					break;
-				case 2:
+				case BACKGROUND_COLOR_GREEN:
 					BackColor = Color.FromArgb(70, 163, 57);
 					pnlController.BackColor = Color.FromArgb(70, 163, 57);
 					pnlReLocation.BackColor = Color.FromArgb(70, 163, 57);
@@ -389,7 +389,7 @@ namespace SICRET_PDA
 					pictureBox1.Visible = true;
 					pictureBox6.Visible = false;
 					break;
-				case 3:
+				case BACKGROUND_COLOR_RED:
 					var fontSize3 = new Font("Arial", 10, FontStyle.Bold);
 					BackColor = Color.FromArgb(160, 61, 56);
 					pnlController.BackColor = Color.FromArgb(160, 61, 56);
@@ -408,7 +408,7 @@ namespace SICRET_PDA
 					pictureBox1.Visible = true;
 					pictureBox6.Visible = false;
 					break;
-				case 4:
+				case BACKGROUND_COLOR_BLUE:
 					BackColor = Color.FromArgb(100, 149, 237);
 					pnlController.BackColor = Color.FromArgb(100, 149, 237);
 					pnlReLocation.BackColor = Color.FromArgb(100, 149, 237);
@@ -424,7 +424,7 @@ namespace SICRET_PDA
 					pictureBox1.Visible = true;
 					pictureBox6.Visible = false;
 					break;
-				case 5:  // Se detecta pase con exito de tolva alternativa, a permitir el corte
+				case BACKGROUND_COLOR_BLACK:  // Se detecta pase con exito de tolva alternativa, a permitir el corte
 					BackColor = Color.FromArgb(65, 65, 65);
 					pnlController.BackColor = Color.FromArgb(65, 65, 65);
 					pnlReLocation.BackColor = Color.FromArgb(65, 65, 65);

@@ -38,9 +38,9 @@ namespace SICRET_PDA
             {
                 // Any type other than POWER_OFF plays the restore sound.
                 byte[] CortRep = (type == Sound.POWER_OFF ? Local.Audio.CorteEva1 : Local.Audio.reposicionEva1);
-                // 0x04 plays from memory and 0x01 returns at once. The byte array must stay alive
+                // SND_MEMORY plays from memory and SND_ASYNC returns at once. The byte array must stay alive
                 // while the sound plays, because playback keeps reading it.
-                PlaySound(CortRep, IntPtr.Zero, 0x04u | 0x01u);
+                PlaySound(CortRep, IntPtr.Zero, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));
             }
             catch (Exception e)
             {
@@ -54,9 +54,9 @@ namespace SICRET_PDA
         {
             try
             {
-                // 0x00020001 is a file name played without waiting, so a second call cuts off the
+                // SND_FILENAME | SND_ASYNC is a file name played without waiting, so a second call cuts off the
                 // first sound.
-                PlaySound(nombre_fichero, IntPtr.Zero, 0x00020001);
+                PlaySound(nombre_fichero, IntPtr.Zero, (int)(PlaySoundFlags.SND_FILENAME | PlaySoundFlags.SND_ASYNC));
 
             }
             catch (Exception e)
