@@ -171,31 +171,31 @@ namespace SICRET_PDA
         {
             switch (status)
             {
-                case 1:
+                case (int)GenerationStatus.UNDEFINED:
                     return Validador.internationalization.TranslateString("GenerationStatus_UNDEFINED");
-                case 2:
+                case (int)GenerationStatus.WITH_PROCEDURES:
                     return Validador.internationalization.TranslateString("GenerationStatus_WITH_PROCEDURES");
-                case 3:
+                case (int)GenerationStatus.STARTED:
                     return Validador.internationalization.TranslateString("GenerationStatus_STARTED");
-                case 4:
+                case (int)GenerationStatus.REJECTED:
                     return Validador.internationalization.TranslateString("GenerationStatus_REJECTED");
-                case 5:
+                case (int)GenerationStatus.FINISHED:
                     return Validador.internationalization.TranslateString("GenerationStatus_FINISHED");
-                case 6:
+                case (int)GenerationStatus.PARTIAL_CUT:
                     return Validador.internationalization.TranslateString("GenerationStatus_PARTIAL_CUT");
-                case 7:
+                case (int)GenerationStatus.BOX_LOCK_PENDING:
                     return Validador.internationalization.TranslateString("GenerationStatus_BOX_LOCK_PENDING");
-                case 8:
+                case (int)GenerationStatus.CUT:
                     return Validador.internationalization.TranslateString("GenerationStatus_CUT");
-                case 9:
+                case (int)GenerationStatus.CAN_REPLENISH:
                     return Validador.internationalization.TranslateString("GenerationStatus_CAN_REPLENISH");
-                case 10:
+                case (int)GenerationStatus.PARTIAL_REPLENISH:
                     return Validador.internationalization.TranslateString("GenerationStatus_PARTIAL_REPLENISH");
-                case 11:
+                case (int)GenerationStatus.CUT_WITHOUT_GROUNDS:
                     return Validador.internationalization.TranslateString("GenerationStatus_CUT_WITHOUT_GROUNDS");
-                case 12:
+                case (int)GenerationStatus.REMOVING_GROUNDS:
                     return Validador.internationalization.TranslateString("GenerationStatus_REMOVING_GROUNDS");
-                case 13:
+                case (int)GenerationStatus.GROUNDS_REMOVED:
                     return Validador.internationalization.TranslateString("GenerationStatus_GROUNDS_REMOVED");
                 default:
                     return "";
