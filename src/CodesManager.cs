@@ -1137,7 +1137,7 @@ namespace SICRET_PDA
             {
 
                 // Only box cards in status 0 or 1 that belong to the selected box can be locked.
-                int cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + 1 + " or status=" + 0 + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
+                int cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + (int)BoxCardStatus.UNLOCKED + " or status=" + (int)BoxCardStatus.INITIAL + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
                 if (cardsInBox > 0)
                 {
                     // The accepted code is stored in RequestCode_Cut, which the green-body check
@@ -1156,9 +1156,9 @@ namespace SICRET_PDA
                     PDABoxCard card = man.GetBoxCardBySequence(seq);
                     if (card != null && card.Code != null)
                     {
-                        if (card.Status.Equals(2))
+                        if (card.Status.Equals((int)BoxCardStatus.LOCKED))
                             FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardCantLock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
-                        else if (card.Status.Equals(3))
+                        else if (card.Status.Equals((int)BoxCardStatus.FINISHED))
                             FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardEndLocked"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                         else if (card.BoxId != DBManager.GetInstance().GetBoxByName(BoxCode).Id)
                         {
@@ -1192,11 +1192,11 @@ namespace SICRET_PDA
                 // status 2 or 1.
                 if (Control.Operation == (int)Operation.UNLOCK_BOXCARD_A)
                 {
-                    cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + 2 + " or status=" + 3 + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
+                    cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + (int)BoxCardStatus.LOCKED + " or status=" + (int)BoxCardStatus.FINISHED + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
                 }
                 else
                 {
-                    cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + 2 + " or status=" + 1 + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
+                    cardsInBox = DBManager.GetInstance().ExecuteScalar("SELECT count(1) from BoxCard where code='" + EscapeSqlValue(readingCode) + "' and (status=" + (int)BoxCardStatus.LOCKED + " or status=" + (int)BoxCardStatus.UNLOCKED + ") and boxid in (select id from box where name='" + EscapeSqlValue(BoxCode) + "')");
                 }
 
                 if (cardsInBox > 0)
@@ -1214,7 +1214,7 @@ namespace SICRET_PDA
                     PDABoxCard card = man.GetBoxCardBySequence(seq);
                     if (card != null && card.Code != null)
                     {
-                        if (card.Status.Equals(0))
+                        if (card.Status.Equals((int)BoxCardStatus.INITIAL))
                         {
                             FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardGenCantUnlock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                         }
@@ -1225,7 +1225,7 @@ namespace SICRET_PDA
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardCantEndLock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                             else
                             {
-                                if (card.Status.Equals(1))
+                                if (card.Status.Equals((int)BoxCardStatus.UNLOCKED))
                                     FMensaje.Mostrar(Validador.internationalization.TranslateString("Error"), Validador.internationalization.TranslateString("BoxCardCantUnlock"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Hand);
                                 else if (card.BoxId != DBManager.GetInstance().GetBoxByName(BoxCode).Id)
                                 {

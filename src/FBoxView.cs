@@ -795,13 +795,13 @@ namespace SICRET_PDA
         {
             // Card status codes 0–3 map to translated labels; any other code shows a single space.
             return "BC.code code, " +
-                "(CASE BC.status WHEN " + 2 +
+                "(CASE BC.status WHEN " + (int)BoxCardStatus.LOCKED +
                 " THEN '" + Validador.internationalization.TranslateString("BoxCardStatus_LOCKED") +
-                "' WHEN " + 1 +
+                "' WHEN " + (int)BoxCardStatus.UNLOCKED +
                 " THEN '" + Validador.internationalization.TranslateString("BoxCardStatus_UNLOCKED") +
-                "' WHEN " + 0 +
+                "' WHEN " + (int)BoxCardStatus.INITIAL +
                 " THEN '" + Validador.internationalization.TranslateString("BoxCardStatus_INITIAL") +
-                "' WHEN " + 3 +
+                "' WHEN " + (int)BoxCardStatus.FINISHED +
                 " THEN '" + Validador.internationalization.TranslateString("BoxCardStatus_FINISHED") +
                 "' ELSE ' ' END) boxCardStatus, " +
                 "(CASE B.[open] WHEN 1 THEN '" + Validador.internationalization.TranslateString("BoxStatus_OPEN") +

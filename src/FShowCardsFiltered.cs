@@ -140,7 +140,7 @@ namespace SICRET_PDA
                 // 10-character code gives offsets 4 through 7. It throws when a code is shorter
                 // than 6 characters.
                 codigo = c.Code.Substring(c.Code.Length-6, 4);
-                if (2 == c.Status) {
+                if ((int)BoxCardStatus.LOCKED == c.Status) {
                     codigo += " - " + Validador.internationalization.TranslateString("BoxCardStatus_LOCKED");
                 }
                 item = new ListViewItem(codigo);
