@@ -9,6 +9,7 @@ using Validator = SICRET_PDA.Validador;
 using Control = SICRET_PDA.Control;
 
 using SICRET_PDA.SicretPDAWS;
+using SICRET_PDA.Constants;
 using SICRET_PDA.DB;
 using SICRET_PDA.Model.Constants;
 using SICRET_PDA.Modules.Barcoding;
@@ -45,7 +46,7 @@ namespace SICRET_PDA
                 /// picked, 1 for "Falta Placa" (no plate), 2 for "Placa Deteriorada" (damaged
                 /// plate). See ManualCPReasonCheck.
                 /// </summary>
-                private int m_manualCPReason = 0;
+                private int m_manualCPReason = ManualCPReasons.NONE;
 
                 /// <summary>
                 /// Expected code for manual entry. btnEdit_Click sets it from the current
@@ -488,7 +489,7 @@ namespace SICRET_PDA
                                                                 // Every mismatch is logged as a scan event before
                                                                 // the error is shown, so a failed read leaves a
                                                                 // record even if the operator cancels.
-                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_CUT, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_CUT, CodesManager.CutPointCode_Cut, CodesManager.RequestCode_Cut, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
 
                                                                 Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 Logger.GetInstance().WriteErrorLog("Error leyendo Puntos de Corte.Cods no coinciden Corte. Leído: " + CodesManager.CutPointBarcode + " a cortar: " + CodesManager.CutPointCode_Cut);
@@ -510,7 +511,7 @@ namespace SICRET_PDA
                                                         }
                                                         else
                                                         {
-                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_TEMPORAL, CodesManager.TempRepCutPointCode, CodesManager.TempRepActualCardCode, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_TEMPORAL, CodesManager.TempRepCutPointCode, CodesManager.TempRepActualCardCode, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
                                                                 FMensaje.Mostrar(
                                                                                 Validador.internationalization.TranslateString("ERROR"),
                                                                                 Validador.internationalization.TranslateString("Err_ScannerReading_CodesDoNotMatch"),
@@ -544,11 +545,11 @@ namespace SICRET_PDA
                                                         {
                                                                 if (!CodesManager.AlternativeCP)
                                                                 {
-                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
                                                                 }
                                                                 else
                                                                 {
-                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.AlternativeCutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.AlternativeCutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
                                                                 }
 
                                                                 Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
@@ -576,7 +577,7 @@ namespace SICRET_PDA
                                                         }
                                                         else
                                                         {
-                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Replenishment, CodesManager.RequestCode_Replenishment, null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
                                                                 Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
                                                                 WindowControl.IrALectCodTPC();
@@ -594,7 +595,7 @@ namespace SICRET_PDA
                                                         {
                                                                 // The card code logged here is taken from the code
                                                                 // that was read, not from a stored request code.
-                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, 0, 0, CodesManager.HasScannedPreviously);
+                                                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_BADSCAN_REPLENISHMENT, CodesManager.CutPointCode_Cut, CodesManager.GetCardCodeFromReadCardCode(readCode), null, null, ReadType.CUTPOINT, ManualCPReasons.NONE, CodesManager.HasScannedPreviously);
 
                                                                 Mensajes.mostrarError(Mensajes.CodsNoCoinciden);
                                                                 ECodTP.Text = "";
@@ -856,25 +857,25 @@ namespace SICRET_PDA
                                 switch (Control.Operation)
                                 {
                                     case (int)Operation.CUT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_CUT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_CUT, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.REPLENISHMENT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.TEMPORAL_REPLENISHMENT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_TEMPORAL, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_TEMPORAL, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.ALTERNATIVE_CUTPOINT_REPLENISHMENT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE_REPLENISHMENT, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.ALTERNATIVE_CUTPOINT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_ALTERNATIVE, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.REVERT_CUT:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.REVERT_CUT, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.REVERT_CUT, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.LOCK_GROUND_CARD:
-                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.LOCK_GROUND, m_actualCode, CodesManager.CardCode,null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                        DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.LOCK_GROUND, m_actualCode, CodesManager.CardCode,null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                                         break;
                                     case (int)Operation.TEMPORAL_REPLENIHSMENT_GROUND_CARD: break;
                                 }
@@ -907,7 +908,7 @@ namespace SICRET_PDA
                                 // Navigation happens first; the manual control-digit event is
                                 // logged after ReadCode returns.
                                 ReadCode(m_actualCode);
-                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CONTROL_CODE_USED, m_actualCode, CodesManager.CardCode, null, null, 0, m_manualCPReason, CodesManager.HasScannedPreviously);
+                                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CONTROL_CODE_USED, m_actualCode, CodesManager.CardCode, null, null, ReadType.CUTPOINT, m_manualCPReason, CodesManager.HasScannedPreviously);
                         }
                         else
                         {
@@ -1154,11 +1155,11 @@ namespace SICRET_PDA
 
                         if (rbWithoutPlaque.Checked)
                         {
-                                m_manualCPReason = 1;
+                                m_manualCPReason = ManualCPReasons.WITHOUTPLAQUE;
                         }
                         else if (rbDeterioratedPlaque.Checked)
                         {
-                                m_manualCPReason = 2;
+                                m_manualCPReason = ManualCPReasons.DETERIORATEDPLAQUE;
                         }
 
                 }
