@@ -310,13 +310,13 @@ namespace SICRET_PDA
             else
                 revert = cardStatus == 3 || cardStatus == 4;
 
-            if (cardToRevert.BoxId.HasValue)
+            if (revert && cardToRevert.BoxId.HasValue)
             {
                 PDABox box = DBManager.GetInstance().GetBoxById(Convert.ToInt32(cardToRevert.BoxId));
                 if (box != null)
                 {
-                    // When the card has a box found locally, the result is taken from box.Open
-                    // alone and replaces the status check above.
+                    // A card in the right status whose box is found locally may be reverted only
+                    // while that box is open.
                     revert = box.Open;
                     if (!revert)
                     {
@@ -371,7 +371,8 @@ namespace SICRET_PDA
                     }
                     catch (Exception exc)
                     {
-                        // On an exception, revert keeps the value it held before the server call.
+                        // Without the server's answer the revert is refused, as without a connection.
+                        revert = false;
                         Logger.GetInstance().WriteErrorLog(exc, "CodesManager-->CanRevert");
                     }
                 }
@@ -601,8 +602,9 @@ namespace SICRET_PDA
                 }
                 catch (Exception exc)
                 {
-                    // An exception from the server call falls through to true.
+                    // Without the server's answer the replenishment is refused.
                     Logger.GetInstance().WriteErrorLog(exc, "CodesManager-->AreAllSharedCardsReplenishOrReadyForReplenish");
+                    return false;
                 }
             }
 

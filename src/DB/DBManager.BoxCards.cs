@@ -536,12 +536,12 @@ namespace SICRET_PDA.DB
             {
                 while (reader.Read() && reader.HasRows)
                 {
+                    // CardsInBox holds cardCode, boxId, cardStatus and hasGround, in that order.
                     PDABoxCard boxCard = new PDABoxCard();
-                    boxCard.Id = reader.GetInt64(0);
-                    boxCard.Code = reader.GetString(1);
-                    boxCard.PlantId = reader.GetInt32(2);
-                    boxCard.Status = reader.GetInt32(3);
-                    boxCard.BoxId = reader.GetInt32(4);
+                    boxCard.Code = reader.GetString(0);
+                    boxCard.PlantId = Validador.CurrentPlant.Id;
+                    boxCard.Status = reader.GetInt32(2);
+                    boxCard.BoxId = reader.GetInt32(1);
                     localCardsInBox.Add(boxCard);
                 }
             }

@@ -100,6 +100,7 @@ namespace SICRET_PDA.Tests
             {
                 Assert.Equal(2, Count("SELECT COUNT(*) FROM BOXCARD WHERE BOXID = 1"));
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM CARDSINBOX WHERE BOXID = 1 AND CARDCODE = 'C00000005003CPB00101'"));
+                Assert.Contains(DBManager.GetInstance().GetCardsInCardsInBox("CJ-0000001"), c => c.Code == "C00000005003CPB00101" && c.BoxId == 1);
                 Assert.NotNull(Shown<FMainCoord>());
             });
             Assert.True(NetHelper.WebService.ConfirmBoxes(new[] { 1 }));
@@ -184,6 +185,19 @@ namespace SICRET_PDA.Tests
             ReadBox("scLock_Click", "CJ-0000002");
             Assert.Contains(Validador.internationalization.TranslateString("BoxMustBeCloseToLock"), TestEnv.Messages);
             TestEnv.UI(delegate { Assert.Null(Shown<FLectCodTP>()); });
+        }
+
+        [Fact]
+        public void ACardInAnOpenBoxIsNotRevertedFromAStatusThatRefusesIt()
+        {
+            Download("CJ-0000002");
+            TestEnv.UI(delegate
+            {
+                TestEnv.Messages.Clear();
+                SicretPDAWS.PDACard printed = new SicretPDAWS.PDACard { Id = 5006, Code = "C00000005006CPA00101", Status = SicretPDAWS.PDACard.CardStatus.PRINTED, BoxId = 2 };
+                Assert.False(CodesManager.CanRevert(printed.Code, printed));
+                Assert.Equal(new[] { TestEnv.Text("CardRevertWrongStatus") }, TestEnv.Messages);
+            });
         }
 
         [Fact]
