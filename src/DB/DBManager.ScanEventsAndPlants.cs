@@ -88,12 +88,15 @@ namespace SICRET_PDA.DB
                     command.Parameters[2].Value = Validador.CurrentStaff.Name;
                     command.Parameters[3].Value = Validador.CurrentStaff.PlateNumber;
 
-                    // The cut point is resolved from the card code, not from cutpointCode, so a
-                    // cut point scan with no card stores a null cut point even when cutpointCode
-                    // was given.
-                    if (cutpointCode == null || cardCode == null)
+                    // The cut point is resolved from the card code when there is one, and from
+                    // cutpointCode for a cut point scan with no card.
+                    if (cutpointCode == null)
                     {
                         command.Parameters[4].Value = DBNull.Value;
+                    }
+                    else if (cardCode == null)
+                    {
+                        command.Parameters[4].Value = GetCutPointIdByCode(cutpointCode);
                     }
                     else
                     {

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using SICRET_PDA.Constants;
 using SICRET_PDA.DB;
 using SICRET_PDA.Logic;
+using SICRET_PDA.Model.Constants;
 using SICRET_PDA.SicretPDAWS;
 using Xunit;
 
@@ -43,6 +45,21 @@ namespace SICRET_PDA.Tests
                 SemaphoreThread.GetInstance().DelegateInvoke(null);
 
                 Assert.Equal(SemaphoreStatus.GREEN, DBManager.GetInstance().GetSemaphoreStatus());
+            });
+        }
+
+        [Fact]
+        public void ACutPointScanWithoutCardRecordsItsCutPoint()
+        {
+            Assert.Equal(0, TestEnv.Login("1001", "1111"));
+            TestEnv.DownloadCard("C00000005011CPB00101");
+            TestEnv.UI(delegate
+            {
+                long cutPoint = DBManager.GetInstance().GetCutPointIdByCode("CPB001");
+                string recorded = "SELECT COUNT(*) FROM LogScanEvents WHERE cutpointId = " + cutPoint;
+                int before = DBManager.GetInstance().ExecuteScalar(recorded);
+                DBManager.GetInstance().RegisterLogScanEvent(ScanEventType.CUTPOINT_CODE_CUT, "CPB001", null, null, null, ReadType.CUTPOINT, 0, false);
+                Assert.Equal(before + 1, DBManager.GetInstance().ExecuteScalar(recorded));
             });
         }
 
