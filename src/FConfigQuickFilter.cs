@@ -317,11 +317,14 @@ namespace SICRET_PDA
         {
             InitializeComponent();
             ActivityMonitor.NotifyAction();
-            // The energy cache must be filled before LoadConfiguration, which resolves stored ids
-            // against it.
+            // The energy and location caches must be filled before LoadConfiguration, which
+            // resolves stored ids and names against them. The locations come from the server.
             m_cachedEnergies = new List<PDASupplyType>(
             DBManager.GetInstance().GetAllSupplyTypes());
             PDAPlant currentPlant = Validador.CurrentPlant;
+            m_cachedFunctionalLocations = new List<FunctionalLocation>();
+            if (NetHelper.GetAndCheckSignalStrength() && NetHelper.CheckForInternetConnection())
+                m_cachedFunctionalLocations.AddRange(NetHelper.WebService.GetAllFunctionalLocationWithRequestByPlant(currentPlant));
             LoadConfiguration();
             AplicarLocalización();
         }

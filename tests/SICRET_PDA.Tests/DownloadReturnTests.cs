@@ -66,6 +66,19 @@ namespace SICRET_PDA.Tests
         }
 
         [Fact]
+        public void TheQuickFilterSettingsOpenWithTheirSavedLocation()
+        {
+            TestEnv.Login("1001", "1111");
+            TestEnv.UI(delegate
+            {
+                DBManager.GetInstance().SaveConfigurations(new[] { new Configuration { Key = "functional", Value = "CN-TUR" } }, "configuration", Validador.CurrentPlant.Id);
+                using (FConfigQuickFilter f = new FConfigQuickFilter())
+                    Assert.Equal("Turbinas", ((ListView)TestEnv.Field<object>(f, "lvCPFuncLocQuick")).Items[0].Text);
+                DBManager.GetInstance().SaveConfigurations(new Configuration[0], "configuration", Validador.CurrentPlant.Id);
+            });
+        }
+
+        [Fact]
         public void DownloadByCardCodeSavesTheCardsHeldByThisTerminal()
         {
             DownloadMyCards();
