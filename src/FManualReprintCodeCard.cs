@@ -179,7 +179,7 @@ namespace SICRET_PDA
 
         private void txtCode_KeyDown(object sender, KeyEventArgs e)
         {
-            if (! (e.KeyValue >= 1 && e.KeyValue <= 9) )
+            if (! (e.KeyValue >= (int)Keys.D1 && e.KeyValue <= (int)Keys.D9) )
             {
                 e.Handled = true;
             }

@@ -180,6 +180,22 @@ namespace SICRET_PDA.Tests
         }
 
         [Fact]
+        public void TheReprintNumberTakesTheDigitsOneToNine()
+        {
+            TestEnv.UI(delegate
+            {
+                using (FManualReprintCodeCard f = new FManualReprintCodeCard())
+                {
+                    KeyEventArgs digit = new KeyEventArgs(Keys.D7), letter = new KeyEventArgs(Keys.A);
+                    TestEnv.Call(f, "txtCode_KeyDown", f, digit);
+                    TestEnv.Call(f, "txtCode_KeyDown", f, letter);
+                    Assert.False(digit.Handled);
+                    Assert.True(letter.Handled);
+                }
+            });
+        }
+
+        [Fact]
         public void UnknownCardIsRefused()
         {
             TestEnv.UI(delegate
