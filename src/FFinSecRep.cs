@@ -19,6 +19,8 @@ namespace SICRET_PDA
 
 		private Thread m_sync;
 		private int m_color;
+		// Set by the first activation, which registers; the screen is rebuilt for each operation.
+		private bool m_registered;
 
 		private TextBox EIdOperador;
 		private TextBox ECodBarTarjeta1;
@@ -452,9 +454,8 @@ namespace SICRET_PDA
 			// this call the screen would keep its old look during that second.
 			Update();
 
-			// This method runs on every Activated event. Each time the form is reactivated, the
-			// fields are refilled, the beeps sound again and the register call is made again.
-			// Operations 18 and 19, and any operation not listed, fill no fields and record
+			// This method runs on the first Activated event only, so the operation is recorded
+			// once. Operations 18 and 19, and any operation not listed, fill no fields and record
 			// nothing.
 			switch (Control.Operation)
 			{
@@ -619,6 +620,8 @@ namespace SICRET_PDA
 
 		private void FFinSecRep_Activated(object sender, System.EventArgs e)
 		{
+			if (m_registered) return;
+			m_registered = true;
 			Redimension_FFinSecRep(this.pnlController, this.pnlReLocation);
 			inicializar();
 		}

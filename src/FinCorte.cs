@@ -13,6 +13,8 @@ namespace SICRET_PDA
     public class FinCorte : Form, ILocalizable
     {
         private Thread m_sync;
+        // Set by the activation that registers; cleared when the screen is hidden.
+        private bool m_registered;
 
         #region Windows CE controls
         private Label LCodTarj;
@@ -35,6 +37,7 @@ namespace SICRET_PDA
             ActivityMonitor.NotifyAction();
             InitializeComponent();
             ApplyLocation();
+            this.VisibleChanged += delegate { if (!this.Visible) m_registered = false; };
         }
 
         private void InitializeComponent()
@@ -169,11 +172,13 @@ namespace SICRET_PDA
         #endregion
 
         /// <summary>
-        /// Each activation shows the codes of the current cut and registers it on its own thread,
-        /// as the other end screens do, then beeps twice.
+        /// The first activation after the screen is shown shows the codes of the current cut and
+        /// registers it on its own thread, as the other end screens do, then beeps twice.
         /// </summary>
         private void FinCorte_Activated(object sender, EventArgs e)
         {
+            if (m_registered) return;
+            m_registered = true;
             // Centres the inner panel, as GroundSumary does.
             this.pnlReLocation.Location = new Point((this.pnlController.Width - this.pnlReLocation.Width) / 2,
                 (this.pnlController.Height - this.pnlReLocation.Height) / 2);

@@ -19,6 +19,8 @@ namespace SICRET_PDA
 	
 		private int m_color;
 		private System.Threading.Thread m_sync;
+		// Set by the activation that registers; cleared when the screen is hidden.
+		private bool m_registered;
 		
 		
 		/// <summary>
@@ -31,6 +33,7 @@ namespace SICRET_PDA
 			InitializeComponent();
 			
 			ApplyLocation();
+			this.VisibleChanged += delegate { if (!this.Visible) m_registered = false; };
 
 		}
 
@@ -372,12 +375,15 @@ namespace SICRET_PDA
 		#endregion
 
 		/// <summary>
-		/// This runs on every activation, not once. For codes 13, 14, 18 and 19, each reactivation
-		/// fills the fields again and starts another registration thread. For any other code, the
-		/// screen keeps its designer look and nothing is saved.
+		/// This runs on the first activation after the screen is shown, so an operation is
+		/// registered once. For codes 13, 14, 18 and 19 it fills the fields and starts the
+		/// registration thread. For any other code, the screen keeps its designer look and nothing
+		/// is saved.
 		/// </summary>
 		private void FinCorte_Activated(object sender, System.EventArgs e)
 		{
+			if (m_registered) return;
+			m_registered = true;
 			Resize_GroundSumary(this.pnlController, this.pnlReLocation);
 
 			switch (Control.Operation)
@@ -479,9 +485,8 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 
-					// Case 22 shows the lock result but saves nothing. It switches Operation to
-					// 14, so the next time the form is activated, case 14 runs and calls
-					// RegisterGround.
+					// Case 22 shows the lock result but saves nothing, as the server has it. It
+					// switches Operation to 14, so the reading screen goes on locking grounds.
 					Control.Operation = (int)Operation.LOCK_GROUND_CARD;
 
 					break;
@@ -576,8 +581,8 @@ namespace SICRET_PDA
 					Thread.Sleep(1000);
 					new Sound().Play(Sound.BEEP);
 
-					// Case 21 works the same way as case 22. The next activation runs case 19,
-					// which calls RegisterGroundLockRemove.
+					// Case 21 works the same way as case 22, and the reading screen goes on with
+					// case 19.
 					Control.Operation = (int)Operation.REMOVE_LOCK_GROUND;
 
 					break;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,6 +44,12 @@ namespace SICRET_PDA.Tests
             Assert.Equal(serverStatus, DB.DBManager.GetInstance().GetCardByCodeAndPlant(code).Status);
         }
 
+        /// <summary>The ground cuts written in the terminal's log, one a registration.</summary>
+        static int GroundCutsLogged()
+        {
+            return File.Exists("log_errores.txt") ? File.ReadAllLines("log_errores.txt").Count(l => l.Contains("Tierra Cortada")) : 0;
+        }
+
         [Fact]
         public void GroundsAndPadlocksChangeTheCardOnTheServer()
         {
@@ -52,7 +59,18 @@ namespace SICRET_PDA.Tests
             {
                 TestEnv.Answer = DialogResult.OK;
                 TestEnv.Messages.Clear();
+                // Another window comes up over the summary and goes: the summary, active again, registers nothing more.
+                int logged = GroundCutsLogged();
+                Timer other = new Timer { Interval = 1500 };
+                other.Tick += delegate
+                {
+                    if (Open<GroundSumary>() == null) return;
+                    other.Stop();
+                    using (Form f = new Form()) { f.Show(); TestEnv.Pump(300); }
+                };
+                other.Start();
                 GroundStep("scApplyGround_Click", "3" + code, code, PDACard.CardStatus.CUTTED);
+                Assert.Equal(logged + 1, GroundCutsLogged());
                 GroundStep("scLock_Click", "4" + code, code, PDACard.CardStatus.GROUNDLOCK_REQUESTED);
                 GroundStep("scRemoveGround_Click", "3" + code, code, PDACard.CardStatus.TEMPLOCKED);
                 GroundStep("scUnlock_Click", "4" + code, code, PDACard.CardStatus.GROUNDLOCKED);
