@@ -495,15 +495,15 @@ namespace SICRET_PDA
                 {   
                     try
                     {
+                        // The codes are read from lvReadCards here, before the form closes, and
+                        // the flag is cleared before the thread starts, so a form opened next waits.
+                        Control.ReturnThreadFinished = false;
+                        string[] codes = new string[lvReadCards.Items.Count];
+                        for(int i=0; i<lvReadCards.Items.Count;i++){
+                            codes[i] = lvReadCards.Items[i].Text;
+                        }                            
                         ThreadStart tsReturn = new ThreadStart(delegate()
                         {
-                            // The codes are read from lvReadCards inside the worker, after the
-                            // thread has started, not before.
-                            Control.ReturnThreadFinished = false;
-                            string[] codes = new string[lvReadCards.Items.Count];
-                            for(int i=0; i<lvReadCards.Items.Count;i++){
-                                codes[i] = lvReadCards.Items[i].Text;
-                            }                            
                             DBManager.GetInstance().RegisterCardChanges(codes, true);
                             
                             Control.ReturnThreadFinished = true;                        
