@@ -555,6 +555,8 @@ namespace SICRET_PDA
             catch (Exception ex)
             {
                 Logger.GetInstance().WriteErrorLog(ex, "FLogin-->btnAccept_Click");
+                Control.WaitCursor(false);
+                FMensaje.Mostrar(ex.Message, MessageBoxButtons.OK, FMensaje.FMensajeIcon.Exclamation);
             }
 
             // This runs on every outcome, including after an exception, so the on-screen keyboard
@@ -674,8 +676,8 @@ namespace SICRET_PDA
                             catch (Exception ex)
                             {
                                 FMensaje.Mostrar(Validador.internationalization.TranslateString("ERROR " + ex), Validador.internationalization.TranslateString("Err_SyncFromPcToPDABeforeRunningSICRETPDA"), MessageBoxButtons.OK, FMensaje.FMensajeIcon.Exclamation);
-                                // Close is called while the constructor is still running, before
-                                // Application.Run shows the form.
+                                // Close is called while the constructor is still running, so the
+                                // form is disposed and Main does not run it.
                                 this.Close();
                             }
                         }
@@ -769,10 +771,9 @@ namespace SICRET_PDA
                     {
                         FMensaje.Mostrar(Validador.internationalization.TranslateString("AplicationStart"), "Fecha de PDA desactualizada", "Ajuste a la fecha actual manualmente, o acuda a un punto con conexión a Internet para actualizar automáticamente.", MessageBoxButtons.OK, FMensaje.FMensajeIcon.Exclamation);
 
-                        // Application.Exit is called from inside the constructor path, before
-                        // Application.Run has started the loop; the form construction still
-                        // continues after this returns.
-                        System.Windows.Forms.Application.Exit();
+                        // This runs inside the constructor, before any message loop: closing
+                        // the form disposes it, and Main does not run it.
+                        this.Close();
                     }
                 }
             }
@@ -795,7 +796,11 @@ namespace SICRET_PDA
                 //Cuando hay una excepcion no controlada en la aplicación, capturamos el evento, y asi podemos cerrar la instancia commsettings.
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnUnhandledException);
 
-                System.Windows.Forms.Application.Run(new FLogin());
+                FLogin login = new FLogin();
+                // A start that inicializar closed (no database, no master tables, an outdated
+                // date) has no form left to run.
+                if (!login.IsDisposed)
+                    System.Windows.Forms.Application.Run(login);
             }
             catch (Exception ex)
             {
