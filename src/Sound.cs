@@ -30,6 +30,9 @@ namespace SICRET_PDA
         public static string ERROR           = PATH_FILESOUNDS + "beepError.wav";
         public static string INFO            = PATH_FILESOUNDS + "beepInfo.wav";
         
+        // The sound playing from memory, pinned until the next one starts.
+        private static GCHandle m_playingResource;
+
         public Sound() { }
 
         public void PlayWavResource(int type)
@@ -38,9 +41,13 @@ namespace SICRET_PDA
             {
                 // Any type other than POWER_OFF plays the restore sound.
                 byte[] CortRep = (type == Sound.POWER_OFF ? Local.Audio.CorteEva1 : Local.Audio.reposicionEva1);
-                // SND_MEMORY plays from memory and SND_ASYNC returns at once. The byte array must stay alive
-                // while the sound plays, because playback keeps reading it.
+                // SND_MEMORY plays from memory and SND_ASYNC returns at once. The byte array stays
+                // pinned while the sound plays, because playback keeps reading it; the previous one
+                // is released once this call has stopped it.
+                GCHandle previous = m_playingResource;
+                m_playingResource = GCHandle.Alloc(CortRep, GCHandleType.Pinned);
                 PlaySound(CortRep, IntPtr.Zero, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));
+                if (previous.IsAllocated) previous.Free();
             }
             catch (Exception e)
             {
