@@ -50,6 +50,9 @@ namespace SICRET_PDA
                                     int indexBeginPath = mstrMessage.IndexOf("<body>");
                                     int indexEndPath = mstrMessage.IndexOf("</body>");
                                     string path = mstrMessage.Substring(indexBeginPath + 6, indexEndPath - (indexBeginPath + 6));
+                                    // The log goes only to the back-end host this terminal is configured for.
+                                    if (new Uri(path).Host != new Uri(Config.url_webService).Host)
+                                        break;
 
                                     NameValueCollection parameters = new NameValueCollection();
                                     parameters.Add("deviceid", DeviceID.GetDeviceID());
